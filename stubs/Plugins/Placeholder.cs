@@ -1,0 +1,1 @@
+// Stands in for the plug-ins (placeholder until the replacements land).
