@@ -13,8 +13,8 @@ public abstract class SkillDataBase
 	}
 
 	public readonly Type type;
-	public readonly BlackSurvival.Model.BattleActionLogSequence logTrigger;
-	public readonly BlackSurvival.Model.BattleActionLogSequence logTriggerSpecial;
+	public readonly BlackSurvival.Model.ActionLogSequence logTrigger;
+	public readonly BlackSurvival.Model.ActionLogSequence logTriggerSpecial;
 
 	public abstract string GetSkillId();
 
@@ -33,7 +33,7 @@ public abstract class SkillDataBase
 	{
 	}
 
-	public SkillDataBase(Type type, BlackSurvival.Model.BattleActionLogSequence logTrigger, BlackSurvival.Model.BattleActionLogSequence logTriggerSpecial)
+	public SkillDataBase(Type type, BlackSurvival.Model.ActionLogSequence logTrigger, BlackSurvival.Model.ActionLogSequence logTriggerSpecial)
 	{
 		this.type = type;
 		this.logTrigger = logTrigger;

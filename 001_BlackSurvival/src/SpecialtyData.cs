@@ -12,7 +12,7 @@ public class SpecialtyData : SkillDataBase
 	public readonly SkillEffectType skillEffectType;
 	private CharacterSpecialtyData characterSpecialty;
 
-	public SpecialtyData(int id, string name, Specialty specialty, SkillActivateType activateType, SkillEffectType skillEffectType, BattleActionLogSequence logTrigger, BattleActionLogSequence logTriggerSpecial) : base(Type.Character, logTrigger, logTriggerSpecial)
+	public SpecialtyData(int id, string name, Specialty specialty, SkillActivateType activateType, SkillEffectType skillEffectType, ActionLogSequence logTrigger, ActionLogSequence logTriggerSpecial) : base(Type.Character, logTrigger, logTriggerSpecial)
 	{
 		this.id = id;
 		this.name = name;

@@ -29,5 +29,10 @@ namespace BlackSurvival.Model
         BOOK_ODYSSEY, // 오디세이 리비디얼 배리어 상태
         BOOK_THEBLUEBIRD, // 청조 리비디얼 배리어 상태
         BOOK_DONKEYXOTE, // 돈키호테 리비디얼 배리어 상태
+        STIMULATION,
+        JEOMHYEOL,
+        HOT_BLOOD,
+        SUPERHUMAN_PATH,
+        Alma_Buff,
     }
 }

@@ -1,1 +1,0 @@
-// Stands in for the plug-ins (placeholder until the replacements land).
