@@ -30,6 +30,11 @@ public class FadeControl : MonoBehaviour
 			return;
 		}
 
+		if (isSoundOn)
+		{
+			SoundManager.Instance.PlaySoundFX(SoundFXType.UI_SLIDE);
+		}
+
 		StopAllCoroutines();
 		StartCoroutine(Fade(0f, 1f, false));
 	}

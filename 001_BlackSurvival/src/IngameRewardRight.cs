@@ -1,3 +1,4 @@
+using BlackSurvival.Model;
 using UnityEngine;
 
 /// <summary>
@@ -35,7 +36,7 @@ public class IngameRewardRight : IngameRewardWidget
                 return;
             }
 
-            if (Lobby.inst != null && Lobby.inst.user.IsHerbivoreLeague)
+            if (LobbyResult.user != null && LobbyResult.user.league.IsHerbivoreLeague())
             {
                 GetEmptyRewardEntry(RewardEntryType.Count, 0).InitCount(LocalizationDB.Dynamic("경험치"), result.gainedRankPoint, "Common_Exp", 0.7f, result.boostBonusRankPoint, 2);
             }

@@ -18,11 +18,11 @@ public class IngmeRewardLeft : IngameRewardWidget
             {
                 // During placement the mode text carries the placement progress, for example "Rank
                 // (placement 3/10)".
-                if (Lobby.inst.lobby != null && Lobby.inst.lobby.IsAssigningLeague)
+                if (LobbyResult.isAssigningLeague)
                 {
                     gameMode.text = string.Format("{0} ({1} {2}/10)",   Ingame.inst.game.PlayMode.GetName()
                                                                       , LocalizationDB.Dynamic("배치")
-                                                                      , Lobby.inst.lobby.CarnivorousTenPlay);
+                                                                      , LobbyResult.carnivorousTenPlay);
                 }
                 else
                 {
@@ -70,7 +70,7 @@ public class IngmeRewardLeft : IngameRewardWidget
 
             // Scenario matches still show the player's current league badge, even though no battle
             // counts are listed.
-            this.SetLeague(Lobby.inst.user.PlayUser.league, Lobby.inst.lobby.IsAssigningLeague);
+            this.SetLeague(LobbyResult.user.league, LobbyResult.isAssigningLeague);
         }
         else
         {
@@ -85,23 +85,23 @@ public class IngmeRewardLeft : IngameRewardWidget
             this.GetEmptyRewardEntry(RewardEntryType.Count).InitCount(LocalizationDB.Dynamic("플레이어 킬"), result.playerKillCount, string.Empty, 1, 0, 1);
             this.GetEmptyRewardEntry(RewardEntryType.Count).InitCount(LocalizationDB.Dynamic("야생동물 킬"), result.monsterKillCount, string.Empty, 1, 0, 2);
 
-            if (Lobby.inst != null)
+            if (LobbyResult.user != null)
             {
                 // SetAssigningLeague runs after SetLeague and overwrites the badge, so its choice
                 // of league is the one that ends up shown.
-                this.SetLeague(Lobby.inst.user.PlayUser.league, Lobby.inst.lobby.IsAssigningLeague);
-                this.SetAssigningLeague(result, Lobby.inst.lobby.IsAssigningLeague);
+                this.SetLeague(LobbyResult.user.league, LobbyResult.isAssigningLeague);
+                this.SetAssigningLeague(result, LobbyResult.isAssigningLeague);
             }
             else
             {
-                ArchLogger.Error("[IngameRewardLeft] Lobby.inst is null");
+                ArchLogger.Error("[IngameRewardLeft] LobbyResult.user is null");
             }
 
             // Mini-league points show only for a non-placement, non-herbivore player who is in a
             // mini-league.
-            if (   Lobby.inst != null
-                && false == Lobby.inst.lobby.IsAssigningLeague
-                && false == Lobby.inst.user.IsHerbivoreLeague
+            if (   LobbyResult.user != null
+                && false == LobbyResult.isAssigningLeague
+                && false == LobbyResult.user.league.IsHerbivoreLeague()
                 && result.isInMiniLeague)
             {
                 this.GetEmptyRewardEntry(RewardEntryType.Count).InitCount(LocalizationDB.Dynamic("실험포인트"), result.miniLeaguePoint, string.Empty, 1, 0, 3);
@@ -190,7 +190,7 @@ public class IngmeRewardLeft : IngameRewardWidget
 
                 // The badge shows beforeLeague, not afterLeague, so the change is only signalled
                 // through the IsRankUp/IsRankDown flags.
-                this.SetLeague(result.beforeLeague, Lobby.inst.lobby.IsAssigningLeague);
+                this.SetLeague(result.beforeLeague, LobbyResult.isAssigningLeague);
             }
         }
     }

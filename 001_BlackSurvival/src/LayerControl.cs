@@ -669,7 +669,7 @@ public class LayerControl : MonoBehaviourInstance<LayerControl>
 
     private void OnClickPanelBackShade(GameObject _gameObj)
     {
-        string lastName = _gameObj.name.GetLastIndexString();
+        string lastName = StringUtil.GetLastIndexString(_gameObj.name);
 
         switch (lastName)
         {

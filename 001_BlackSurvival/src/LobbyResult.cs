@@ -133,7 +133,7 @@ public static class LobbyResult
     {
         if (LobbyResult.enterChar == null)
         {
-            BlackSurvival.Model.ArchLogger.Error ("[LobbyResult.GetEnterCharacterStatus] enterChar is null");
+            ArchLogger.Error ("[LobbyResult.GetEnterCharacterStatus] enterChar is null");
             return CharacterStatus.NONE;
         }
 
@@ -149,7 +149,7 @@ public static class LobbyResult
     {
         if (charList == null || charList.Count <= 0)
         {
-            BlackSurvival.Model.ArchLogger.Error("[LobbyResult.SetSelctedCharAndIndex] index error");
+            ArchLogger.Error("[LobbyResult.SetSelctedCharAndIndex] index error");
             return;
         }
 
@@ -162,7 +162,7 @@ public static class LobbyResult
     public static void SetSelctedCharByCharClass(int characterClass) {
         if (charList == null || charList.Count <= 0)
         {
-            BlackSurvival.Model.ArchLogger.Error("[LobbyResult.SetSelctedCharByCharClass] class error");
+            ArchLogger.Error("[LobbyResult.SetSelctedCharByCharClass] class error");
             return;
         }
 

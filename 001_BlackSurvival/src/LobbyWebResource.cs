@@ -16,6 +16,6 @@ public partial class LobbyWebResource : Lobby_Panel<LobbyWebResource>
 
 	public void ShowDownloadFail()
 	{
-		message.text = "이미지를 받지 못했습니다. 잠시 후 다시 시도해주세요.";
+		message.text = LocalizationDB.Dynamic("이미지를 받지 못했습니다. 잠시 후 다시 시도해주세요.");
 	}
 }

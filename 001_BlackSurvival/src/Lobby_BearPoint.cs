@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProductApi.vo;
 using BlackSurvival.Model;
 
 /// <summary>

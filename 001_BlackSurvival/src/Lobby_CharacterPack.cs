@@ -2,7 +2,6 @@ using UnityEngine;
 using BlackSurvival.Model;
 using System.Collections.Generic;
 using Neptune.Http;
-using CharacterApi.vo;
 
 /// <summary>
 /// Shop entry for a character bundle. It shows each character's portrait and grade, the price and a

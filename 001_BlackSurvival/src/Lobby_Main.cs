@@ -6,8 +6,6 @@ using BlackSurvival.Model;
 using Newtonsoft.Json.Linq;
 using BlackSurvival.Model.Code;
 using BlackSurvival.Model.Code.Enums;
-using Proto = BlackSurvival.Model.Proto;
-using Resource = BlackSurvival.Model.Resource;
 using DG.Tweening;
 using System;
 using Newtonsoft.Json;
@@ -352,6 +350,7 @@ public class Lobby_Main : MonoBehaviour
 		SetSpeechAniStatus(true);
 		
 		SetUserNickName();
+		SetUserLeague();
 		RefreshPotentialIcon();
 		
 		SetEnterCharPicFrame(LobbyResult.enterChar);
@@ -447,7 +446,7 @@ public class Lobby_Main : MonoBehaviour
 	{
 		// Dispatches on the part of the clicked object's name returned by GetLastIndexString. A
 		// name that matches no case does nothing.
-		switch(_gameObj.name.GetLastIndexString())
+		switch(StringUtil.GetLastIndexString(_gameObj.name))
 		{
 		case "Chat":
             Singleton<EventLogger>.inst.LogScreen("LOBBY_CHAT");

@@ -366,7 +366,7 @@ public class Lobby_Ready_Duel_StartButton : MonoBehaviour
 							}
 							else
 							{
-								EnterRankMatching();
+								StartCoroutine(IsEnterableBetaMode(EnterRankMatching));
 							}
 						}
 						break;

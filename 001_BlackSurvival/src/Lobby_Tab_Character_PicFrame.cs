@@ -114,7 +114,7 @@ public class Lobby_Tab_Character_PicFrame : Lobby_Panel_Parent {
 
 		if(obj.name.Equals("Label_Character_Title"))
 		{
-			if(LobbyResult.selectedChar.characterGrade >= BlackSurvival.CharacterGrade.LEGEND)
+			if(LobbyResult.selectedChar.characterGrade >= CharacterGrade.LEGEND)
 				return;
 			
 			// 1 asks for promotion and 2 for demotion. LEGEND cannot go up, NORMAL cannot go down,
@@ -123,7 +123,7 @@ public class Lobby_Tab_Character_PicFrame : Lobby_Panel_Parent {
 		}
 		if(obj.name.Equals("Spr_Character_PicFrame_Line"))
 		{
-			if(LobbyResult.selectedChar.characterGrade <= BlackSurvival.CharacterGrade.NORMAL)
+			if(LobbyResult.selectedChar.characterGrade <= CharacterGrade.NORMAL)
 				return;
 			
 			upDown = 2;

@@ -135,7 +135,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
         // 기본 스킨이 아닐 경우 처리.
         if(!isDefaultSkin && skinData != null)
         {
-            if(skinData.purchaseMethod == PurchaseType.NONE)
+            if(skinData.purchaseMethod == PurchaseMethod.NONE)
             {            // 판매 불가 처리.
                 tempSelectedCharSkinStruct.SetPromotion(null);
                 tempSelectedCharSkinStruct.SetSelectedCharSkinPrice(LocalizationDB.Dynamic("구매불가"));
@@ -187,7 +187,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
                 else
                 {
                     // A skin with no product record falls through to BUY_SKIN here.
-                    if (skinData != null && skinData.purchaseMethod == PurchaseType.NONE)
+                    if (skinData != null && skinData.purchaseMethod == PurchaseMethod.NONE)
                         result = SelectedCharSkin.SelectedCharSkinStatus.NONE;
                     else
                         result = SelectedCharSkin.SelectedCharSkinStatus.BUY_SKIN;
@@ -201,7 +201,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
                     result = SelectedCharSkin.SelectedCharSkinStatus.HAVE;
                 else
                 {
-                    if (skinData != null && skinData.purchaseMethod == PurchaseType.NONE)
+                    if (skinData != null && skinData.purchaseMethod == PurchaseMethod.NONE)
                         result = SelectedCharSkin.SelectedCharSkinStatus.NONE;
                     else
                         result = SelectedCharSkin.SelectedCharSkinStatus.BUY_SKIN;
@@ -213,7 +213,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
         {
             if(skinData != null)
             {
-                if (skinData.purchaseMethod == PurchaseType.NONE)
+                if (skinData.purchaseMethod == PurchaseMethod.NONE)
                     result = SelectedCharSkin.SelectedCharSkinStatus.NONE;
                 else
                     result = SelectedCharSkin.SelectedCharSkinStatus.BUY_SKIN;
@@ -259,7 +259,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
 
         if(product != null)
         {
-            if(product.purchaseMethod == PurchaseType.NONE)
+            if(product.purchaseMethod == PurchaseMethod.NONE)
             {
                 // Returns before Selected_Char_Skin is changed, so a skin that cannot be sold is
                 // never stored.

@@ -1340,12 +1340,12 @@ public class Lobby_Tab_Character_Status : MonoBehaviour
                             
             //젬 구매
             case "BuyGem":
-                PopUpControl.inst.PurcharseCharacterPopup(LocalizationDB.Dynamic("캐릭터"), LocalizationDB.StringFormat("{0}(을)를 구매하시겠습니까?", LocalizationDB.CharacterSkinName(LobbyResult.selectedChar.activeCharacterSkinType)).ReplaceJosa(), (lbBtnBuyGemPrice.text), PurchaseMethod.GEM, LobbyResult.selectedChar.characterClass, BuyChar_GEM);
+                PopUpControl.inst.PurcharseCharacterPopup(LocalizationDB.Dynamic("캐릭터"), Korean.ReplaceJosa(LocalizationDB.StringFormat("{0}(을)를 구매하시겠습니까?", LocalizationDB.CharacterSkinName(LobbyResult.selectedChar.activeCharacterSkinType))), (lbBtnBuyGemPrice.text), PurchaseMethod.GEM, LobbyResult.selectedChar.characterClass, BuyChar_GEM);
                 break;
 
             //골드 구매
             case "BuyGold":
-                PopUpControl.inst.PurcharseCharacterPopup(LocalizationDB.Dynamic("캐릭터"), LocalizationDB.StringFormat("{0}(을)를 구매하시겠습니까?", LocalizationDB.CharacterSkinName(LobbyResult.selectedChar.activeCharacterSkinType)).ReplaceJosa(), (lbBtnBuyGoldPrice.text), PurchaseMethod.GOLD, LobbyResult.selectedChar.characterClass, BuyChar_GOLD);
+                PopUpControl.inst.PurcharseCharacterPopup(LocalizationDB.Dynamic("캐릭터"), Korean.ReplaceJosa(LocalizationDB.StringFormat("{0}(을)를 구매하시겠습니까?", LocalizationDB.CharacterSkinName(LobbyResult.selectedChar.activeCharacterSkinType))), (lbBtnBuyGoldPrice.text), PurchaseMethod.GOLD, LobbyResult.selectedChar.characterClass, BuyChar_GOLD);
                 break;
 
             //부활 무료

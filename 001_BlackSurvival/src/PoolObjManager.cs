@@ -15,8 +15,11 @@ public class PoolObjManager : MonoBehaviourInstance<PoolObjManager>
     // Use this for initialization
     void Start()
     {
-        // The pool named "PoolEffect" must be registered with PoolManager. Effect calls made
-        // before Start runs find EffectPool null.
+        // The pools must be registered with PoolManager under these names. Calls made before
+        // Start runs find the pools null.
+        ActionLogPool = PoolManager.Pools["PoolActionLog"];
+        SearchItemPool = PoolManager.Pools["PoolSearchItem"];
+        MiniMapPool = PoolManager.Pools["PoolMiniMap"];
         EffectPool = PoolManager.Pools["PoolEffect"];
     }
 

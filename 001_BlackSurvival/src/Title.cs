@@ -23,6 +23,11 @@ public class Title : MonoBehaviour, InitializeProgressUIDelegate
 		GameInitializeEntryBase[] entries =
 		{
 			new GameInitializeEntry_SelectServer(),
+			new GameInitializeEntry_InitApp(),
+			new GameInitializeEntry_LoadTable(),
+			new GameInitializeEntry_Login(),
+			new GameInitializeEntry_WebResource(),
+			new GameInitializeEntry_LoadLobby(),
 		};
 		for (int i = 0; i < entries.Length; i++)
 		{

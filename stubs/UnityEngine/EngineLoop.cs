@@ -21,7 +21,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
-		/// <summary>HTTP requests under way; the HTTP stand-in counts them up and down (Interlocked).</summary>
+		/// <summary>HTTP requests under way; the HTTP stand-in counts them up and down (Interlocked). Reset keeps it: a request still out ends and counts down later.</summary>
 		public static int PendingRequests;
 
 		/// <summary>The player's --server value (null when not given).</summary>
@@ -33,7 +33,7 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by game code that the engine caught and logged (as Unity does).</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		/// <summary>Clears all objects, the scene, time, input, PlayerPrefs and settings.</summary>
+		/// <summary>Clears all objects, coroutines, the scene, time, input, loaded resources, PlayerPrefs and ServerUrl.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -52,7 +52,6 @@ namespace UnityEngine
 			Input.Reset();
 			Resources.Reset();
 			PlayerPrefs.DeleteAll();
-			PendingRequests = 0;
 			ServerUrl = null;
 			QuitRequested = false;
 		}
@@ -273,9 +272,9 @@ namespace UnityEngine
 				{
 					foreach (Component c in g.components.ToArray()) DestroyComponentNow(c, false);
 					g.destroyed = true;
-					objects.Remove(g);
+					objects.RemoveAll(x => ReferenceEquals(x, g));
 				}
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+				if (go.transform.parent != null) go.transform.parent.children.RemoveAll(x => ReferenceEquals(x, go.transform));
 				return;
 			}
 			Component comp = obj as Component;
@@ -314,7 +313,7 @@ namespace UnityEngine
 				if (mb.awoken) CallLifecycle(mb, "OnDestroy");
 			}
 			c.destroyed = true;
-			if (remove) c.gameObject.components.Remove(c);
+			if (remove) c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
 		}
 
 		// ---- scenes ----

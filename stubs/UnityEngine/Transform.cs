@@ -31,7 +31,7 @@ namespace UnityEngine
 			}
 			Vector3 worldPos = position;
 			bool before = gameObject.activeInHierarchy;
-			if (parentTransform != null) parentTransform.children.Remove(this);
+			if (parentTransform != null) parentTransform.children.RemoveAll(x => ReferenceEquals(x, this));
 			parentTransform = p;
 			if (p != null) p.children.Add(this);
 			if (worldPositionStays) position = worldPos;
@@ -99,7 +99,7 @@ namespace UnityEngine
 		{
 			if (parentTransform == null) return;
 			List<Transform> list = parentTransform.children;
-			list.Remove(this);
+			list.RemoveAll(x => ReferenceEquals(x, this));
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
 		}
 

@@ -3,8 +3,8 @@ using UnityEngine;
 using WindowsInput;
 
 /// <summary>
-/// Switches which key controller receives input; the entry map starts empty and nothing shown fills
-/// it, so callers must populate it before switching.
+/// Switches which key controller receives input; Init fills the entry map with one cursor controller
+/// per state, so the panels must exist before it runs.
 /// </summary>
 internal class Ingame_StateMachine : SingletonMonoBehaviour<Ingame_StateMachine>
 {
@@ -16,6 +16,18 @@ internal class Ingame_StateMachine : SingletonMonoBehaviour<Ingame_StateMachine>
 
     public void Init()
     {
+        entry[IngameState.NAVIGATOR] = new NavigatorCursorController();
+        entry[IngameState.REMEMBER_BOX] = new RememberCursorController();
+        entry[IngameState.REST] = new RestCursurController();
+        entry[IngameState.STANCE] = new StanceCursorController();
+    }
+
+    void Update()
+    {
+        if (currentController != null)
+        {
+            currentController.UpdateKey();
+        }
     }
 
     public void SetCurrentState(IngameState state)

@@ -24,7 +24,6 @@ namespace Neptune.Http
 		Task task;
 
 		public string Url { get; private set; }
-		public int StatusCode { get; private set; }
 		public string ResponseText { get; private set; }
 		public byte[] ResponseBytes { get; private set; }
 		public Exception Exception { get; private set; }
@@ -35,11 +34,6 @@ namespace Neptune.Http
 			this.Url = url;
 			this.body = body;
 			this.headers = headers;
-		}
-
-		public bool IsDone
-		{
-			get { return task != null && task.IsCompleted; }
 		}
 
 		public object Current
@@ -81,12 +75,11 @@ namespace Neptune.Http
 					}
 					using (var response = await client.SendAsync(message, cancel.Token).ConfigureAwait(false))
 					{
-						StatusCode = (int)response.StatusCode;
 						ResponseBytes = await response.Content.ReadAsByteArrayAsync(cancel.Token).ConfigureAwait(false);
 						ResponseText = Encoding.UTF8.GetString(ResponseBytes);
 						if (!response.IsSuccessStatusCode)
 						{
-							Exception = new HttpRequestException($"{Url}: {StatusCode} {response.ReasonPhrase}", null, response.StatusCode);
+							Exception = new HttpRequestException($"{Url}: {(int)response.StatusCode} {response.ReasonPhrase}", null, response.StatusCode);
 						}
 					}
 				}

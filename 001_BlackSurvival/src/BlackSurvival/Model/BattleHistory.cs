@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// One past battle (LobbyResult.battleHistoryList); the scripts read none of its fields yet.
+    /// </summary>
+    public class BattleHistory
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace BlackSurvival.Model
+{
+    public enum BattleSearchResultType
+    {
+        NONE,
+        ITEM,
+        ENEMY,
+        MONSTER,
+        TRAP,
+    }
+}

@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// A character's abilities at one moment of a battle (StormwindResult); the scripts read none of its fields yet.
+    /// </summary>
+    public class CharacterAbility
+    {
+    }
+}

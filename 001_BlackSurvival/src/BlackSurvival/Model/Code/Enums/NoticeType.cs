@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model.Code.Enums
+{
+    public enum NoticeType
+    {
+        NONE,
+        NOTICE,
+        PROMOTION,
+    }
+}

@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// State of one character on the battlefield (BattleStatusResult); the scripts read none of its fields yet.
+    /// </summary>
+    public class FieldCharacterStatus
+    {
+    }
+}

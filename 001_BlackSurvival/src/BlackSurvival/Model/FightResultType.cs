@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    public enum FightResultType
+    {
+        NOT_ATTACKED,
+        ATTACKED,
+        DEAD,
+    }
+}

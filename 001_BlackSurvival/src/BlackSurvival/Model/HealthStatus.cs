@@ -1,0 +1,10 @@
+namespace BlackSurvival.Model
+{
+    public enum HealthStatus
+    {
+        NONE,
+        HEALTHY,
+        INJURED,
+        DYING,
+    }
+}

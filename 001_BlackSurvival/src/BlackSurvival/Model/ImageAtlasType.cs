@@ -1,0 +1,8 @@
+namespace BlackSurvival.Model
+{
+    public enum ImageAtlasType
+    {
+        COMMON,
+        PRODUCT,
+    }
+}

@@ -1,0 +1,13 @@
+namespace BlackSurvival.Model
+{
+    public enum RouletteRewardType
+    {
+        NONE,
+        OFFENSIVE_SUPPLY_BOX,
+        DEFFENSIVE_SUPPLY_BOX,
+        ICE_BOX,
+        LIGHT_LUNCH_BOX,
+        GOLD,
+        GEM,
+    }
+}

@@ -1,0 +1,12 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// Whether a specialty is used by the player or works on its own.
+    /// </summary>
+    public enum SkillActivateType
+    {
+        NONE,
+        ACTIVE,
+        PASSIVE,
+    }
+}

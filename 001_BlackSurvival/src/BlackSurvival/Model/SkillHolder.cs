@@ -1,0 +1,12 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// Who a skill belongs to.
+    /// </summary>
+    public enum SkillHolder
+    {
+        NONE,
+        CHARACTER,
+        ITEM,
+    }
+}

@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// State of a character's skill in battle (FinishSkillDuration); the scripts read none of its fields yet.
+    /// </summary>
+    public class SkillStatus
+    {
+    }
+}

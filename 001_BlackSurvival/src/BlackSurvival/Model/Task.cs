@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// A scenario task (LobbyResult.selectedTask); the scripts read none of its fields yet.
+    /// </summary>
+    public class Task
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    /// <summary>
+    /// A scenario task in the task list (ScenarioApi.GetTaskList); the scripts read none of its fields yet.
+    /// </summary>
+    public class TaskSummary
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace BlackSurvival.Model
+{
+    public enum VeteranGrade
+    {
+        NONE,
+        NOVICE,
+        SKILLED,
+        EXPERT,
+        MASTER,
+    }
+}

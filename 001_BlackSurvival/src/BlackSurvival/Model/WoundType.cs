@@ -1,0 +1,9 @@
+namespace BlackSurvival.Model
+{
+    public enum WoundType
+    {
+        NONE,
+        LIGHT,
+        SERIOUS,
+    }
+}

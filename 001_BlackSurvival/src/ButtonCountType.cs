@@ -1,0 +1,8 @@
+/// <summary>
+/// Number of buttons on a popup.
+/// </summary>
+public enum ButtonCountType
+{
+	ONE,
+	TWO,
+}

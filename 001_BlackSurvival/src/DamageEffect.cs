@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The damage number shown over the field: bold for a critical hit, red for a hit taken by the
+/// player's own character.
+/// </summary>
+public class DamageEffect : MonoBehaviourInstance<DamageEffect>
+{
+	public UILabel damageLabel;
+
+	public void SetHitDamage(int damage, bool isCritical, bool isMine)
+	{
+		damageLabel.text = isCritical ? string.Format("[b]{0}[/b]", damage) : damage.ToString();
+		damageLabel.color = isMine ? Color.red : Color.white;
+	}
+}

@@ -1,0 +1,31 @@
+using System.Collections;
+
+/// <summary>
+/// Downloads the web images of the user's goods (WebResourceDB marks them required) that are missing
+/// or outdated. A failed download does not stop start-up; WebResourceUpdater retries next time.
+/// </summary>
+public class GameInitializeEntry_WebResource : GameInitializeEntryBase
+{
+	public GameInitializeEntry_WebResource()
+	{
+		this.title = "이미지를 받고 있습니다.";
+	}
+
+	public override void Start()
+	{
+		helper._Coroutine(UpdateWebResource());
+	}
+
+	IEnumerator UpdateWebResource()
+	{
+		yield return RequestDelegate.requestCoroutine<InvenApi.InvenResult>(InvenApi.Inven(), (err, res) =>
+		{
+			if (err != null)
+			{
+				progress.SetTitle(err.message);
+				return;
+			}
+			GameDB.webResource.UpdateWebResource(res.invenGoodsList, Done);
+		});
+	}
+}

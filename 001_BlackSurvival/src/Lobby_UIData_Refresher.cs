@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Redraws a screen's data after it changed. Screens add their own refreshes in partial files.
+/// </summary>
+public partial class Lobby_UIData_Refresher : MonoBehaviourInstance<Lobby_UIData_Refresher>
+{
+	public void RefreshUIDataInMainCurrency()
+	{
+		Lobby_Main_Currency.Instance.RefreshTotalUIDataInThisPanel();
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of character story record (StoryType.SetStory).
+/// </summary>
+public enum RecordType
+{
+	NONE,
+	DIARY,
+	RESEARCH,
+}

@@ -1,0 +1,6 @@
+public enum SoundBGMType
+{
+	Title,
+	Lobby,
+	Ingame,
+}

@@ -1,0 +1,9 @@
+public enum TitleGrade
+{
+	NONE,
+	ONE,
+	TWO,
+	THREE,
+	FOUR,
+	FIVE,
+}

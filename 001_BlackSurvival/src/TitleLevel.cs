@@ -1,0 +1,7 @@
+public enum TitleLevel
+{
+	NONE,
+	BRONZE,
+	SILVER,
+	GOLD,
+}
