@@ -119,7 +119,7 @@ public class CharacterContainerView : ContainerView
             // The detail opens only after its data has been set.
             LobbyCharacterDetail.inst.open();
         });
-        SoundManager.Instance.GetVoice().PlaySoundVoice_Character(buttonProperty.optionNumber, SoundTotalSituation.SELECT);
+        SoundManager.Instance.PlaySoundVoice_Character(buttonProperty.optionNumber, SoundTotalSituation.SELECT);
 	}
 
 
@@ -338,7 +338,7 @@ public class CharacterContainerView : ContainerView
         }
 
         // Marks the user's active character with the selection border.
-        if (Lobby.inst.user.GetActiveCharacterNum() == character.characterNum)
+        if (LobbyResult.user.activeCharacterNum == character.characterNum)
         {
 			item.AddColorFrame(SELECTION_BORDER_COLOR);
         }

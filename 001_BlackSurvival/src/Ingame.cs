@@ -103,6 +103,51 @@ public class Ingame : MonoBehaviour
 		IngameLoading.inst.open();
 		OnLoadingProgress(0);
 		DoorAnimationManager.inst.PlayEnd();
+		RequestDelegate.request<BattleApi.BattleEventsResult>(BattleApi.Events(), OnBattleEvents);
+	}
+
+	/// <summary>
+	/// Plays the battle's events on the in-game clock (IngameProgress), each at its second; the
+	/// clock is removed after the last one.
+	/// </summary>
+	private void OnBattleEvents(RequestDelegateError error, BattleApi.BattleEventsResult battle)
+	{
+		if (battle == null)
+		{
+			ArchLogger.Error("[Ingame] no battle: {0}", error != null ? error.message : string.Empty);
+			return;
+		}
+
+		observer.fieldCharacter = battle.fieldCharacter;
+		Queue<BattleApi.BattleEvent> events = new Queue<BattleApi.BattleEvent>(battle.events);
+		float time = 0f;
+		IngameProgress progress = IngameProgress.Instance;
+		progress.UpdateObservers += tick =>
+		{
+			time += tick;
+			while (events.Count > 0 && events.Peek().at <= time)
+			{
+				OnBattleEvent(events.Dequeue());
+			}
+			if (events.Count == 0)
+			{
+				progress.Destroy();
+			}
+		};
+	}
+
+	private void OnBattleEvent(BattleApi.BattleEvent e)
+	{
+		switch (e.name)
+		{
+			case "loading": OnLoadingProgress(e.percent); break;
+			case "log": OnActionLog(new AllLogInfo(e.type, e.text, e.emoji ?? string.Empty)); break;
+			case "meet": OnMeetEnemy(e.enemy); break;
+			case "leave": OnLeaveEnemy(); break;
+			case "trap": OnTrap(e.damage); break;
+			case "kill": OnKill(e.count, e.isMonster); break;
+			case "result": OnBattleResult(e.isWin, e.result); break;
+		}
 	}
 
 	public void OnLoadingProgress(int percent)
@@ -146,6 +191,14 @@ public class Ingame : MonoBehaviour
 	}
 
 	public virtual void OnLeaveEnemy()
+	{
+	}
+
+	public virtual void OnTrap(int damage)
+	{
+	}
+
+	public virtual void OnKill(int count, bool isMonster)
 	{
 	}
 

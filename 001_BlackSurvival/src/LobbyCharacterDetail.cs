@@ -154,7 +154,7 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 			// When the skin is not owned, the lobby's entering character is refreshed from the
 			// server copy.
 			if (isOwnSkin == false) {
-				Lobby.inst.lobby.UpdateEnterCharacter (character);
+				LobbyResult.SetEnterCharacterFromServer (character);
 			}
 
 			SetDeadFlag (selectedCharacterClass);
@@ -237,7 +237,7 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 			SetActiveCharacterSkinType (characterClassData, character);
 
 			if (isOwnSkin == false) {
-				Lobby.inst.lobby.UpdateEnterCharacter (character);
+				LobbyResult.SetEnterCharacterFromServer (character);
 			}
 
 			SetStat(selectedCharacterClass);
@@ -411,15 +411,15 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 					isDead = false;
 					character.characterStatus = CharacterStatus.NORMAL;
 					character.toNormalRemainSeconds = 0;
-					Lobby.inst.user.PlayUser.activeCharacterNum = character.characterNum;
+					LobbyResult.user.activeCharacterNum = character.characterNum;
 					HttpRequest req = UserApi.modify(
-						Lobby.inst.user.PlayUser.userNum, new UserModifyModel(Lobby.inst.user.PlayUser));
+						LobbyResult.user.userNum, new UserModifyModel(LobbyResult.user));
 					RequestDelegate.request (req, (err, res) => {
 						if (err != null) {
 							ArchLogger.Error (err.message);
 							return;
 						}
-						Lobby.inst.user.Update (res.user);
+						LobbyResult.SetUser(res.user);
 						// Uses the field, not the parameter, so if the player has moved to another
 						// character during the countdown the refresh follows the one on screen
 						// now.

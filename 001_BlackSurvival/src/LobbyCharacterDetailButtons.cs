@@ -132,17 +132,17 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         // This only subscribes while enabled, so inventory changes such as injections bought
         // elsewhere redraw the promotion button. OnDisable removes it so a disabled panel is not
         // updated.
-        if (Lobby.inst != null)
+        if (Lobby_Product_Manager.inst != null)
         {
-            Lobby.inst.eventManager.OnUpdateInven += SetPromotionButton;
+            Lobby_Product_Manager.inst.OnUpdateInven += SetPromotionButton;
         }
     }
 
     void OnDisable()
     {
-        if (Lobby.inst != null)
+        if (Lobby_Product_Manager.inst != null)
         {
-            Lobby.inst.eventManager.OnUpdateInven -= SetPromotionButton;
+            Lobby_Product_Manager.inst.OnUpdateInven -= SetPromotionButton;
         }
     }
 
@@ -276,9 +276,9 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
                 
                 // An ad can't start while matchmaking is waiting. The player gets the same
                 // blocking popup as for entry and promotion.
-                if (Lobby_Panel<Lobby_WaitingMatch>.Instance.IsWaiting())
+                if (Lobby_WaitingMatch.Instance.IsWaiting())
                 {
-                    Lobby_Panel<Lobby_WaitingMatch>.Instance.ShowBlockingPopUp();
+                    Lobby_WaitingMatch.Instance.ShowBlockingPopUp();
                 }
                 else
                 {
@@ -295,11 +295,11 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     /// </summary>
     private void UpdateRecoverCharacter(Character character)
     {
-        Lobby.inst.user.PlayUser.activeCharacterNum = character.characterNum;
-        Lobby.inst.lobby.UpdateEnterCharacter(character);
+        LobbyResult.user.activeCharacterNum = character.characterNum;
+        LobbyResult.SetEnterCharacterFromServer(character);
         Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(character.characterClass, true);
 
-        Lobby_Panel<LobbyRecoverAni>.inst.StartRecoveryAni();
+        Lobby_Ani_Recover.Instance.StartRecoveryAni();
 
         SetAdsButton();
     }
@@ -324,19 +324,19 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     {
         // The purchased character is made the active one at once. The detail panel is then
         // reloaded to show the owned state.
-        Lobby.inst.user.PlayUser.activeCharacterNum = result.provideResult.character.characterNum;
-        Lobby.inst.lobby.UpdateEnterCharacter(result.provideResult.character);
+        LobbyResult.user.activeCharacterNum = result.purchaseResult.character.characterNum;
+        LobbyResult.SetEnterCharacterFromServer(result.purchaseResult.character);
 
-        SoundManager.Instance.GetFx().PlaySoundFX(SoundFXType.UI_BTN_READY);
+        SoundManager.Instance.PlaySoundFX(SoundFXType.UI_BTN_READY);
         PopUpControl.inst.RewardPopup(LocalizationDB.Dynamic("알림"), LocalizationDB.Dynamic("캐릭터를 구매했습니다."), ProductConfig.GetAtlas(ProductName.CHARACTER_PACK), ProductConfig.GetSpriteName(ProductName.CHARACTER_PACK));
-        Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(result.provideResult.character.characterClass, true);
+        Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(result.purchaseResult.character.characterClass, true);
     }
 
     /// @brief 대사 듣기 버튼 클릭시 호출되는 메서드
     void OnClickVoice()
     {
         SoundTotalSituation selectedSound = voiceGroup[UnityEngine.Random.Range(0, voiceGroup.Length)];
-        SoundManager.Instance.GetVoice().PlaySoundVoice_Character(selectedCharacterClass, selectedSound);
+        SoundManager.Instance.PlaySoundVoice_Character(selectedCharacterClass, selectedSound);
     }
 
     /// @brief 왼쪽 오른쪽 화살표 버튼 클릭시 호출되는 메서드
@@ -365,7 +365,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         }
 
         ApplyArrow();
-        SoundManager.Instance.GetVoice().PlaySoundVoice_Character(selectedCharacterClass, SoundTotalSituation.SELECT);
+        SoundManager.Instance.PlaySoundVoice_Character(selectedCharacterClass, SoundTotalSituation.SELECT);
         Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterDataForSkins(selectedCharacterClass, true);
     }
 
@@ -419,9 +419,9 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     /// @brief 출전 버튼 클릭시 호출되는 메서드
     void OnclickEntry()
     {
-        if (Lobby_Panel<Lobby_WaitingMatch>.Instance.IsWaiting())
+        if (Lobby_WaitingMatch.Instance.IsWaiting())
         {
-            Lobby_Panel<Lobby_WaitingMatch>.Instance.ShowBlockingPopUp();
+            Lobby_WaitingMatch.Instance.ShowBlockingPopUp();
             return;
         }
         // entryFlag holds the untranslated key set by SetEntryButtonDetail, so these cases match
@@ -456,7 +456,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
             // The skin is applied locally only after the server accepts the activation, so a
             // failed request leaves local state unchanged.
             character.activeCharacterSkinType = Lobby_Panel<LobbyCharacterDetail>.Instance.Skin.ActiveCharacterSkinType;
-            Lobby.inst.lobby.UpdateEnterCharacter(character);
+            LobbyResult.SetEnterCharacterFromServer(character);
             ChangeEnterCharacter(character);
             SetEntryButton(character.characterClass);
         });
@@ -470,7 +470,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         {
             (cb) =>
             {
-                var httpRequest = UserApi.modify(Lobby.inst.user.PlayUser.userNum, new UserModifyModel(Lobby.inst.user.PlayUser));
+                var httpRequest = UserApi.modify(LobbyResult.user.userNum, new UserModifyModel(LobbyResult.user));
                 RequestDelegate.request(httpRequest, (RequestDelegateError err, UserApi.ModifyResult res) =>
                 {
                     if (err != null)
@@ -504,9 +504,9 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         .Run((bool result) =>
         {
             Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(character.characterClass, true);
-            PopUpControl.inst.Alert(LocalizationDB.Dynamic("스킨 변경 및 출전 캐릭 변경 성공"));
+            PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("스킨 변경 및 출전 캐릭 변경 성공"));
 
-            SoundManager.Instance.GetFx().PlaySoundFX(SoundFXType.UI_BTN_READY);
+            SoundManager.Instance.PlaySoundFX(SoundFXType.UI_BTN_READY);
         });
     }
 
@@ -546,15 +546,15 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
                 string commentAD = string.Empty;
                 // The recharge time is added only when the remaining count is below the maximum.
                 // When all views are left, nothing is recharging, so only the count is shown.
-                if (Lobby.inst.user.PlayUser.maxAdViewCount <= Lobby.inst.user.PlayUser.GetRemainAdViewCount())
+                if (LobbyResult.user.maxAdViewCount <= LobbyResult.user.GetRemainAdViewCount())
                 {
-                    commentAD = string.Format("[FFFFFF]{0}[-]", LocalizationDB.StringFormat("광고를 시청합니다.\\n남은 지원 횟수 : {0}회", Lobby.inst.user.PlayUser.GetRemainAdViewCount()));
+                    commentAD = string.Format("[FFFFFF]{0}[-]", LocalizationDB.StringFormat("광고를 시청합니다.\\n남은 지원 횟수 : {0}회", LobbyResult.user.GetRemainAdViewCount()));
                 }
                 else
                 {
                     // The doubled backslash in the source string is kept as written. Here an
                     // actual newline joins the count text to the recharge time.
-                    commentAD = string.Format("[FFFFFF]{0}\n{1}[-]", LocalizationDB.StringFormat("광고를 시청합니다.\\n남은 지원 횟수 : {0}회", Lobby.inst.user.PlayUser.GetRemainAdViewCount()), GetCharRechargeAdTimeTextPerSecond(Lobby.inst.user.PlayUser.AdRechargeTime()));
+                    commentAD = string.Format("[FFFFFF]{0}\n{1}[-]", LocalizationDB.StringFormat("광고를 시청합니다.\\n남은 지원 횟수 : {0}회", LobbyResult.user.GetRemainAdViewCount()), GetCharRechargeAdTimeTextPerSecond(LobbyResult.user.AdRechargeTime()));
                 }
 
                 PopUpControl.inst.CustomImagePopup(
@@ -667,7 +667,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
                 SetEntryButtonDetail("부활", greenColor, true, true, isSkin);
                 SetAdsButton();
             }
-            else if (selectedCharacterClass == Lobby.inst.lobby.EnterCharacter.characterClass)
+            else if (selectedCharacterClass == LobbyResult.enterChar.characterClass)
             {
                 SetEntryButtonDetail("출전중", grayColor, false, false, isSkin);
             }
@@ -684,7 +684,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
 
     private void SetAdsButton()
     {
-        var httpRequest = UserApi.modify(Lobby.inst.user.PlayUser.userNum, new UserModifyModel(Lobby.inst.user.PlayUser));
+        var httpRequest = UserApi.modify(LobbyResult.user.userNum, new UserModifyModel(LobbyResult.user));
         RequestDelegate.request(httpRequest, (RequestDelegateError err, UserApi.ModifyResult res) =>
         {
             if (err != null)
@@ -692,30 +692,30 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
                 ArchLogger.Error(err.message);
                 return;
             }
-            Lobby.inst.user.Update(res.user);
+            LobbyResult.SetUser(res.user);
             // The user is refreshed from the server first, so the league check and the ad count
             // below use the server's current values.
-            if (Lobby.inst.user.IsHerbivoreLeague == false)
+            if (LobbyResult.user.league.IsHerbivoreLeague() == false)
             {
                 // Players who hold the REVIVE membership already revive for free (see
                 // SetRecoverProductStatus), so the ad button stays hidden for them.
-                var isOpen = Lobby.inst.inven.HasMembership(MembershipType.REVIVE) ? false : true;
+                var isOpen = LobbyResult.user.reviveTimerRemainSeconds > 0 ? false : true;
                 adsButton.SetActive(isOpen);
 
                 Color resultColor;
-                bool isActive = (0 < Lobby.inst.user.PlayUser.GetRemainAdViewCount()) ? true : false;
+                bool isActive = (0 < LobbyResult.user.GetRemainAdViewCount()) ? true : false;
 
                 if (isActive)
                 {
                     // The "/ 10" denominator is fixed text. It does not read maxAdViewCount, so it
                     // disagrees with the counter if that maximum is not 10.
-                    labelAdsCount.text = string.Format("{0} / 10", Lobby.inst.user.PlayUser.GetRemainAdViewCount());
+                    labelAdsCount.text = string.Format("{0} / 10", LobbyResult.user.GetRemainAdViewCount());
                     adsButton.GetComponent<UISprite>().GrayScale(true);
                     ColorUtility.TryParseHtmlString(LobbyCharacterDetailButtons.greenColor, out resultColor);
                 }
                 else
                 {
-                    var remainTime = Lobby.inst.user.PlayUser.AdRechargeTime();
+                    var remainTime = LobbyResult.user.AdRechargeTime();
                     string textRemainTime = string.Empty;
                     // If the recharge time is zero or negative, the label shows the unlimited text
                     // instead of a countdown.
@@ -749,7 +749,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
 
     private void SetRecoverProductStatus()
     {
-        if (Lobby.inst.user.PlayUser.league.IsHerbivoreLeague() || Lobby.inst.inven.HasMembership(MembershipType.REVIVE))
+        if (LobbyResult.user.league.IsHerbivoreLeague() || LobbyResult.user.reviveTimerRemainSeconds > 0)
         {
             recoverProductStatus = RecoverProductStatus.Revival_Free;
         }
@@ -906,7 +906,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
             {
                 // Shows how many 25% exp tickets the player owns. A missing inventory entry counts
                 // as 0.
-                InvenGoods injection = Lobby.inst.inven.GetInvenGoods(GoodsType.TICKET, TicketType.CHARACTER_EXP_25.ToString());
+                InvenGoods injection = Lobby_Product_Manager.inst.GetInvenGoods(GoodsType.TICKET, TicketType.CHARACTER_EXP_25.ToString());
 
                 int injectionAmount = 0;
                 if (null != injection)
@@ -1023,9 +1023,9 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
 
     private void Promotion()
     {
-        if (Lobby_Panel<Lobby_WaitingMatch>.Instance.IsWaiting())
+        if (Lobby_WaitingMatch.Instance.IsWaiting())
         {
-            Lobby_Panel<Lobby_WaitingMatch>.Instance.ShowBlockingPopUp();
+            Lobby_WaitingMatch.Instance.ShowBlockingPopUp();
             return;
         }
         Character selectedCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == this.selectedCharacterClass);

@@ -235,7 +235,7 @@ public class LobbyCharacterDetailSkin : MonoBehaviour {
 
             SetTexture(buttonProperty.optionNumber,skin.activeLive2D ,own.characterStatus);
 
-            if (own.characterStatus != CharacterStatus.DEAD && own.characterClass == Lobby.inst.lobby.EnterCharacter.characterClass) {
+            if (own.characterStatus != CharacterStatus.DEAD && own.characterClass == LobbyResult.enterChar.characterClass) {
 				if(own.activeCharacterSkinType != buttonProperty.optionNumber){
 					Lobby_Panel<LobbyCharacterDetail>.Instance.Buttons.SetEntryButtonDetail("스킨 변경", blueColor,true,false,isSkinTooltip);
 				}else {
@@ -254,12 +254,12 @@ public class LobbyCharacterDetailSkin : MonoBehaviour {
     }
 
     private void OnPurchased(ProductApi.PurchaseResult res) {
-        // A purchase counts only when the result and its provide result are present; otherwise
+        // A purchase counts only when the result and its purchase result are present; otherwise
         // nothing changes.
-        if (res != null && res.provideResult != null)
+        if (res != null && res.purchaseResult != null)
 		{
             cursorSkinType = ActiveCharacterSkinType = purchaseSkinType;
-            PopUpControl.inst.Alert(LocalizationDB.Dynamic("상품 구매 성공"));
+            PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("상품 구매 성공"));
 			CharacterSkinData skinData = GameDB.character.FindSkinData(ActiveCharacterSkinType);
 			// Rebuilds the whole detail view for the skin's character so the new ownership is
 			// reloaded.

@@ -34,7 +34,7 @@ public class LobbyCollectionViewInven : LobbyCollectionView {
 
                 // The shared inventory is replaced before rebuilding, so setInven reads the new
                 // goods.
-                Lobby.inst.inven.Replace(res.invenGoodsList);
+                Lobby_Product_Manager.inst.ReplaceInven(res.invenGoodsList);
 
                 setInven();
                 responsedCallback(true);
@@ -74,15 +74,15 @@ public class LobbyCollectionViewInven : LobbyCollectionView {
 
     void OnEnable()
     {
-        if (Lobby.inst != null)
+        if (Lobby_Product_Manager.inst != null)
         {
             // Rebuilds the grid whenever the inventory changes while the view is active.
-            Lobby.inst.eventManager.OnUpdateInven += setInven;
+            Lobby_Product_Manager.inst.OnUpdateInven += setInven;
         }
     }
     void OnDisable() {
-        if (Lobby.inst != null) {
-            Lobby.inst.eventManager.OnUpdateInven -= setInven;
+        if (Lobby_Product_Manager.inst != null) {
+            Lobby_Product_Manager.inst.OnUpdateInven -= setInven;
         }
         if (MonoBehaviourInstance<BackKeyControl>.inst != null) {
             MonoBehaviourInstance<BackKeyControl>.inst.ClearReurnAction();
@@ -103,7 +103,7 @@ public class LobbyCollectionViewInven : LobbyCollectionView {
         NGUITools.DestroyChildren(gridParent);
         // Cleared so the first visible item gets selected below.
         preSelectedItem = null;
-        foreach (InvenGoods invenGoods in Lobby.inst.inven.GetInvenGoodsList()) {
+        foreach (InvenGoods invenGoods in Lobby_Product_Manager.inst.GetInvenGoodsList()) {
 
             if (invenGoods.isExpired())
                 continue;
@@ -112,7 +112,7 @@ public class LobbyCollectionViewInven : LobbyCollectionView {
             if (invenGoods.goodsType == GoodsType.BOOSTER || invenGoods.goodsType == GoodsType.BOOSTER_DURATION  )
             {
                 // Rank-point boosters are shown only to herbivore-league members.
-                if (!Lobby.inst.user.IsHerbivoreLeague)
+                if (!LobbyResult.user.league.IsHerbivoreLeague())
                 {
                     if(invenGoods.subType == BoosterType.RANKPOINT.ToString())
                     {

@@ -8,7 +8,7 @@ public class Observer : Ingame
 	protected override void CreatePanels()
 	{
 		GameUtil.Bind<DamageEffect>(transform, "DamageEffect");
-		GameUtil.Bind<Observer_Effect>(transform, "Observer_Effect");
+		GameUtil.Bind<Observer_Effect>(transform, "Observer_Effect").Attack_Trap.SetActive(false);
 		GameUtil.Bind<Observer_EnemyUI>(transform, "Observer_EnemyUI");
 	}
 
@@ -22,12 +22,12 @@ public class Observer : Ingame
 		Observer_EnemyUI.inst.Disappear();
 	}
 
-	public void OnTrap(int damage)
+	public override void OnTrap(int damage)
 	{
 		Observer_Effect.inst.OnStartTrapEffect(damage);
 	}
 
-	public void OnKill(int count, bool isMonster)
+	public override void OnKill(int count, bool isMonster)
 	{
 		Observer_EnemyUI.inst.OnStartKillEffect(count, isMonster);
 	}

@@ -14,6 +14,7 @@ public class IngameTests : IDisposable
 
 	public void Dispose()
 	{
+		GameServer.Stop();
 		EngineLoop.Reset();
 	}
 
@@ -40,20 +41,18 @@ public class IngameTests : IDisposable
 	[Fact]
 	public void Scratch()
 	{
-		EngineLoop.LoadScene("Ingame");
-		EngineLoop.RunFrames(2);
-		Ingame.inst.OnLoadingProgress(50);
-		Ingame.inst.OnActionLog(new AllLogInfo(AllLogType.ACTION, "hello"));
-		Ingame.inst.OnActionLog(new AllLogInfo(AllLogType.ACTION, "smile", "Emoji_1"));
-		EngineLoop.RunFrames(2);
+		int port = StartupTests.FreePort();
+		GameServer.Start(port);
+		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
+		ApiConstants.url = EngineLoop.ServerUrl;
+		EngineLoop.LoadScene("Observer");
+		EngineLoop.RunUntilIdle();
 		System.IO.File.AppendAllText("/tmp/h_scratch/out.txt", "\n" + Dump());
-		Ingame.inst.OnLoadingProgress(100);
-		GameObject.Find("Ingame/Hud/Btn_RememberBox").SendMessage("OnClick");
-		EngineLoop.RunFrames(1);
-		EngineLoop.PressKey(KeyCode.RightArrow); EngineLoop.RunFrames(2);
-		EngineLoop.PressKey(KeyCode.RightArrow); EngineLoop.RunFrames(2);
-		Ingame.inst.OnBattleResult(true, new BattleResult { playerCount = 10, playerKillCount = 2, gainedGold = 120, boostBonusGold = 20, beforeExp = 40, gainedExp = 30, boostExp = 10, maxExp = 200, beforeLeague = League.GOLD, afterLeague = League.PLATINUM, bearpoint = 50, boostBonusBearpoint = 10, diaryBonusBearpoint = 5 });
-		EngineLoop.RunSeconds(5);
+		EngineLoop.RunSeconds(2.2f);
+		System.IO.File.AppendAllText("/tmp/h_scratch/out.txt", "\n" + Dump());
+		EngineLoop.RunSeconds(2f);
+		System.IO.File.AppendAllText("/tmp/h_scratch/out.txt", "\n" + Dump());
+		EngineLoop.RunSeconds(6f);
 		System.IO.File.AppendAllText("/tmp/h_scratch/out.txt", "\n" + Dump());
 		foreach (var e in EngineLoop.Exceptions) System.IO.File.AppendAllText("/tmp/h_scratch/out.txt", "\n" + e);
 	}

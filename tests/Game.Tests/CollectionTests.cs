@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using BlackSurvival.Model;
+using Newtonsoft.Json;
+using UnityEngine;
+using Xunit;
+
+public class CollectionTests : IDisposable
+{
+	readonly string serverData = GameServer.DataPath;
+	readonly int port;
+
+	public CollectionTests()
+	{
+		EngineLoop.Reset();
+		GameDB.Load();
+		port = CdnPort();
+		LobbyResult.user = new User { league = League.SILVER };
+		WebResourceUpdater.LocalVersion.RemoveLocalVersion();
+		WebResourceUpdater.LocalVersion.LoadLocalVersionInfo().Clear();
+	}
+
+	public void Dispose()
+	{
+		GameServer.Stop();
+		GameServer.DataPath = serverData;
+		LobbyResult.user = null;
+		EngineLoop.Reset();
+	}
+
+	// WebResourceDB keeps the CDN address it first saw (one per process): the server goes there.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	static int CdnPort()
+	{
+		ApiConstants.url_CDN = $"http://127.0.0.1:{StartupTests.FreePort()}/cdn/";
+		return new Uri(WebResourceDB.WEB_RESOURCE_URL).Port;
+	}
+
+	void StartServer()
+	{
+		ApiConstants.url = $"http://127.0.0.1:{port}/";
+		GameServer.Start(port);
+	}
+
+	// The scene would hold the container with its three views, hidden until shown.
+	static CollectionContainerView OpenCollection(CollectionCategory category)
+	{
+		CollectionContainerView container = new GameObject("Collection").AddComponent<CollectionContainerView>();
+		container.view.Add(AddView<LobbyCollectionViewInven>(container, CollectionCategory.Inven));
+		container.view.Add(AddView<LobbyCollectionViewHousing>(container, CollectionCategory.Housing));
+		container.view.Add(AddView<LobbyCollectionViewStory>(container, CollectionCategory.Story));
+		container.Open((int)category);
+		EngineLoop.RunUntilIdle();
+		return container;
+	}
+
+	static LobbyCollectionView AddView<T>(CollectionContainerView container, CollectionCategory category) where T : LobbyCollectionView
+	{
+		GameObject go = new GameObject(category.ToString());
+		go.transform.SetParent(container.transform);
+		go.SetActive(false);
+		T view = go.AddComponent<T>();
+		view.category = category;
+		return view;
+	}
+
+	static List<CollectionInvenItem> Items(CollectionContainerView container)
+	{
+		Transform grid = container.transform.Find("Inven/ItemList/Inventory/Grid");
+		return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).GetComponent<CollectionInvenItem>()).ToList();
+	}
+
+	static string Text(Component root, string path)
+	{
+		return root.transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	[Theory]
+	[InlineData("inven", CollectionCategory.Inven)]
+	[InlineData("housing", CollectionCategory.Housing)]
+	[InlineData("story", CollectionCategory.Story)]
+	[InlineData("dictionary", CollectionCategory.Housing)]
+	public void ATabShowsItsViewAloneAndAnUnknownTabKeepsTheOpenOne(string tab, CollectionCategory shown)
+	{
+		StartServer();
+		CollectionContainerView container = OpenCollection(CollectionCategory.Housing);
+
+		ButtonProperty property = new GameObject("Tab").AddComponent<ButtonProperty>();
+		property.optionText = tab;
+		container.OnSelctTab(property);
+		EngineLoop.RunUntilIdle();
+
+		foreach (LobbyCollectionView view in container.view)
+		{
+			Assert.Equal(view.category == shown, view.gameObject.activeSelf);
+			Assert.Equal(view.category == shown, view.IsEnabled());
+		}
+	}
+
+	[Fact]
+	public void TheInventoryListsTheServersGoodsWithAmountsAndTheFirstSelected()
+	{
+		StartServer();
+		CollectionContainerView container = OpenCollection(CollectionCategory.Inven);
+
+		List<CollectionInvenItem> items = Items(container);
+		// Gold is a currency and the rank-point duration booster has expired: neither is listed.
+		Assert.Equal(new[] { "FURNITURE_101 x1", "BACKGROUND_5 x1", "BOOSTER_GOLD x3", "BOOSTER_RANKPOINT x2", "BOOSTER_DURATION_GOLD", "TICKET_CHARACTER_EXP_25 x5" },
+			items.Select(x => $"{x.InvenGoods.goodsType}_{x.InvenGoods.subType}" + (x.InvenGoods.goodsType == GoodsType.BOOSTER_DURATION ? "" : " " + Text(x, "ExpiredLabel"))));
+		Assert.Matches(@"^\d+일 \d+시간 남음$", Text(items[4], "ExpiredLabel"));
+		Assert.Equal(new[] { true, false, false, false, false, false }, items.Select(x => x.transform.Find("Selected").gameObject.activeSelf));
+		Assert.Equal("x1", Text(container.view[0], "ItemDesc/amount"));
+
+		items[4].onClick();
+
+		Assert.Equal(LocalizationDB.Dynamic("만료일") + ": 2030-06-15 09:30", Text(container.view[0], "ItemDesc/amount"));
+		Assert.False(items[0].transform.Find("Selected").gameObject.activeSelf);
+		Assert.True(items[4].transform.Find("Selected").gameObject.activeSelf);
+	}
+
+	[Theory]
+	[InlineData(League.SILVER, true)]
+	[InlineData(League.MASTER5, false)]
+	public void RankPointBoostersAreListedInHerbivoreLeaguesOnly(League league, bool listed)
+	{
+		StartServer();
+		LobbyResult.user.league = league;
+		CollectionContainerView container = OpenCollection(CollectionCategory.Inven);
+
+		Assert.Equal(listed, Items(container).Exists(x => x.InvenGoods.subType == "RANKPOINT"));
+	}
+
+	[Theory]
+	[InlineData(GoodsType.BOOSTER, 3, null, "x3")]
+	[InlineData(GoodsType.TICKET, 1, "2031-02-03T04:05:00", "x1")]
+	[InlineData(GoodsType.BOOSTER_DURATION, 1, "2031-02-03T04:05:00", "만료일: 2031-02-03 04:05")]
+	public void TheSelectedGoodsShowACountOrTheirExpiryDate(GoodsType goodsType, int amount, string expire, string text)
+	{
+		StartServer();
+		CollectionContainerView container = OpenCollection(CollectionCategory.Inven);
+
+		// A new inventory (a purchase elsewhere) redraws the open view.
+		InvenGoods goods = new InvenGoods { goodsType = goodsType, subType = "GOLD", amount = amount };
+		if (expire != null)
+		{
+			goods.expireDtm = DateTime.Parse(expire);
+		}
+		Lobby_Product_Manager.inst.ReplaceInven(new List<InvenGoods> { goods });
+
+		Assert.Equal(text.Replace("만료일", LocalizationDB.Dynamic("만료일")), Text(container.view[0], "ItemDesc/amount"));
+	}
+
+	[Fact]
+	public void AStoryTitleOpensItsTextAndTheBackKeyReturnsToTheList()
+	{
+		CollectionContainerView container = OpenCollection(CollectionCategory.Story);
+		Transform story = container.view[2].transform;
+		Transform buttons = story.Find("ListView/scrollView/List");
+		Assert.Equal(LocalizationDB.GetScenerioSelect("background"), Enumerable.Range(0, buttons.childCount).Select(i => Text(buttons.GetChild(i), "Label")));
+
+		buttons.GetChild(0).gameObject.SendMessage("OnClick");
+
+		Transform page = story.Find("Detail/Background_ScrollView/WrapContent");
+		List<string> lines = LocalizationDB.GetBackGroundStoryText(0);
+		// An empty line is skipped but keeps its number.
+		Assert.Equal(Enumerable.Range(0, lines.Count).Where(i => lines[i] != "").Select(i => i + " " + lines[i]),
+			Enumerable.Range(0, page.childCount).Select(i => page.GetChild(i).name + " " + page.GetChild(i).GetComponent<UILabel>().text));
+		Assert.True(story.Find("Detail").gameObject.activeSelf);
+		Assert.False(story.Find("ListView").gameObject.activeSelf);
+
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.Step();
+
+		Assert.False(story.Find("Detail").gameObject.activeSelf);
+		Assert.True(story.Find("ListView").gameObject.activeSelf);
+	}
+
+	static List<InvenGoods> WebGoods()
+	{
+		return new List<InvenGoods>
+		{
+			new InvenGoods { goodsType = GoodsType.FURNITURE, subType = "101", amount = 1 },
+			new InvenGoods { goodsType = GoodsType.BACKGROUND, subType = "5", amount = 1 },
+		};
+	}
+
+	[Fact]
+	public void ThePanelShowsTheProgressOfTheDownloadsAndClosesWhenAllAreIn()
+	{
+		StartServer();
+		bool done = false;
+		GameDB.webResource.UpdateWebResource(WebGoods(), () => done = true);
+
+		List<float> progress = new List<float>();
+		for (int frame = 0; frame < 3000 && !done; frame++)
+		{
+			EngineLoop.Step();
+			Thread.Sleep(1);
+			LobbyWebResource panel = Lobby_Panel<LobbyWebResource>.inst;
+			if (panel.IsOpened() && (progress.Count == 0 || progress[progress.Count - 1] != panel.slider.value))
+			{
+				progress.Add(panel.slider.value);
+			}
+		}
+
+		Assert.True(done);
+		// The slider counts the files done before the one under way; the last value is set as it closes.
+		Assert.Equal(new[] { 0f, 1f / 3 }, progress);
+		Assert.Equal(2f / 3, Lobby_Panel<LobbyWebResource>.inst.slider.value);
+		Assert.False(Lobby_Panel<LobbyWebResource>.inst.IsOpened());
+		Assert.True(File.Exists($"{WebResourceDB.WEB_RESOURCE_PATH}/sofa_01_shadow.png"));
+	}
+
+	[Fact]
+	public void AFailedDownloadShowsTheFailureMessageAndStillCallsBack()
+	{
+		bool done = false;
+
+		GameDB.webResource.UpdateWebResource(WebGoods(), () => done = true);
+		EngineLoop.RunUntilIdle();
+
+		Assert.True(done);
+		Assert.True(Lobby_Panel<LobbyWebResource>.inst.IsOpened());
+		Assert.Equal(LocalizationDB.Dynamic("이미지를 받지 못했습니다. 잠시 후 다시 시도해주세요."), Lobby_Panel<LobbyWebResource>.inst.message.text);
+	}
+
+	[Theory]
+	[InlineData(GoodsType.BACKGROUND, false, 0, true)]
+	[InlineData(GoodsType.BACKGROUND, true, 0, true)]
+	[InlineData(GoodsType.BACKGROUND, false, 2, true)]
+	[InlineData(GoodsType.BACKGROUND, true, 1, true)]
+	[InlineData(GoodsType.BACKGROUND, true, 2, false)]
+	[InlineData(GoodsType.BACKGROUND, true, 3, false)]
+	[InlineData(GoodsType.BOOSTER, false, 0, false)]
+	public void AnImageIsNeededWhenItsFileIsMissingOrItsStoredVersionIsOlder(GoodsType goodsType, bool file, int storedVersion, bool needed)
+	{
+		// BACKGROUND_5 is at version 2 in the table.
+		WebResource background = GameDB.webResource.FindByResourceImg("BACKGROUND_5", "background_5");
+		if (file)
+		{
+			Directory.CreateDirectory(WebResourceDB.WEB_RESOURCE_PATH);
+			File.WriteAllBytes($"{WebResourceDB.WEB_RESOURCE_PATH}/background_5.png", new byte[1]);
+		}
+		if (storedVersion > 0)
+		{
+			WebResourceUpdater.LocalVersion.UpdateVersion(new WebResource { resourceKey = background.resourceKey, img = background.img, version = storedVersion });
+		}
+
+		// Only furniture and backgrounds have web images.
+		Assert.Equal(needed, GameDB.webResource.IsUpdateRequire(new List<InvenGoods> { new InvenGoods { goodsType = goodsType, subType = "5", amount = 1 } }));
+	}
+
+	[Fact]
+	public void TheVersionListIsSavedAfterEachFileSoAFailureKeepsTheFinishedOnes()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "collection-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(data, "cdn/WebResource"));
+		foreach (string img in new[] { "sofa_01", "background_5" })
+		{
+			File.Copy(Path.Combine(serverData, "cdn/WebResource/_.png"), Path.Combine(data, $"cdn/WebResource/{img}.png"));
+		}
+		GameServer.DataPath = data;
+		StartServer();
+
+		GameDB.webResource.UpdateWebResource(WebGoods());
+		EngineLoop.RunUntilIdle();
+		Directory.Delete(data, true);
+
+		List<WebResource> saved = JsonConvert.DeserializeObject<List<WebResource>>(PlayerPrefs.GetString("/MetaData/WebResource/localVersion"));
+		Assert.Equal(new[] { "sofa_01 1", "background_5 2" }, saved.Select(x => x.img + " " + x.version));
+		Assert.False(File.Exists($"{WebResourceDB.WEB_RESOURCE_PATH}/sofa_01_shadow.png"));
+		Assert.True(Lobby_Panel<LobbyWebResource>.inst.IsOpened());
+	}
+}
