@@ -93,7 +93,7 @@ public class Ingame : MonoBehaviour
 		SetButton("Hud/Btn_Navigator", () => stateMachine.SetCurrentState(IngameState.NAVIGATOR));
 	}
 
-	protected void SetButton(string path, EventDelegate.Callback onClick)
+	private void SetButton(string path, EventDelegate.Callback onClick)
 	{
 		EventDelegate.Set(GameUtil.Bind<UIButton>(transform, path).onClick, onClick);
 	}

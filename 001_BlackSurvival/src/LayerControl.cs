@@ -669,7 +669,7 @@ public class LayerControl : MonoBehaviourInstance<LayerControl>
 
     private void OnClickPanelBackShade(GameObject _gameObj)
     {
-        string lastName = StringUtil.GetLastIndexString(_gameObj.name);
+        string lastName = _gameObj.name.GetLastIndexString();
 
         switch (lastName)
         {

@@ -446,7 +446,7 @@ public class Lobby_Main : MonoBehaviour
 	{
 		// Dispatches on the part of the clicked object's name returned by GetLastIndexString. A
 		// name that matches no case does nothing.
-		switch(StringUtil.GetLastIndexString(_gameObj.name))
+		switch(_gameObj.name.GetLastIndexString())
 		{
 		case "Chat":
             Singleton<EventLogger>.inst.LogScreen("LOBBY_CHAT");
