@@ -299,6 +299,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         LobbyResult.SetEnterCharacterFromServer(character);
         Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(character.characterClass, true);
 
+        MonoBehaviourInstance<LayerControl>.Instance.ShowPanel(Lobby_Ani_Recover.Instance.gameObject);
         Lobby_Ani_Recover.Instance.StartRecoveryAni();
 
         SetAdsButton();

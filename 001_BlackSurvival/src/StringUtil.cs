@@ -8,7 +8,7 @@ public static class StringUtil
 	/// <summary>
 	/// The part after the last '_' of an object name: "Btn_Shop_HOME" gives "HOME".
 	/// </summary>
-	public static string GetLastIndexString(string name)
+	public static string GetLastIndexString(this string name)
 	{
 		return name.Substring(name.LastIndexOf('_') + 1);
 	}

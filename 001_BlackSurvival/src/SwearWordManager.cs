@@ -6,11 +6,11 @@ using UnityEngine;
 /// Banned words of chat and speech, one a line in Resources/SwearWord; a text holding one of them
 /// (any case) is refused.
 /// </summary>
-public class SwearWordManager : Singleton<SwearWordManager>
+public partial class SwearWordManager : SingletonMonoBehaviour<SwearWordManager>
 {
 	private List<string> swearWords = new List<string>();
 
-	private SwearWordManager()
+	protected override void OnAwakeSingleton()
 	{
 		TextAsset asset = Resources.Load<TextAsset>("SwearWord");
 		if (asset == null)

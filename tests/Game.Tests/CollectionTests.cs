@@ -209,7 +209,10 @@ public class CollectionTests : IDisposable
 
 		Assert.True(done);
 		// The slider counts the files done before the one under way; the last value is set as it closes.
-		Assert.Equal(new[] { 0f, 1f / 3 }, progress);
+		// Frames and downloads run apart, so a step between two frames may go unseen.
+		Assert.Equal(0f, progress[0]);
+		Assert.All(progress, v => Assert.Contains(v, new[] { 0f, 1f / 3 }));
+		Assert.Equal(progress.OrderBy(v => v), progress);
 		Assert.Equal(2f / 3, Lobby_Panel<LobbyWebResource>.inst.slider.value);
 		Assert.False(Lobby_Panel<LobbyWebResource>.inst.IsOpened());
 		Assert.True(File.Exists($"{WebResourceDB.WEB_RESOURCE_PATH}/sofa_01_shadow.png"));

@@ -1,10 +1,12 @@
 namespace BlackSurvival.Model
 {
     /// <summary>
-    /// Battle record of one character (LobbyResult.selectCharacterRecord); the scripts read none
-    /// of its fields yet.
+    /// Battle record of one character (LobbyResult.selectCharacterRecord).
     /// </summary>
     public class CharacterRecord
     {
+        public int playCount;
+        public int winCount;
+        public int killCount;
     }
 }
