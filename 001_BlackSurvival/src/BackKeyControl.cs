@@ -34,6 +34,9 @@ public class BackKeyControl : MonoBehaviourInstance<BackKeyControl>
 
 		switch (GlobalData.BackKeyStatusInScence)
 		{
+		case BackKeyStatus.CLOSE:
+			LayerControl.Instance.CloseLastPanel();
+			break;
 		case BackKeyStatus.QUIT:
 			if (!PopUpControl.inst.IsOpen())
 			{

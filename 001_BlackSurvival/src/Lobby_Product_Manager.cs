@@ -16,12 +16,26 @@ public partial class Lobby_Product_Manager : MonoBehaviourInstance<Lobby_Product
 
 	private List<Product> allProducts = new List<Product>();
 
+	private List<Character> ownCharacters = new List<Character>();
+	private List<Character> ownCharactersFrom = new List<Character>();
+
 	/// <summary>
-	/// The user's characters, trial ones included: LobbyResult.charList.
+	/// The characters of LobbyResult.charList that the user has (free, bought, trial, ...: all but
+	/// NONE). The list is made anew when those entries of charList change, and kept otherwise, so an
+	/// entry a screen replaces in it stays replaced.
 	/// </summary>
 	public List<Character> GetOwnCharacters
 	{
-		get { return LobbyResult.charList ?? new List<Character>(); }
+		get
+		{
+			List<Character> owned = LobbyResult.charList == null ? new List<Character>() : LobbyResult.charList.FindAll(x => x.characterPurchaseType != CharacterPurchaseType.NONE);
+			if (owned.Count != ownCharactersFrom.Count || owned.Exists(x => !ownCharactersFrom.Contains(x)))
+			{
+				ownCharactersFrom = owned;
+				ownCharacters = new List<Character>(owned);
+			}
+			return ownCharacters;
+		}
 	}
 
 	public List<CharacterSkin> GetOwnSkins

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -23,5 +24,71 @@ public partial class Lobby_Request_Manager : MonoBehaviourInstance<Lobby_Request
 	public void LoadingOff()
 	{
 		objLoading.SetActive(false);
+	}
+
+	/// <summary>
+	/// Reloads the characters with their records, then runs onFinished.
+	/// </summary>
+	public void GetCharacterRecordList(Action onFinished)
+	{
+		LoadingOn();
+		RequestDelegate.request<CharacterApi.CharactersResult>(CharacterApi.characters(), (err, res) =>
+		{
+			LoadingOff();
+			if (res == null)
+			{
+				ArchLogger.Error("[Lobby_Request_Manager.GetCharacterRecordList] {0}", err != null ? err.message : string.Empty);
+				return;
+			}
+
+			LobbyResult.battleRecordCharacters = res.characters;
+			if (onFinished != null)
+			{
+				onFinished();
+			}
+		});
+	}
+
+	/// <summary>
+	/// Debug only: the server puts the user's entered character into the dead state.
+	/// </summary>
+	public void AdminKillCharacter(long userNum)
+	{
+		LoadingOn();
+		RequestDelegate.request<CharacterApi.CharacterEditResult>(ApiRequestHandler.Post<CharacterApi.CharacterEditResult>("/users/" + userNum + "/killCharacter"), (err, res) =>
+		{
+			LoadingOff();
+			if (res == null)
+			{
+				ArchLogger.Error("[Lobby_Request_Manager.AdminKillCharacter] {0}", err != null ? err.message : string.Empty);
+				return;
+			}
+
+			LobbyResult.SetEnterCharacterFromServer(res.character);
+			Lobby_UIData_Refresher.Instance.RefreshUIDataInMainEnterPicFrame();
+		});
+	}
+
+	/// <summary>
+	/// Loads the user's characters, then opens the entered character's status.
+	/// </summary>
+	public void GetEnterCharAndShowPanel()
+	{
+		LoadingOn();
+		RequestDelegate.request<CharacterApi.CharactersResult>(CharacterApi.characters(), (err, res) =>
+		{
+			LoadingOff();
+			if (res == null)
+			{
+				ArchLogger.Error("[Lobby_Request_Manager.GetEnterCharAndShowPanel] {0}", err != null ? err.message : string.Empty);
+				return;
+			}
+
+			LobbyResult.charList = res.characters;
+			LobbyResult.UpdateCharacterRecoveringTimes();
+			LobbyResult.SetEnterCharacterByNumber(LobbyResult.user.activeCharacterNum);
+			LobbyResult.SetSelctedCharacter(LobbyResult.enterChar);
+			Lobby_Tab_Character.Instance.ReturnStatusTab();
+		});
 	}
 }

@@ -9,4 +9,14 @@ public partial class Lobby_UIData_Refresher : MonoBehaviourInstance<Lobby_UIData
 	{
 		Lobby_Main_Currency.Instance.RefreshTotalUIDataInThisPanel();
 	}
+
+	public void RefreshUIDataInMainEnterPicFrame()
+	{
+		Lobby_Main.Instance.SetEnterCharPicFrame(LobbyResult.enterChar);
+	}
+
+	public void RefreshUIDataEnterCharPicFrameInMainPerSecond()
+	{
+		Lobby_Main.Instance.RefeshUIDataInThisPanelPerSecond();
+	}
 }

@@ -197,7 +197,10 @@ public partial class PopUpControl : MonoBehaviourInstance<PopUpControl>
 	{
 		Open(ButtonCountType.TWO, title, string.Empty, okText, DEFAULT_CANCEL_TEXT, onOk, onCancel);
 		input.gameObject.SetActive(true);
-		input.keyboardType = isNumberOnly ? UIInput.KeyboardType.NumberPad : UIInput.KeyboardType.Default;
+		// Submitting the typed text confirms as the OK button does.
+		Popup_Input popupInput = input.GetComponent<Popup_Input>();
+		popupInput.Init(new PopupInputInfo(isNumberOnly ? UIInput.KeyboardType.NumberPad : UIInput.KeyboardType.Default));
+		popupInput.SetCallback(new EventDelegate(() => OnClickButton(onOk)));
 		if (isClearInput)
 		{
 			ClearInput();

@@ -1,11 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using BlackSurvival.Model;
 using UnityEngine;
 using Xunit;
 
 public class CharacterScreenTests : IDisposable
 {
+	const string LIST = "Lobby/Panel_Select_Character/UIPart_Select_Character_List/Scroll_Select_Character";
+	const string TAB = "Lobby/Panel_Tab_Character";
+	const string STATUS = TAB + "/Obj_Character_Status";
+	const string SKIN = TAB + "/Obj_Character_Skin/Scroll_Character_Skin/Grid_Character_Skin";
+	const string FRAME = TAB + "/Obj_Character_PicFrame";
+	const string SPEECH = "Lobby/Panel_Speech";
+	const string POPUP = "Lobby/PopUpControl/Panel_PopUp";
+	const string ENTER_LABEL = STATUS + "/Btn_YN_Character_Status_Enter/Label_Character_Status_Enter";
+
 	public CharacterScreenTests()
 	{
 		EngineLoop.Reset();
@@ -14,7 +24,73 @@ public class CharacterScreenTests : IDisposable
 
 	public void Dispose()
 	{
+		GameServer.Stop();
 		EngineLoop.Reset();
+	}
+
+	static Transform Find(string path)
+	{
+		int slash = path.IndexOf('/');
+		return GameObject.Find(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
+	}
+
+	static void Click(string path)
+	{
+		Find(path).gameObject.SendMessage("OnClick");
+		EngineLoop.RunUntilIdle();
+	}
+
+	static string Label(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	/// <summary>
+	/// Typing into an NGUI input: its label shows the text, then return submits it.
+	/// </summary>
+	static void Type(string path, string text)
+	{
+		Find(path).GetComponent<UILabel>().text = text;
+		Find(path).GetComponent<UIInput>().Submit(text);
+	}
+
+	static bool Shown(string path)
+	{
+		return Find(path).gameObject.activeInHierarchy;
+	}
+
+	static List<string> Cards(string grid)
+	{
+		List<string> names = new List<string>();
+		Transform parent = Find(LIST + "/" + grid);
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			if (parent.GetChild(i).gameObject.activeSelf)
+				names.Add(parent.GetChild(i).name);
+		}
+		return names;
+	}
+
+	/// <summary>
+	/// Starts the stand-in server and the game, and walks the start-up into the lobby.
+	/// </summary>
+	static void OpenLobby()
+	{
+		int port = StartupTests.FreePort();
+		GameServer.Start(port);
+		EngineLoop.ServerUrl = string.Format("http://127.0.0.1:{0}/", port);
+		EngineLoop.LoadScene("Title");
+		EngineLoop.RunUntilIdle();
+		Click("SelectServerView/DEV");
+	}
+
+	/// <summary>
+	/// Main screen, character list, then the card (e.g. "Grid_Select_Character_Have/Content_SelectChar_Have_1").
+	/// </summary>
+	static void OpenCharacter(string card)
+	{
+		Click("Lobby/Panel_Main/Btn_Main_SelectCharacter");
+		Click(LIST + "/" + card);
 	}
 
 	static Character Char(long num, int characterClass, CharacterPurchaseType purchaseType, double remainSeconds)
@@ -28,6 +104,280 @@ public class CharacterScreenTests : IDisposable
 			toNormalRemainSeconds = remainSeconds,
 		};
 	}
+
+	#region jobs: character list
+
+	[Fact]
+	public void ListShowsOwnedAndUnownedCharactersAndFiltersByWeapon()
+	{
+		OpenLobby();
+		Click("Lobby/Panel_Main/Btn_Main_SelectCharacter");
+
+		Assert.Equal(new[] { "Content_SelectChar_Have_3", "Content_SelectChar_Have_2", "Content_SelectChar_Have_1" }, Cards("Grid_Select_Character_Have"));
+		Assert.Equal(new[] { "Content_SelectChar_Have_None_4" }, Cards("Grid_Select_Character_Have_None"));
+
+		Click("Lobby/Panel_Select_Character/UIPart_Select_Character_Mastery/" + (int)WeaponType.BLUNT);
+
+		Assert.Equal(new[] { "Content_SelectChar_Have_2" }, Cards("Grid_Select_Character_Have"));
+		Assert.Equal(new[] { "Content_SelectChar_Have_None_4" }, Cards("Grid_Select_Character_Have_None"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void CardOpensTheCharacterOnItsStatusTab()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+
+		Assert.Equal(1, LobbyResult.selectedChar.characterClass);
+		Assert.True(Shown(STATUS));
+		Assert.True(Find(TAB + "/Obj_Character_Tab/Btn_Character_Tab_STATUS").GetComponent<UIToggle>().value);
+		Assert.Equal("실험체 1", Label(FRAME + "/Spr_Character_PicFrame_Name"));
+		Assert.Equal("출전하기", Label(ENTER_LABEL));
+	}
+
+	#endregion
+
+	#region jobs: tabs and grade info
+
+	[Fact]
+	public void TabsShowTheirContentAndCloseReturnsToTheList()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_STORY");
+		Assert.False(Shown(STATUS) || Shown(FRAME));
+		Assert.Equal("실험체 1의 기록", Label(TAB + "/Obj_Character_Story/Label_Character_Story_Desc"));
+
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_HELP");
+		Assert.False(Shown(TAB + "/Obj_Character_Story"));
+		Assert.Equal("실험체 1의 특성", Label(TAB + "/Obj_Character_Help/UIPart_Character_Help_Play/Label_Character_Help_Play_Title"));
+
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
+		Assert.True(Shown(FRAME) && !Shown(TAB + "/Obj_Character_Help"));
+		Assert.True(Shown(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Buy"));
+
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_STATUS");
+		Assert.True(Shown(STATUS) && !Shown(TAB + "/Obj_Character_Skin"));
+
+		Click(TAB + "/Btn_Character_Close");
+		EngineLoop.RunSeconds(1f);
+		Assert.False(Shown(TAB));
+		Assert.True(Shown("Lobby/Panel_Select_Character"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void GradeInfoCyclesFromTheCharactersGrade()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+		string grade = STATUS + "/Select_Grade_Button/Select_Grade_Label";
+		string offence = STATUS + "/Obj_Character_Status_Detail/Obj_Character_Status_Detail_AD/Label_Status_AD_Min";
+
+		Assert.Equal("3성", Label(grade));
+		Assert.Equal("26", Label(offence));
+		Click(STATUS + "/Select_Grade_Button");
+		Assert.Equal("4성", Label(grade));
+		Assert.Equal("28", Label(offence));
+	}
+
+	#endregion
+
+	#region jobs: status tab
+
+	[Fact]
+	public void EnteringACharacterMakesItTheEnteredOne()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+
+		Click(STATUS + "/Btn_YN_Character_Status_Enter");
+
+		Assert.Equal("캐릭터가 변경되었습니다.", Label(POPUP + "/Label_PopUp_Content"));
+		Assert.Equal(1, LobbyResult.user.activeCharacterNum);
+		Assert.Equal("출전중", Label(ENTER_LABEL));
+		Assert.Equal("실험체 1", Label("Lobby/Panel_Main/Obj_Main_Enter_Character/Label_Main_Enter_Character_Name"));
+	}
+
+	[Theory]
+	[InlineData("BuyGem", 350, 0)]
+	[InlineData("BuyGold", 0, 30000)]
+	public void BuyingACharacterOwnsAndEntersIt(string button, int gemSpent, int goldSpent)
+	{
+		OpenLobby();
+		int gem = LobbyResult.user.gem, gold = LobbyResult.user.gold;
+		OpenCharacter("Grid_Select_Character_Have_None/Content_SelectChar_Have_None_4");
+		Assert.Equal("출전불가", Label(ENTER_LABEL));
+
+		Click(STATUS + "/Obj_YN_Character_Status_Buy/Btn_Character_Status_" + button);
+		Click(POPUP + "/Btn_PopUp_OK");
+
+		Assert.Equal("캐릭터를 구매했습니다.", Label(POPUP + "/Label_PopUp_Content"));
+		Assert.Equal(CharacterPurchaseType.PURCHASED, LobbyResult.charList.Find(x => x.characterClass == 4).characterPurchaseType);
+		Assert.Equal(4, LobbyResult.enterChar.characterClass);
+		Assert.Equal(gem - gemSpent, LobbyResult.user.gem);
+		Assert.Equal(gold - goldSpent, LobbyResult.user.gold);
+		Assert.Equal("출전중", Label(ENTER_LABEL));
+	}
+
+	[Theory]
+	[InlineData(League.SILVER, "RevivalFree")]
+	[InlineData(League.MASTER5, "RevivalPay")]
+	public void RevivingADeadCharacter(League league, string button)
+	{
+		OpenLobby();
+		LobbyResult.user.league = league;
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
+		Assert.Equal(LocalizationDB.Dynamic("회복 단계부터\\n출전이 가능합니다."), Label(ENTER_LABEL));
+
+		Click(STATUS + "/Obj_YN_Character_Status_Revival/Btn_Character_Status_" + button);
+		Click(POPUP + "/Btn_PopUp_OK");
+
+		Assert.Equal(CharacterStatus.NORMAL, LobbyResult.selectedChar.characterStatus);
+		Assert.Equal("출전하기", Label(ENTER_LABEL));
+		Assert.True(Shown("Lobby/Panel_Ani_Recover"));
+		EngineLoop.RunSeconds(1f);
+		Assert.False(Shown("Lobby/Panel_Ani_Recover"));
+	}
+
+	[Fact]
+	public void AdReviveShowsNoAdAndGrantsNothing()
+	{
+		OpenLobby();
+		LobbyResult.user.league = League.MASTER5;
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
+		int adViews = LobbyResult.user.adViewCount;
+
+		Click(STATUS + "/Obj_YN_Character_Status_Revival/Btn_Character_Status_RevivalFree");
+		Assert.StartsWith("[000000]광고를 시청합니다.", Label(POPUP + "/Label_PopUp_Sub_Content"));
+		Click(POPUP + "/Btn_PopUp_OK");
+
+		Assert.Equal(CharacterStatus.DEAD, LobbyResult.selectedChar.characterStatus);
+		Assert.Equal(adViews, LobbyResult.user.adViewCount);
+		Assert.False(Shown(POPUP));
+	}
+
+	[Fact]
+	public void AbilityTooltipOpensAndFadesOut()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+		string tooltip = STATUS + "/Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_ToolTip";
+
+		Click(STATUS + "/Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_Info_02/Btn_Character_Status_ToolTip2");
+		Assert.True(Shown(tooltip));
+		Assert.Equal(GameDB.specialty.GetName(LobbyResult.selectedChar.CharData.specialties[1]), Label(tooltip + "/Label_Character_Status_Ability_ToolTip_Name"));
+
+		Click(tooltip + "/Btn_Character_Status_ToolTip_Close");
+		EngineLoop.RunSeconds(1f);
+		Assert.False(Shown(tooltip));
+	}
+
+	[Fact]
+	public void StatusTimerBringsADeadCharacterBackToNormal()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
+		LobbyResult.selectedChar.toNormalRemainSeconds = 1.5;
+		LobbyResult.SetSelctedCharacter(LobbyResult.selectedChar);
+
+		// Recovery runs on the clock, the timer on frames: let the clock pass, then two ticks.
+		Thread.Sleep(1600);
+		EngineLoop.RunSeconds(2.1f);
+
+		Assert.Equal(CharacterStatus.NORMAL, LobbyResult.selectedChar.characterStatus);
+		Assert.Equal("출전하기", Label(ENTER_LABEL));
+		Assert.False(Shown(FRAME + "/Obj_YN_Character_PicFrame_State_Dead"));
+	}
+
+	#endregion
+
+	#region jobs: skins and picture frame
+
+	[Fact]
+	public void EquippingAnOwnedSkinEntersTheCharacterWithIt()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_2");
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
+
+		Click(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Have");
+
+		Assert.Equal("스킨 변경 및 출전 캐릭 변경 성공", Label(POPUP + "/Label_PopUp_Content"));
+		Assert.Equal(2002, LobbyResult.enterChar.activeCharacterSkinType);
+		Assert.True(Shown(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Spr_Character_Skin_Enter"));
+	}
+
+	[Fact]
+	public void BuyingASkinOwnsAndEquipsIt()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
+
+		Click(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Buy");
+		Click(POPUP + "/Btn_PopUp_OK");
+
+		Assert.Equal("스킨을 구매하였습니다.", Label(POPUP + "/Label_PopUp_Content"));
+		Assert.True(LobbyResult.selectedCharSkinList[1].owned);
+		Assert.Equal(1002, LobbyResult.enterChar.activeCharacterSkinType);
+		Assert.True(Shown(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Spr_Character_Skin_Enter"));
+	}
+
+	[Fact]
+	public void PictureFrameArrowsBrowseAndSkinTooltipOpensAndCloses()
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_2");
+		int index = LobbyResult.selectedCharIndex;
+
+		Click(FRAME + "/Spr_YN_Click_Character_PicFrame_Arrow_Right");
+		Assert.Equal(index + 1, LobbyResult.selectedCharIndex);
+		Assert.Equal(LobbyResult.selectedChar.CharData.Name, Label(FRAME + "/Spr_Character_PicFrame_Name"));
+		Click(FRAME + "/Spr_YN_Click_Character_PicFrame_Arrow_Left");
+		Assert.Equal(index, LobbyResult.selectedCharIndex);
+
+		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
+		Click(SKIN + "/Obj_Character_Skin_1/Texture_Character_Skin_Img");
+		Click(FRAME + "/Icon_Click_Character_PicFrame_SkinInfo_Button");
+		string tooltip = FRAME + "/Obj_YN_Character_PicFrame_SkinInfo_ToolTip";
+		Assert.True(Shown(tooltip));
+		Assert.Equal(LocalizationDB.Dynamic("Concept/Skin_Name/02002"), Label(tooltip + "/Label_Character_PicFrame_SkinInfo_ToolTip_Name"));
+
+		Click(tooltip + "/Btn_Character_PicFrame_SkinInfo_Close");
+		EngineLoop.RunSeconds(1f);
+		Assert.False(Shown(tooltip));
+	}
+
+	#endregion
+
+	#region jobs: speech
+
+	[Fact]
+	public void SpeechRefusesEmptyAndSpecialLinesAndKeepsAValidOne()
+	{
+		OpenLobby();
+		Click("Lobby/Panel_Main/Obj_Main_SpeechBox");
+
+		Click(SPEECH + "/UIPart_Will_Speech/Btn_Speech_ModifyWill");
+		Assert.Equal("유언으로 공백은 사용할 수 없습니다.", Label(POPUP + "/Label_PopUp_Content"));
+		Click(POPUP + "/Btn_PopUp_OK");
+
+		Type(SPEECH + "/UIpart_Battle_Speech/Input_Battle_Speech", "덤벼라 <3");
+		Click(SPEECH + "/UIpart_Battle_Speech/Btn_Speech_ModifyBattle");
+		Assert.Equal("특수문자가 포함되어 있습니다.", Label(POPUP + "/Label_PopUp_Content"));
+		Assert.Equal("", LobbyResult.user.watchword);
+		Click(POPUP + "/Btn_PopUp_OK");
+
+		Type(SPEECH + "/UIPart_Will_Speech/Input_Will_Speech", "잘 있어라");
+		Click(SPEECH + "/UIPart_Will_Speech/Btn_Speech_ModifyWill");
+		Assert.Equal("유언이 변경되었습니다.", Label(POPUP + "/Label_PopUp_Content"));
+		Assert.Equal("잘 있어라", LobbyResult.user.lastword);
+	}
+
+	#endregion
 
 	#region rules: recovery times of LobbyResult
 
@@ -71,6 +421,63 @@ public class CharacterScreenTests : IDisposable
 
 		Assert.Equal(8, LobbyResult.enterChar.characterClass);
 		Assert.Equal(CharacterStatus.DEAD, LobbyResult.GetEnterCharacterStatus());
+	}
+
+	#endregion
+
+	#region rules: enter button, grade display, revive price
+
+	[Theory]
+	[InlineData(CharacterPurchaseType.PURCHASED, CharacterStatus.DEAD, false, "회복 단계부터\\n출전이 가능합니다.")]
+	[InlineData(CharacterPurchaseType.FREE, CharacterStatus.NORMAL, false, "출전하기")]
+	[InlineData(CharacterPurchaseType.PURCHASED, CharacterStatus.NORMAL, true, "출전중")]
+	[InlineData(CharacterPurchaseType.TRIAL, CharacterStatus.NORMAL, false, "출전하기")]
+	[InlineData(CharacterPurchaseType.TRIAL, CharacterStatus.DEAD, false, null)]
+	[InlineData(CharacterPurchaseType.NONE, CharacterStatus.NORMAL, false, "출전불가")]
+	public void EnterButtonFollowsOwnershipStatusAndEntry(CharacterPurchaseType purchaseType, CharacterStatus status, bool entered, string label)
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+		LobbyResult.selectedChar.characterPurchaseType = purchaseType;
+		LobbyResult.selectedChar.characterStatus = status;
+		LobbyResult.user.activeCharacterNum = entered ? LobbyResult.selectedChar.characterNum : 0;
+
+		Lobby_Tab_Character_Status.Instance.RefreshEnterBtnByCharStatus();
+
+		Assert.Equal(label != null, Shown(STATUS + "/Btn_YN_Character_Status_Enter"));
+		if (label != null)
+			Assert.Equal(LocalizationDB.Dynamic(label), Label(ENTER_LABEL));
+	}
+
+	[Theory]
+	[InlineData(0, "1성")]
+	[InlineData(2, "3성")]
+	[InlineData(5, "1성")]
+	public void GradeInfoShowsTheNextGradeAndWrapsAfterFive(int grade, string shown)
+	{
+		OpenLobby();
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+		Lobby_Tab_Character_Status.Instance.SetCurrentGrade(grade);
+
+		Click(STATUS + "/Select_Grade_Button");
+
+		Assert.Equal(shown, Label(STATUS + "/Select_Grade_Button/Select_Grade_Label"));
+	}
+
+	[Theory]
+	[InlineData(7300, "206")]
+	[InlineData(1800, "122")]
+	public void PaidReviveCostsMoreTheLongerTheRecovery(double remainSeconds, string price)
+	{
+		OpenLobby();
+		LobbyResult.user.league = League.MASTER5;
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
+		LobbyResult.selectedChar.toNormalRemainSeconds = remainSeconds;
+		LobbyResult.SetSelctedCharacter(LobbyResult.selectedChar);
+
+		Lobby_Tab_Character_Status.Instance.RefreshTwoBtnRecoverPrcieByCharStatusPerSecond();
+
+		Assert.Equal(price, Label(STATUS + "/Obj_YN_Character_Status_Revival/Btn_Character_Status_RevivalPay/Label_Character_Status_RevivalPay/Label_Character_Status_RevivalPay_Price"));
 	}
 
 	#endregion

@@ -32,16 +32,18 @@ public class UIButton : UIButtonColor
 		}
 	}
 
-	/// <summary>Whether the object takes taps: an object whose UIButton was switched off by isEnabled does not.</summary>
+	/// <summary>Whether the object takes taps: one whose collider is off, or whose UIButton was switched off by isEnabled, does not.</summary>
 	internal static bool Touchable(GameObject go)
 	{
 		UIButton button;
+		Collider collider;
+		if (go.TryGetComponent(out collider) && !collider.enabled) return false;
 		return !go.TryGetComponent(out button) || button.mTouchable;
 	}
 
 	void OnClick()
 	{
-		if (isEnabled) EventDelegate.Execute(onClick);
+		if (isEnabled && Touchable(gameObject)) EventDelegate.Execute(onClick);
 	}
 
 	public override string ToString()

@@ -16,7 +16,13 @@ public class UIInput : MonoBehaviour
 	public string value
 	{
 		get { return mValue; }
-		set { mValue = value ?? ""; }
+		set
+		{
+			mValue = value ?? "";
+			// The input's label shows what was typed.
+			UILabel label;
+			if (TryGetComponent(out label)) label.text = mValue;
+		}
 	}
 
 	/// <summary>Typing text and pressing return: the value becomes text, then onSubmit runs.</summary>

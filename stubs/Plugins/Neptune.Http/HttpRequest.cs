@@ -45,7 +45,12 @@ namespace Neptune.Http
 		{
 			if (task == null)
 			{
+				// A request never ends in the frame it was sent. The player runs frames until no
+				// request is under way: one counts until its task has ended.
+				Interlocked.Increment(ref UnityEngine.EngineLoop.PendingRequests);
 				task = Send();
+				task.ContinueWith(t => Interlocked.Decrement(ref UnityEngine.EngineLoop.PendingRequests), TaskContinuationOptions.ExecuteSynchronously);
+				return true;
 			}
 			return !task.IsCompleted;
 		}
@@ -56,8 +61,6 @@ namespace Neptune.Http
 
 		async Task Send()
 		{
-			// The player runs frames until no request is under way.
-			Interlocked.Increment(ref UnityEngine.EngineLoop.PendingRequests);
 			try
 			{
 				using (var message = new HttpRequestMessage(method, Url))
@@ -87,10 +90,6 @@ namespace Neptune.Http
 			catch (Exception e)
 			{
 				Exception = e;
-			}
-			finally
-			{
-				Interlocked.Decrement(ref UnityEngine.EngineLoop.PendingRequests);
 			}
 		}
 

@@ -1,0 +1,290 @@
+using System;
+using BlackSurvival.Model;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The mailbox and the settings as the main screen opens them, against the stand-in server.
+/// </summary>
+public class MailSettingTests : IDisposable
+{
+	const string OK = "PopUpControl/Panel_PopUp/Btn_PopUp_OK";
+	const string ROWS = "Panel_Mail/Scroll_Mail/WrapContent/Mail_";
+	const string LEFT = "Panel_Setting_Main/Obj_Setting_Main_Options_Left/";
+	const string RIGHT = "Panel_Setting_Main/Obj_Setting_Main_Options_Right/";
+	const string LANGUAGE = RIGHT + "Obj_Setting_Language/";
+
+	public MailSettingTests()
+	{
+		EngineLoop.Reset();
+	}
+
+	public void Dispose()
+	{
+		GameServer.Stop();
+		EngineLoop.Reset();
+	}
+
+	static void OpenLobby()
+	{
+		int port = StartupTests.FreePort();
+		GameServer.Start(port);
+		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
+		EngineLoop.LoadScene("Title");
+		EngineLoop.RunUntilIdle();
+		GameObject.Find("SelectServerView").transform.Find("DEV").gameObject.SendMessage("OnClick");
+		EngineLoop.RunUntilIdle();
+	}
+
+	static void Click(string path)
+	{
+		Find(path).gameObject.SendMessage("OnClick");
+		EngineLoop.RunUntilIdle();
+	}
+
+	static Transform Find(string path)
+	{
+		return Lobby.inst.transform.Find(path);
+	}
+
+	static string Text(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	static int RowOf(string title)
+	{
+		for (int i = 0; i < LobbyResult.mailList.Count; i++)
+		{
+			if (Text(ROWS + i + "/mailTitle_label") == title) return i;
+		}
+		return -1;
+	}
+
+	[Fact]
+	public void MailboxListsTheServersMailsUnreadFirst()
+	{
+		OpenLobby();
+
+		Click("Panel_Main/Btn_Main_MailBox");
+
+		Assert.True(Lobby_Mail.Instance.gameObject.activeSelf);
+		Assert.Equal(4, LobbyResult.mailList.Count);
+		Assert.Equal(MailStatus.READ, LobbyResult.mailList[3].status);
+		Assert.Equal("캐릭터 선물", Text(ROWS + "3/mailTitle_label"));
+		Assert.False(Find(ROWS + "4").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TakingAGoldMailsRewardAddsItAndRemovesTheMail()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_MailBox");
+		int gold = LobbyResult.user.gold;
+
+		Click(ROWS + RowOf("출석 보상") + "/button");
+		Click(OK);
+
+		Assert.Equal(gold + 1000, LobbyResult.user.gold);
+		Assert.Equal("골드 1000개를 받았습니다.", Text("PopUpControl/Panel_PopUp/Label_PopUp_Content"));
+		Assert.Equal(-1, RowOf("출석 보상"));
+	}
+
+	[Fact]
+	public void OpeningANoticeReadsItAndCloseHidesTheNewMailBadge()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_MailBox");
+
+		Click(ROWS + RowOf("패치 안내") + "/button");
+
+		Assert.Equal(MailStatus.READ, LobbyResult.mailList.Find(x => x.title == "패치 안내").status);
+		Assert.Equal("1.0.1", Text("PopUpControl/Panel_PopUp/Label_PopUp_Sub_Content"));
+
+		Click(OK);
+		Click(OK);
+		Click("Panel_Mail/Btn_Mail_Close");
+
+		Assert.False(Lobby_Mail.Instance.gameObject.activeSelf);
+		Assert.False(Find("Panel_Main/Btn_Main_MailBox/Label_Main_MailBox_New").gameObject.activeSelf);
+	}
+
+	[Theory]
+	[InlineData(GoodsType.GEM, 50, null, "50개를 얻었습니다.", "MONSTER_MAGE")]
+	[InlineData(GoodsType.BEARPOINT, 30, null, "30점을 얻었습니다.", "MONSTER_MAGE")]
+	[InlineData(GoodsType.CHARACTER, 1, ProductId.characterPack, null, null)]
+	[InlineData(GoodsType.CHARACTER_SKIN, 1, "SKGM2002", "정장을 받았습니다.", "SKIN_2002")]
+	[InlineData(GoodsType.NONE, 0, null, "", "Common_Nadja_Pic")]
+	public void MailPopupTellsWhatTheRewardGives(GoodsType goodsType, int amount, string productId, string sub, string image)
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_MailBox");
+		Mail mail = LobbyResult.mailList.Find(x => x.title == "사과의 보석");
+		mail.attachment = new MailAttachment { goodsType = goodsType, amount = amount, productId = productId };
+		Lobby_Mail.Instance.RefeshTotalUIDataInThisPanel();
+
+		Click(ROWS + RowOf("사과의 보석") + "/button");
+
+		if (sub == null)
+		{
+			Assert.Equal("접근 실패", Text("PopUpControl/Panel_PopUp/Label_PopUp_Content"));
+			return;
+		}
+		Assert.Equal(sub, Text("PopUpControl/Panel_PopUp/Label_PopUp_Sub_Content"));
+		Assert.Equal(image, Find("PopUpControl/Panel_PopUp/Spr_PopUp_Image").GetComponent<UISprite>().spriteName);
+	}
+
+	[Theory]
+	[InlineData("Obj_Setting_BGM/Btn_YN_Setting_Status_BgmOn", "Obj_Setting_BGM/Btn_YN_Setting_Status_BgmOff")]
+	[InlineData("Obj_Setting_FX/Btn_YN_Setting_Status_FXOn", "Obj_Setting_FX/Btn_YN_Setting_Status_FXOff")]
+	[InlineData("Obj_Setting_Push/Btn_YN_PushOn", "Obj_Setting_Push/Btn_YN_PushOff")]
+	[InlineData("Obj_Setting_Search/Btn_YN_Setting_Status_SearchOff", "Obj_Setting_Search/Btn_YN_Setting_Status_SearchOn")]
+	public void EachToggleSwitchesToItsOtherState(string on, string off)
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+
+		Click(LEFT + on);
+
+		Assert.False(Find(LEFT + on).gameObject.activeSelf);
+		Assert.True(Find(LEFT + off).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TogglesKeepTheirValuesForTheUserAndTheDevice()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+
+		Click(LEFT + "Obj_Setting_BGM/Btn_YN_Setting_Status_BgmOn");
+		Click(OK);
+		Click(LEFT + "Obj_Setting_Search/Btn_YN_Setting_Status_SearchOff");
+
+		Assert.False(LobbyResult.user.bgm);
+		Assert.False(SoundManager.Instance.IsPlaying_BGM());
+		Assert.Equal(1, PlayerPrefs.GetInt("SearchOption"));
+	}
+
+	[Fact]
+	public void LanguageChangeIsKeptAndReturnsToTheTitle()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+		Click(LANGUAGE + "Btn_YN_Language");
+
+		Click(LANGUAGE + "Obj_YN_Detail_Language/Btn_Language_English");
+		Click(OK);
+
+		Assert.Equal("English", Text(LANGUAGE + "Btn_YN_Language/Label_Language"));
+		Click(OK);
+
+		Assert.Equal("Title", SceneManager.GetActiveScene().name);
+		Assert.Equal((int)SupportLanguage.English, PlayerPrefs.GetInt("Language"));
+	}
+
+	[Fact]
+	public void VoiceChangeIsKeptAndReturnsToTheTitle()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+		Click(RIGHT + "Obj_Setting_Voice/Btn_YN_Voice");
+
+		Click(RIGHT + "Obj_Setting_Voice/Obj_YN_Detail_Voice/Btn_Voice_Japanese");
+		Click(OK);
+		Click(OK);
+
+		Assert.Equal("Title", SceneManager.GetActiveScene().name);
+		Assert.Equal(SupportLanguage.Japanese, LocalizationDB.voiceLanguage);
+	}
+
+	[Theory]
+	[InlineData("Korean", false, SupportLanguage.Korean)]
+	[InlineData("Thai", true, SupportLanguage.Thai)]
+	[InlineData("ChineseTraditional", true, SupportLanguage.ChineseTraditional)]
+	[InlineData("German", true, SupportLanguage.German)]
+	public void EachLanguageButtonAsksForItsLanguage(string button, bool asks, SupportLanguage language)
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+		Click(LANGUAGE + "Btn_YN_Language");
+
+		Click(LANGUAGE + "Obj_YN_Detail_Language/Btn_Language_" + button);
+
+		Assert.Equal(asks ? "정말로 언어 설정을 변경할까요?" : "같은 언어로 변경할 수 없습니다.", Text("PopUpControl/Panel_PopUp/Label_PopUp_Content"));
+		if (asks)
+		{
+			Click(OK);
+			Assert.Equal(language, LocalizationDB.language);
+		}
+	}
+
+	[Fact]
+	public void DetailOpensFromItsButtonAndClosesFromItsBackCollider()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+		const string DEVICE = RIGHT + "Obj_Setting_Device/";
+
+		Click(DEVICE + "Btn_YN_Device");
+		Assert.True(Find(DEVICE + "Obj_YN_Detail_Device").gameObject.activeSelf);
+
+		Click(DEVICE + "Obj_YN_Detail_Device/Btn_BackCollider");
+		Assert.False(Find(DEVICE + "Obj_YN_Detail_Device").gameObject.activeSelf);
+		Assert.Equal(BackKeyStatus.CLOSE, GlobalData.BackKeyStatusInScence);
+	}
+
+	[Fact]
+	public void CreditsListTheClearedTasks()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+		Click("Panel_Setting_Main/Obj_Setting_Main_Options_Bottom/Obj_Setting_Info_GameInfo/Btn_YN_GameInfo");
+
+		Click("Panel_Setting_Main/Obj_Setting_Main_Options_Bottom/Obj_Setting_Info_GameInfo/Obj_YN_Detail_GameInfo/Btn_Detail_Credits");
+
+		Assert.True(Lobby_Setting_Info_Credits.Instance.gameObject.activeSelf);
+		Assert.Equal(new[] { 1, 2 }, LobbyResult.clearedTasksForCredit);
+	}
+
+	/// <summary>
+	/// The reset button shows only in a debug build, so the test taps it through the settings' handler.
+	/// </summary>
+	[Fact]
+	public void DataResetForgetsTheUserAndReturnsToTheTitle()
+	{
+		OpenLobby();
+		Click("Panel_Main/Btn_Main_Setting");
+		PlayerPrefs.SetString("EncryptedUserNum", "1001");
+
+		Lobby_Setting_Main.Instance.OnClickSettingMain(Find("Panel_Setting_Main/Obj_Setting_Main_Options_Bottom/Btn_Setting_UserInfo").gameObject);
+		EngineLoop.RunUntilIdle();
+		Click(OK);
+
+		Assert.Equal("Title", SceneManager.GetActiveScene().name);
+		Assert.Equal(string.Empty, PlayerPrefs.GetString("EncryptedUserNum"));
+	}
+
+	/// <summary>
+	/// The input popup (the shop's nickname change): submitting the typed text confirms it, and the
+	/// empty text is refused.
+	/// </summary>
+	[Theory]
+	[InlineData("", "불가능한 닉네임")]
+	[InlineData("NewName", "닉네임 변경 확인")]
+	public void InputPopupSubmitsTheTypedText(string text, string title)
+	{
+		OpenLobby();
+		LobbyResult.user.gem = 1000;
+		Click("Panel_Main/Btn_Main_Shop");
+		Click("Panel_Tab_Shop/Obj_Shop_Tabs/Btn_Shop_ITEM");
+		Click("Panel_Tab_Shop/Obj_Shop_Items/Scroll_Shop_Booster/Content_Shop_Item_" + ProductId.nickName);
+		UIInput input = Find("PopUpControl/Panel_PopUp/Input_PopUp").GetComponent<UIInput>();
+		Assert.Equal(UIInput.KeyboardType.Default, input.keyboardType);
+
+		input.Submit(text);
+		EngineLoop.RunUntilIdle();
+
+		Assert.Equal(title, Text("PopUpControl/Panel_PopUp/Label_PopUp_Title"));
+	}
+}
