@@ -89,9 +89,9 @@ public partial class Lobby : MonoBehaviourInstance<Lobby>
 		Lobby_Experiment_Scenario.Instance = AddPanel<Lobby_Experiment_Scenario>("Panel_Experiment_Scenario");
 
 		// What each screen area holds inside its panels (rows, tabs, buttons wired to their handlers).
-		BuildSceneG1();
-		BuildSceneG2();
-		BuildSceneG3();
+		BuildCharacterScreens();
+		BuildShopMailSettingScreens();
+		BuildGameModeLeagueScreens();
 
 		// Sub-panels before the panels that switch them, and Lobby_Main last, as their comments ask.
 		Lobby_Tab_Character_Status.Instance.InitConnectObject();
@@ -122,11 +122,30 @@ public partial class Lobby : MonoBehaviourInstance<Lobby>
 		ShowMain(main);
 	}
 
-	partial void BuildSceneG1();
+	partial void BuildCharacterScreens();
 
-	partial void BuildSceneG2();
+	partial void BuildShopMailSettingScreens();
 
-	partial void BuildSceneG3();
+	partial void BuildGameModeLeagueScreens();
+
+	/// <summary>
+	/// A tap on the button (or the object at path under the panel) sends functionName to the panel.
+	/// </summary>
+	private static GameObject Wire(Component panel, string path, string functionName)
+	{
+		return Wire(panel, panel.transform.FindChild(path).gameObject, functionName);
+	}
+
+	/// <summary>
+	/// A tap on the button sends functionName to the panel.
+	/// </summary>
+	private static GameObject Wire(Component panel, GameObject button, string functionName)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = panel.gameObject;
+		message.functionName = functionName;
+		return button;
+	}
 
 	private T AddChild<T>(string objName) where T : Component
 	{

@@ -128,9 +128,8 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 		Lobby_Tab_Title title = Lobby_Tab_Title.Instance;
-		LayerControl.Instance.ShowPanel(title.gameObject);
-		title.Tab_Title_Type = Lobby_Tab_Title.PanelTitleTabType.HAVE;
-		EngineLoop.RunUntilIdle();
+		G3Lobby.Click(Lobby_Main.Instance, "Btn_Main_Title");
+		Assert.True(title.gameObject.activeSelf);
 		Assert.Equal(0, Lobby_Tab_Title_Have.Instance.transform.Find("Scroll_Title_Have/Grid_Title_Have").childCount);
 
 		G3Lobby.Click(title, "Btn_Title_NONEHAVE");

@@ -1,4 +1,4 @@
-// Stands in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi): nobody is signed in, so there are no achievements.
+// Stands in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi): a local player is signed in and has no achievements.
 using System;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
@@ -12,18 +12,19 @@ namespace GooglePlayGames
 
 		public static PlayGamesPlatform Instance { get { return instance; } }
 
+		/// <summary>The desktop's local player counts as signed in.</summary>
 		public bool IsAuthenticated()
 		{
-			return false;
+			return true;
 		}
 
-		/// <summary>The signed-in player's achievements: none, as nobody is signed in.</summary>
+		/// <summary>The signed-in player's achievements: none.</summary>
 		public void LoadAchievements(Action<IAchievement[]> callback)
 		{
 			callback(new IAchievement[0]);
 		}
 
-		/// <summary>An achievement's details; null when not signed in.</summary>
+		/// <summary>An achievement's details; null, as the player has none.</summary>
 		public Achievement GetAchievement(string achievementId)
 		{
 			return null;
@@ -31,7 +32,7 @@ namespace GooglePlayGames
 
 		public void ShowAchievementsUI()
 		{
-			Debug.Log("Google Play Games: not signed in, achievements UI not shown");
+			Debug.Log("Google Play Games: achievements UI (nothing to draw)");
 		}
 	}
 }

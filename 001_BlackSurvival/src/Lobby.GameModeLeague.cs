@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public partial class Lobby
 {
-	partial void BuildSceneG3()
+	partial void BuildGameModeLeagueScreens()
 	{
 		// Game modes: three mode slots, the two tabs and close.
 		Transform gameMode = Lobby_Tab_GameMode.Instance.transform;
@@ -18,22 +18,22 @@ public partial class Lobby
 		gameMode.gameObject.AddComponent<Lobby_Tab_Control>();
 		SceneTab(gameMode, "Btn_GameMode_PVP", "OnClickGameMode");
 		SceneTab(gameMode, "Btn_GameMode_TUTORIAL", "OnClickGameMode");
-		SceneButton(gameMode, "Btn_GameMode_Close", "OnClickGameMode");
+		Wire(gameMode, "Btn_GameMode_Close", "OnClickGameMode");
 
 		// Ready screen
 		Lobby_Ready_Duel.Instance = ScenePanel<Lobby_Ready_Duel>("Panel_Ready_Duel", 300);
-		SceneButton(Lobby_Ready_Duel.Instance.transform, "Btn_Ready_Duel_Close", "OnClickReadyDuel");
+		Wire(Lobby_Ready_Duel.Instance.transform, "Btn_Ready_Duel_Close", "OnClickReadyDuel");
 		Lobby_Ready_Duel.Instance.InitConnectObject();
 
 		// Wait room: its buttons; a tap on a player's slot bans them; the chat line opens the chat.
 		Lobby_WaitRoom waitRoom = Lobby_WaitRoom.Instance;
 		const string OWNER = "Obj_WaitRoom_Hidden/Obj_WatiRoom_Hidden_Owner/";
-		SceneButton(waitRoom.transform, "Btn_WaitRoom_Close", "OnClickWaitRoom");
-		SceneButton(waitRoom.transform, OWNER + "Obj_WaitRoom_Hidden_Owner_Invite/Btn_WaitRoom_Hidden_Owner_Invite", "OnClickWaitRoom");
-		SceneButton(waitRoom.transform, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start", "OnClickWaitRoom");
-		SceneButton(waitRoom.transform, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI", "OnClickWaitRoom");
-		SceneButton(waitRoom.transform, "Obj_WaitRoom_Rank/Btn_WaitRoom_Waiting", "OnClickWaitRoom");
-		SceneButton(waitRoom.transform, "Obj_WaitRoom_Hidden/Obj_WaitRoom_Chat/Btn_WaitRoom_Chat", "OnClickChatButton");
+		Wire(waitRoom.transform, "Btn_WaitRoom_Close", "OnClickWaitRoom");
+		Wire(waitRoom.transform, OWNER + "Obj_WaitRoom_Hidden_Owner_Invite/Btn_WaitRoom_Hidden_Owner_Invite", "OnClickWaitRoom");
+		Wire(waitRoom.transform, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start", "OnClickWaitRoom");
+		Wire(waitRoom.transform, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI", "OnClickWaitRoom");
+		Wire(waitRoom.transform, "Obj_WaitRoom_Rank/Btn_WaitRoom_Waiting", "OnClickWaitRoom");
+		Wire(waitRoom.transform, "Obj_WaitRoom_Hidden/Obj_WaitRoom_Chat/Btn_WaitRoom_Chat", "OnClickChatButton");
 		for (int i = 1; i <= 10; i++)
 		{
 			Transform slot = waitRoom.transform.FindChild("Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_" + i);
@@ -48,7 +48,7 @@ public partial class Lobby
 		league.gameObject.AddComponent<Lobby_Tab_Control>();
 		SceneTab(league, "Btn_League_MYINFO", "OnClickLeague");
 		SceneTab(league, "Btn_League_FAME", "OnClickLeague");
-		SceneButton(league, "Btn_League_Close", "OnClickLeague");
+		Wire(league, "Btn_League_Close", "OnClickLeague");
 		Transform fameList = Lobby_Tab_League_Fame.Instance.transform.FindChild("ListButton/FameListButtons");
 		fameList.GetComponent<UIPanel>().alpha = 0f;
 		string[] seasons = { "FAMESEASON1", "FAMESEASON2", "FAMEBETA", "FAMESEASON25" };
@@ -56,9 +56,7 @@ public partial class Lobby
 		for (int i = 0; i < seasons.Length; i++)
 		{
 			Transform seasonButton = fameList.FindChild("Btn_Fame_" + seasons[i]);
-			UIButtonMessage message = seasonButton.gameObject.AddComponent<UIButtonMessage>();
-			message.target = league.gameObject;
-			message.functionName = "OnClickFame";
+			Wire(league, seasonButton.gameObject, "OnClickFame");
 			UILabel seasonLabel = seasonButton.FindChild("Label").GetComponent<UILabel>();
 			seasonLabel.text = LocalizationDB.Dynamic(seasonNames[i]);
 			UIEventListener.Get(seasonButton.gameObject).onClick = go => Lobby_Tab_League_Fame.Instance.UpdateListButtonLabel(seasonLabel);
@@ -69,8 +67,8 @@ public partial class Lobby
 		title.gameObject.AddComponent<Lobby_Tab_Control>();
 		SceneTab(title, "Btn_Title_HAVE", "OnClickTitle");
 		SceneTab(title, "Btn_Title_NONEHAVE", "OnClickTitle");
-		SceneButton(title, "Btn_Title_GooglePlay", "OnClickTitle");
-		SceneButton(title, "Btn_Title_Close", "OnClickTitle");
+		Wire(title, "Btn_Title_GooglePlay", "OnClickTitle");
+		Wire(title, "Btn_Title_Close", "OnClickTitle");
 		Lobby_Tab_Title_Have.Instance = title.FindChild("Obj_Title_Have").gameObject.AddComponent<Lobby_Tab_Title_Have>();
 		Lobby_Tab_Title_Have.Instance.InitConnectObject();
 		Lobby_Tab_Title_Have_None.Instance = title.FindChild("Obj_Title_Have_None").gameObject.AddComponent<Lobby_Tab_Title_Have_None>();
@@ -78,7 +76,7 @@ public partial class Lobby
 
 		// Records
 		Lobby_Tab_Record_Score.Instance = ScenePanel<Lobby_Tab_Record_Score>("Panel_Tab_Record_Score", 310);
-		SceneButton(Lobby_Tab_Record_Score.Instance.transform, "Btn_Record_Score_Close", "OnClickRecordScore");
+		Wire(Lobby_Tab_Record_Score.Instance.transform, "Btn_Record_Score_Close", "OnClickRecordScore");
 		Lobby_Tab_Record_Score.Instance.InitConnectObject();
 	}
 
@@ -95,21 +93,11 @@ public partial class Lobby
 	}
 
 	/// <summary>
-	/// A tap on the object at path sends function to the panel with the tapped object.
-	/// </summary>
-	private void SceneButton(Transform panel, string path, string function)
-	{
-		UIButtonMessage message = panel.FindChild(path).gameObject.AddComponent<UIButtonMessage>();
-		message.target = panel.gameObject;
-		message.functionName = function;
-	}
-
-	/// <summary>
 	/// A button that is also one of the panel's tabs (Lobby_Tab_Control marks the selected one).
 	/// </summary>
 	private void SceneTab(Transform panel, string path, string function)
 	{
 		panel.FindChild(path).gameObject.AddComponent<UIToggle>().group = panel.name.GetHashCode();
-		SceneButton(panel, path, function);
+		Wire(panel, path, function);
 	}
 }

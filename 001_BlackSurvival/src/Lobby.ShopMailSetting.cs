@@ -77,26 +77,13 @@ public partial class Lobby
 
 	private static readonly string[] VOICES = { "English", "Korean", "Japanese" };
 
-	partial void BuildSceneG2()
+	partial void BuildShopMailSettingScreens()
 	{
 		BuildShop();
 		BuildMail();
 		BuildSetting();
 		AddPanel<Lobby_Setting_Info_AccessTerms>("Panel_Setting_Info_AccessTerms");
 		AddPanel<Lobby_Setting_Info_Credits>("Panel_Setting_Info_Credits");
-	}
-
-	private static GameObject Wire(Component panel, string path, string functionName)
-	{
-		return Wire(panel, panel.transform.FindChild(path).gameObject, functionName);
-	}
-
-	private static GameObject Wire(Component panel, GameObject button, string functionName)
-	{
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = panel.gameObject;
-		message.functionName = functionName;
-		return button;
 	}
 
 	private void BuildShop()

@@ -29,7 +29,7 @@ public partial class Lobby
 		"Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_Info_02/Btn_Character_Status_ToolTip2",
 	};
 
-	partial void BuildSceneG1()
+	partial void BuildCharacterScreens()
 	{
 		BuildSelectCharacter();
 		BuildTabCharacter();
@@ -37,15 +37,6 @@ public partial class Lobby
 
 		Lobby_Ani_Recover.Instance = AddPanel<Lobby_Ani_Recover>("Panel_Ani_Recover");
 		AddChild<Lobby_Char_Status_Timer>("Lobby_Char_Status_Timer").StartCharStatusTimer();
-	}
-
-	private static GameObject WireG1(Component panel, string path, string functionName)
-	{
-		GameObject button = panel.transform.FindChild(path).gameObject;
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = panel.gameObject;
-		message.functionName = functionName;
-		return button;
 	}
 
 	private void BuildSelectCharacter()
@@ -62,55 +53,55 @@ public partial class Lobby
 
 		// Mastery filter buttons are named by their number, 0 for all.
 		for (int i = 0; i < MASTERY_BUTTON_COUNT; i++)
-			WireG1(panel, "UIPart_Select_Character_Mastery/" + i, "OnClickMastery").AddComponent<UIToggle>().group = MASTERY_TOGGLE_GROUP;
+			Wire(panel, "UIPart_Select_Character_Mastery/" + i, "OnClickMastery").AddComponent<UIToggle>().group = MASTERY_TOGGLE_GROUP;
 
-		WireG1(panel, "Btn_Select_Character_Close", "OnClickSelectCharacter");
+		Wire(panel, "Btn_Select_Character_Close", "OnClickSelectCharacter");
 	}
 
 	private void BuildTabCharacter()
 	{
 		Lobby_Tab_Character panel = Lobby_Tab_Character.Instance;
 		foreach (string tab in CHARACTER_TABS)
-			WireG1(panel, "Obj_Character_Tab/Btn_Character_Tab_" + tab, "OnClickCharacter").AddComponent<UIToggle>().group = CHARACTER_TAB_TOGGLE_GROUP;
-		WireG1(panel, "Btn_Character_Close", "OnClickCharacter");
+			Wire(panel, "Obj_Character_Tab/Btn_Character_Tab_" + tab, "OnClickCharacter").AddComponent<UIToggle>().group = CHARACTER_TAB_TOGGLE_GROUP;
+		Wire(panel, "Btn_Character_Close", "OnClickCharacter");
 
 		Lobby_Tab_Character_Story.Instance = AddSub<Lobby_Tab_Character_Story>(panel, "Obj_Character_Story");
 		Lobby_Tab_Character_Story.Instance.InitConnectObject();
 
 		Lobby_Tab_Character_Status status = Lobby_Tab_Character_Status.Instance;
 		foreach (string path in STATUS_BUTTONS)
-			WireG1(status, path, "OnClickCharacterStatus");
-		WireG1(status, "Select_Grade_Button", "OnClickChangeGradeInfo");
+			Wire(status, path, "OnClickCharacterStatus");
+		Wire(status, "Select_Grade_Button", "OnClickChangeGradeInfo");
 		// The paid-revive button's own atlas; the tab swaps it for another one while reviving is free.
 		status.transform.FindChild("Obj_YN_Character_Status_Revival/Btn_Character_Status_RevivalPay").GetComponent<UISprite>().atlas = Resources.Load("Atlas/LobbyUI_1st", typeof(UIAtlas)) as UIAtlas;
-		WireG1(status, "Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_ToolTip/Btn_Character_Status_ToolTip_Close", "OnClickCloseAbilityTooltip");
+		Wire(status, "Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_ToolTip/Btn_Character_Status_ToolTip_Close", "OnClickCloseAbilityTooltip");
 		status.transform.FindChild("Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_ToolTip").gameObject.SetActive(false);
 
 		GameObject promotion = new GameObject("Obj_PopUp_Select_Promotion");
 		promotion.SetActive(false);
 		promotion.transform.parent = status.transform;
 		Lobby_PopUp_Select_Promotion.Instance = promotion.AddComponent<Lobby_PopUp_Select_Promotion>();
-		WireG1(Lobby_PopUp_Select_Promotion.Instance, "Btn_Promotion_Yes", "OnClickSelectPromotion");
-		WireG1(Lobby_PopUp_Select_Promotion.Instance, "Btn_Promotion_Close", "OnClickSelectPromotion");
+		Wire(Lobby_PopUp_Select_Promotion.Instance, "Btn_Promotion_Yes", "OnClickSelectPromotion");
+		Wire(Lobby_PopUp_Select_Promotion.Instance, "Btn_Promotion_Close", "OnClickSelectPromotion");
 
 		Lobby_Tab_Character_Skin skin = Lobby_Tab_Character_Skin.Instance;
 		for (int i = 1; i <= SKIN_SLOT_COUNT; i++)
 		{
 			string slot = "Scroll_Character_Skin/Grid_Character_Skin/Obj_Character_Skin_" + i;
-			WireG1(skin, slot + "/Texture_Character_Skin_Img", "OnClickChagnePicFrameImg");
-			WireG1(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Buy", "OnClickCharacterSKin");
-			WireG1(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Have", "OnClickCharacterSKin");
-			WireG1(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Selected", "OnClickCharacterSKin");
+			Wire(skin, slot + "/Texture_Character_Skin_Img", "OnClickChagnePicFrameImg");
+			Wire(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Buy", "OnClickCharacterSKin");
+			Wire(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Have", "OnClickCharacterSKin");
+			Wire(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Selected", "OnClickCharacterSKin");
 		}
 
 		Lobby_Tab_Character_PicFrame picFrame = Lobby_Tab_Character_PicFrame.Instance;
 		for (int i = 1; i <= (int)BlackSurvival.Model.CharacterGrade.FIVE_STAR; i++)
 			picFrame.transform.FindChild("Obj_YN_Character_PicFrame_Grade/Spr_Star_" + i);
-		WireG1(picFrame, "Spr_YN_Click_Character_PicFrame_Arrow_Left", "OnClickCharacterPicFrame");
-		WireG1(picFrame, "Spr_YN_Click_Character_PicFrame_Arrow_Right", "OnClickCharacterPicFrame");
-		WireG1(picFrame, "Btn_Character_PicFrame_Voice", "OnclickRandomCharacterVoice");
-		WireG1(picFrame, "Icon_Click_Character_PicFrame_SkinInfo_Button", "OnClickOpenCharacterSkinInfo").AddComponent<BoxCollider>();
-		WireG1(picFrame, "Obj_YN_Character_PicFrame_SkinInfo_ToolTip/Btn_Character_PicFrame_SkinInfo_Close", "OnClickCloseCharacterSkinInfo");
+		Wire(picFrame, "Spr_YN_Click_Character_PicFrame_Arrow_Left", "OnClickCharacterPicFrame");
+		Wire(picFrame, "Spr_YN_Click_Character_PicFrame_Arrow_Right", "OnClickCharacterPicFrame");
+		Wire(picFrame, "Btn_Character_PicFrame_Voice", "OnclickRandomCharacterVoice");
+		Wire(picFrame, "Icon_Click_Character_PicFrame_SkinInfo_Button", "OnClickOpenCharacterSkinInfo").AddComponent<BoxCollider>();
+		Wire(picFrame, "Obj_YN_Character_PicFrame_SkinInfo_ToolTip/Btn_Character_PicFrame_SkinInfo_Close", "OnClickCloseCharacterSkinInfo");
 		picFrame.transform.FindChild("Obj_YN_Character_PicFrame_SkinInfo_ToolTip").gameObject.SetActive(false);
 
 		// The guide reads its maps and item boxes by index; a map's name ends in its map code.
@@ -126,8 +117,8 @@ public partial class Lobby
 		Lobby_Speech panel = Lobby_Speech.Instance;
 		panel.transform.FindChild("UIPart_Will_Speech/Input_Will_Speech").GetComponent<UIInput>();
 		panel.transform.FindChild("UIpart_Battle_Speech/Input_Battle_Speech").GetComponent<UIInput>();
-		WireG1(panel, "UIPart_Will_Speech/Btn_Speech_ModifyWill", "OnClickSpeech");
-		WireG1(panel, "UIpart_Battle_Speech/Btn_Speech_ModifyBattle", "OnClickSpeech");
-		WireG1(panel, "Btn_Speech_Close", "OnClickSpeech");
+		Wire(panel, "UIPart_Will_Speech/Btn_Speech_ModifyWill", "OnClickSpeech");
+		Wire(panel, "UIpart_Battle_Speech/Btn_Speech_ModifyBattle", "OnClickSpeech");
+		Wire(panel, "Btn_Speech_Close", "OnClickSpeech");
 	}
 }
