@@ -8,11 +8,13 @@ using UnityEngine;
 public class CharacterDeadMark : MonoBehaviour
 {
 	private float remainSeconds;
+	private bool counting;
 	private Action onRecovered;
 
 	public void StartDeadMark(long seconds, Action onRecovered)
 	{
 		remainSeconds = seconds;
+		counting = true;
 		this.onRecovered = onRecovered;
 		gameObject.SetActive(true);
 		Refresh();
@@ -20,7 +22,7 @@ public class CharacterDeadMark : MonoBehaviour
 
 	private void Update()
 	{
-		if (remainSeconds <= 0f)
+		if (!counting)
 		{
 			return;
 		}
@@ -32,6 +34,7 @@ public class CharacterDeadMark : MonoBehaviour
 			return;
 		}
 
+		counting = false;
 		gameObject.SetActive(false);
 		Action callback = onRecovered;
 		onRecovered = null;

@@ -24,6 +24,10 @@ namespace UnityEngine
 		/// <summary>HTTP requests under way; the HTTP stand-in counts them up and down (Interlocked). Reset keeps it: a request still out ends and counts down later.</summary>
 		public static int PendingRequests;
 
+		/// <summary>Counts the HTTP requests that have ended, so that an answer that came in as a second of
+		/// frames ended is still handed to its coroutine.</summary>
+		public static int EndedRequests;
+
 		/// <summary>The player's --server value (null when not given).</summary>
 		public static string ServerUrl;
 
@@ -93,11 +97,12 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Runs frames until no HTTP request is pending and then one more simulated second has passed
-		/// (again while a request started meanwhile; at most realTimeout seconds of waiting).
+		/// (again while a request started or ended meanwhile; at most realTimeout seconds of waiting).
 		/// </summary>
 		public static void RunUntilIdle(float realTimeout = 30f)
 		{
 			DateTime limit = DateTime.UtcNow.AddSeconds(realTimeout);
+			int ended;
 			do
 			{
 				while (Volatile.Read(ref PendingRequests) > 0 && DateTime.UtcNow < limit && !QuitRequested)
@@ -105,9 +110,10 @@ namespace UnityEngine
 					Step();
 					Thread.Sleep(5);
 				}
+				ended = Volatile.Read(ref EndedRequests);
 				RunSeconds(1f);
 			}
-			while (Volatile.Read(ref PendingRequests) > 0 && DateTime.UtcNow < limit && !QuitRequested);
+			while ((Volatile.Read(ref PendingRequests) > 0 || Volatile.Read(ref EndedRequests) != ended) && DateTime.UtcNow < limit && !QuitRequested);
 		}
 
 		/// <summary>One frame: Start, Update, Invoke, coroutines, LateUpdate, end of frame, destruction, scene load.</summary>

@@ -22,7 +22,7 @@ public class CharacterDetailTests : IDisposable
 	public CharacterDetailTests()
 	{
 		EngineLoop.Reset();
-		CopyFolder(serverData, data);
+		TestLobby.CopyDir(serverData, data);
 		GameServer.DataPath = data;
 
 		serverCharacters = new List<Character>
@@ -43,12 +43,7 @@ public class CharacterDetailTests : IDisposable
 		Write("characters/_/enhance.POST.json", new { character = Char(2, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED) });
 		Write("skins/_/activate.POST.json", new { });
 		Write("inven.json", new { invenGoodsList = new[] { new InvenGoods { goodsType = GoodsType.TICKET, subType = "CHARACTER_EXP_25", amount = 3 } } });
-		int port = StartupTests.FreePort();
-		GameServer.Start(port);
-		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		Click(GameObject.Find("SelectServerView").transform.Find("DEV").gameObject);
+		TestLobby.Open();
 
 		// The lobby's state for these tests: the owned characters, class 2 entered.
 		SetUser(League.SILVER, 0);
@@ -68,16 +63,6 @@ public class CharacterDetailTests : IDisposable
 		GameServer.DataPath = serverData;
 		Directory.Delete(data, true);
 		EngineLoop.Reset();
-	}
-
-	static void CopyFolder(string from, string to)
-	{
-		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-		{
-			string target = Path.Combine(to, Path.GetRelativePath(from, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(target));
-			File.Copy(file, target);
-		}
 	}
 
 	static Character Char(int characterClass, CharacterGrade grade, CharacterPurchaseType type, double deadSeconds = 0, int exp = 0)
@@ -323,14 +308,14 @@ public class CharacterDetailTests : IDisposable
 	[Fact]
 	public void WhenTheCountdownEndsTheCharacterIsNoLongerShownDead()
 	{
-		Write("characters.json", new { characters = serverCharacters.Select(x => x.characterClass == 3 ? Char(3, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED, 1.2) : x) });
+		Write("characters.json", new { characters = serverCharacters.Select(x => x.characterClass == 3 ? Char(3, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED, 4.2) : x) });
 		OpenDetail(3);
 		Assert.True(Detail.Find("DeadFlag").gameObject.activeSelf);
 		Assert.True(Detail.Find("Skin/SkinRenderer").GetComponent<UITexture>().IsGrayScale());
 
 		// The mark counts the game's time; the status, the clock's.
-		System.Threading.Thread.Sleep(1300);
-		EngineLoop.RunSeconds(2f);
+		System.Threading.Thread.Sleep(4300);
+		EngineLoop.RunSeconds(5f);
 		EngineLoop.RunUntilIdle();
 
 		Assert.Equal(CharacterStatus.NORMAL, Lobby_Panel<LobbyCharacterDetail>.inst.GetEnterCharacterStatus(3));

@@ -72,19 +72,6 @@ public class CharacterScreenTests : IDisposable
 	}
 
 	/// <summary>
-	/// Starts the stand-in server and the game, and walks the start-up into the lobby.
-	/// </summary>
-	static void OpenLobby()
-	{
-		int port = StartupTests.FreePort();
-		GameServer.Start(port);
-		EngineLoop.ServerUrl = string.Format("http://127.0.0.1:{0}/", port);
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		Click("SelectServerView/DEV");
-	}
-
-	/// <summary>
 	/// Main screen, character list, then the card (e.g. "Grid_Select_Character_Have/Content_SelectChar_Have_1").
 	/// </summary>
 	static void OpenCharacter(string card)
@@ -110,7 +97,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void ListShowsOwnedAndUnownedCharactersAndFiltersByWeapon()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Lobby/Panel_Main/Btn_Main_SelectCharacter");
 
 		Assert.Equal(new[] { "Content_SelectChar_Have_3", "Content_SelectChar_Have_2", "Content_SelectChar_Have_1" }, Cards("Grid_Select_Character_Have"));
@@ -126,7 +113,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void CardOpensTheCharacterOnItsStatusTab()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 
 		Assert.Equal(1, LobbyResult.selectedChar.characterClass);
@@ -143,7 +130,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void TabsShowTheirContentAndCloseReturnsToTheList()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_STORY");
@@ -171,7 +158,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void GradeInfoCyclesFromTheCharactersGrade()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 		string grade = STATUS + "/Select_Grade_Button/Select_Grade_Label";
 		string offence = STATUS + "/Obj_Character_Status_Detail/Obj_Character_Status_Detail_AD/Label_Status_AD_Min";
@@ -190,7 +177,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void EnteringACharacterMakesItTheEnteredOne()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 
 		Click(STATUS + "/Btn_YN_Character_Status_Enter");
@@ -206,7 +193,7 @@ public class CharacterScreenTests : IDisposable
 	[InlineData("BuyGold", 0, 30000)]
 	public void BuyingACharacterOwnsAndEntersIt(string button, int gemSpent, int goldSpent)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		int gem = LobbyResult.user.gem, gold = LobbyResult.user.gold;
 		OpenCharacter("Grid_Select_Character_Have_None/Content_SelectChar_Have_None_4");
 		Assert.Equal("출전불가", Label(ENTER_LABEL));
@@ -227,7 +214,7 @@ public class CharacterScreenTests : IDisposable
 	[InlineData(League.MASTER5, "RevivalPay")]
 	public void RevivingADeadCharacter(League league, string button)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		LobbyResult.user.league = league;
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
 		Assert.Equal(LocalizationDB.Dynamic("회복 단계부터\\n출전이 가능합니다."), Label(ENTER_LABEL));
@@ -245,7 +232,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void AdReviveShowsNoAdAndGrantsNothing()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		LobbyResult.user.league = League.MASTER5;
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
 		int adViews = LobbyResult.user.adViewCount;
@@ -262,7 +249,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void AbilityTooltipOpensAndFadesOut()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 		string tooltip = STATUS + "/Obj_Character_Status_Ability/Obj_YN_Character_Status_Ability_ToolTip";
 
@@ -278,7 +265,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void StatusTimerBringsADeadCharacterBackToNormal()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
 		LobbyResult.selectedChar.toNormalRemainSeconds = 1.5;
 		LobbyResult.SetSelctedCharacter(LobbyResult.selectedChar);
@@ -299,7 +286,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void EquippingAnOwnedSkinEntersTheCharacterWithIt()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_2");
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
 
@@ -313,7 +300,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void BuyingASkinOwnsAndEquipsIt()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
 
@@ -329,7 +316,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void PictureFrameArrowsBrowseAndSkinTooltipOpensAndCloses()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_2");
 		int index = LobbyResult.selectedCharIndex;
 
@@ -358,7 +345,7 @@ public class CharacterScreenTests : IDisposable
 	[Fact]
 	public void SpeechRefusesEmptyAndSpecialLinesAndKeepsAValidOne()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Lobby/Panel_Main/Obj_Main_SpeechBox");
 
 		Click(SPEECH + "/UIPart_Will_Speech/Btn_Speech_ModifyWill");
@@ -436,7 +423,7 @@ public class CharacterScreenTests : IDisposable
 	[InlineData(CharacterPurchaseType.NONE, CharacterStatus.NORMAL, false, "출전불가")]
 	public void EnterButtonFollowsOwnershipStatusAndEntry(CharacterPurchaseType purchaseType, CharacterStatus status, bool entered, string label)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 		LobbyResult.selectedChar.characterPurchaseType = purchaseType;
 		LobbyResult.selectedChar.characterStatus = status;
@@ -455,7 +442,7 @@ public class CharacterScreenTests : IDisposable
 	[InlineData(5, "1성")]
 	public void GradeInfoShowsTheNextGradeAndWrapsAfterFive(int grade, string shown)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
 		Lobby_Tab_Character_Status.Instance.SetCurrentGrade(grade);
 
@@ -469,7 +456,7 @@ public class CharacterScreenTests : IDisposable
 	[InlineData(1800, "122")]
 	public void PaidReviveCostsMoreTheLongerTheRecovery(double remainSeconds, string price)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		LobbyResult.user.league = League.MASTER5;
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
 		LobbyResult.selectedChar.toNormalRemainSeconds = remainSeconds;

@@ -8,6 +8,7 @@ using BlackSurvival.Model;
 using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
+using static TestLobby;
 
 public class CollectionTests : IDisposable
 {
@@ -36,7 +37,7 @@ public class CollectionTests : IDisposable
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	static int CdnPort()
 	{
-		ApiConstants.url_CDN = $"http://127.0.0.1:{StartupTests.FreePort()}/cdn/";
+		ApiConstants.url_CDN = $"http://127.0.0.1:{TestLobby.FreePort()}/cdn/";
 		return new Uri(WebResourceDB.WEB_RESOURCE_URL).Port;
 	}
 
@@ -72,11 +73,6 @@ public class CollectionTests : IDisposable
 	{
 		Transform grid = container.transform.Find("Inven/ItemList/Inventory/Grid");
 		return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).GetComponent<CollectionInvenItem>()).ToList();
-	}
-
-	static string Text(Component root, string path)
-	{
-		return root.transform.Find(path).GetComponent<UILabel>().text;
 	}
 
 	[Theory]

@@ -26,7 +26,7 @@ internal sealed class G3Lobby : IDisposable
 		LobbyResult.charList = null;
 		LobbyResult.taskSummaries = null;
 		data = Path.Combine(Path.GetTempPath(), "g3data_" + Guid.NewGuid().ToString("N"));
-		CopyDir(originalData, data);
+		TestLobby.CopyDir(originalData, data);
 		GameServer.DataPath = data;
 		MatchServer.Start(MATCH_PORT, 1.5);
 	}
@@ -38,13 +38,7 @@ internal sealed class G3Lobby : IDisposable
 
 	public void Open()
 	{
-		int port = StartupTests.FreePort();
-		GameServer.Start(port);
-		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		GameObject.Find("SelectServerView").transform.Find("DEV").gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
+		TestLobby.Open();
 		Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
 	}
 
@@ -55,54 +49,6 @@ internal sealed class G3Lobby : IDisposable
 		GameServer.DataPath = originalData;
 		EngineLoop.Reset();
 		Directory.Delete(data, true);
-	}
-
-	/// <summary>The main screen's button of that name, as a tap on it.</summary>
-	public static void Main(string button)
-	{
-		Lobby_Main.Instance.OnClickMain(new GameObject("Btn_Main_" + button));
-		EngineLoop.RunUntilIdle();
-	}
-
-	public static void Click(Component panel, string path)
-	{
-		panel.transform.Find(path).gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
-	public static void ClickPopup(bool ok)
-	{
-		PopUpControl.inst.transform.Find(ok ? "Panel_PopUp/Btn_PopUp_OK" : "Panel_PopUp/Btn_PopUp_Cancel").gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
-	public static string PopupText()
-	{
-		return PopUpControl.inst.IsOpen() ? PopUpControl.inst.transform.Find("Panel_PopUp/Label_PopUp_Content").GetComponent<UILabel>().text : null;
-	}
-
-	public static string Label(Component panel, string path)
-	{
-		return panel.transform.Find(path).GetComponent<UILabel>().text;
-	}
-
-	/// <summary>Runs frames until the condition holds (what the matching server pushes comes in real time).</summary>
-	public static void RunUntil(Func<bool> condition)
-	{
-		DateTime limit = DateTime.UtcNow.AddSeconds(10);
-		while (!condition() && DateTime.UtcNow < limit)
-		{
-			EngineLoop.Step();
-			System.Threading.Thread.Sleep(5);
-		}
-		Assert.True(condition());
-	}
-
-	static void CopyDir(string from, string to)
-	{
-		Directory.CreateDirectory(to);
-		foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-		foreach (string dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
 	}
 }
 
@@ -166,22 +112,22 @@ public class GameModeTests : IDisposable
 	static string[] CardNames()
 	{
 		string[] names = new string[3];
-		for (int i = 0; i < 3; i++) names[i] = G3Lobby.Label(GameMode, string.Format(CARD, i + 1) + "/Label_GameMode_Name");
+		for (int i = 0; i < 3; i++) names[i] = TestLobby.Text(GameMode, string.Format(CARD, i + 1) + "/Label_GameMode_Name");
 		return names;
 	}
 
 	static void OpenCard(int card)
 	{
-		G3Lobby.Main("GameMode");
-		G3Lobby.Click(GameMode, string.Format(CARD, card) + "/Btn_GameMode_Frame");
+		TestLobby.Main("GameMode");
+		TestLobby.Click(GameMode, string.Format(CARD, card) + "/Btn_GameMode_Frame");
 		EngineLoop.RunSeconds(1f);
 	}
 
 	static void OpenPracticeCard(int card)
 	{
-		G3Lobby.Main("GameMode");
-		G3Lobby.Click(GameMode, "Btn_GameMode_TUTORIAL");
-		G3Lobby.Click(GameMode, string.Format(CARD, card) + "/Btn_GameMode_Frame");
+		TestLobby.Main("GameMode");
+		TestLobby.Click(GameMode, "Btn_GameMode_TUTORIAL");
+		TestLobby.Click(GameMode, string.Format(CARD, card) + "/Btn_GameMode_Frame");
 		EngineLoop.RunSeconds(1f);
 	}
 
@@ -194,14 +140,14 @@ public class GameModeTests : IDisposable
 	public void GameModeScreenShowsVersusThenPracticeModesAndCloses()
 	{
 		lobby.Open();
-		G3Lobby.Main("GameMode");
+		TestLobby.Main("GameMode");
 
 		Assert.True(GameMode.gameObject.activeSelf);
 		Assert.Equal(new[] { "일반 대전", "랭크 대전", "비공개 대전" }, CardNames());
-		G3Lobby.Click(GameMode, "Btn_GameMode_TUTORIAL");
+		TestLobby.Click(GameMode, "Btn_GameMode_TUTORIAL");
 		Assert.NotNull(LobbyResult.taskSummaries);
 		Assert.Equal(new[] { "튜토리얼", "제작 연습", "싱글 대전" }, CardNames());
-		G3Lobby.Click(GameMode, "Btn_GameMode_Close");
+		TestLobby.Click(GameMode, "Btn_GameMode_Close");
 		EngineLoop.RunSeconds(1f);
 		Assert.False(GameMode.gameObject.activeSelf);
 	}
@@ -219,7 +165,7 @@ public class GameModeTests : IDisposable
 		OpenCard(1);
 
 		Assert.Equal(opens, Ready.gameObject.activeSelf);
-		Assert.Equal(opens ? null : "01/01 04:00 ~ 01/01 06:00", G3Lobby.PopupText());
+		Assert.Equal(opens ? null : "01/01 04:00 ~ 01/01 06:00", TestLobby.PopupText());
 	}
 
 	[Fact]
@@ -228,12 +174,12 @@ public class GameModeTests : IDisposable
 		lobby.Open();
 		OpenCard(1);
 
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStartDifiicultyLeft");
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStartDifiicultyLeft");
 
 		Assert.Equal(NormalModeDifficulty.Beginner, Ready.startbuttons.GetSelectedNormalMode);
 		Assert.Equal(WaitRoomStatus.WAIT, WaitRoom.Wait_Room_Status);
-		Assert.StartsWith("일반 대전을 찾고 있습니다.", G3Lobby.Label(WaitRoom, "Label_WaitRoom_Status_Desc"));
-		G3Lobby.RunUntil(() => WaitRoom.Wait_Room_Status == WaitRoomStatus.COUNT_DOWN);
+		Assert.StartsWith("일반 대전을 찾고 있습니다.", TestLobby.Text(WaitRoom, "Label_WaitRoom_Status_Desc"));
+		TestLobby.RunUntil(() => WaitRoom.Wait_Room_Status == WaitRoomStatus.COUNT_DOWN);
 		EngineLoop.RunSeconds(1f);
 		Assert.Equal(10, WaitRoom.joinUserList.Count);
 		Assert.Equal("테스터", Players()[0]);
@@ -251,10 +197,10 @@ public class GameModeTests : IDisposable
 		LobbyResult.user.league = League.MASTER3;
 		OpenCard(2);
 
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStart");
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStart");
 
 		Assert.Equal(queues, WaitRoom.gameObject.activeSelf);
-		Assert.Equal(queues ? null : "0시부터 0시까지 입장할 수 있습니다.", G3Lobby.PopupText());
+		Assert.Equal(queues ? null : "0시부터 0시까지 입장할 수 있습니다.", TestLobby.PopupText());
 	}
 
 	[Fact]
@@ -264,7 +210,7 @@ public class GameModeTests : IDisposable
 		OpenCard(2);
 
 		Assert.False(Ready.gameObject.activeSelf);
-		Assert.Equal("육식리그만 진입 가능합니다", G3Lobby.PopupText());
+		Assert.Equal("육식리그만 진입 가능합니다", TestLobby.PopupText());
 	}
 
 	[Theory]
@@ -277,11 +223,11 @@ public class GameModeTests : IDisposable
 		lobby.Open();
 		OpenCard(3);
 
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStart");
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStart");
 		PopUpControl.inst.transform.Find("Panel_PopUp/Input_PopUp").GetComponent<UIInput>().value = key;
-		G3Lobby.ClickPopup(true);
+		TestLobby.ClickPopup(true);
 
-		Assert.Equal(message, G3Lobby.PopupText());
+		Assert.Equal(message, TestLobby.PopupText());
 		Assert.False(WaitRoom.gameObject.activeSelf);
 	}
 
@@ -295,12 +241,12 @@ public class GameModeTests : IDisposable
 			string key = Newtonsoft.Json.Linq.JObject.Parse(created)["roomKey"].ToString();
 			OpenCard(3);
 
-			G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStart");
+			TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStart");
 			PopUpControl.inst.transform.Find("Panel_PopUp/Input_PopUp").GetComponent<UIInput>().value = key;
-			G3Lobby.ClickPopup(true);
+			TestLobby.ClickPopup(true);
 
 			Assert.Equal(new List<string> { "친구", "테스터" }, Players());
-			Assert.Equal("방 코드 : " + key, G3Lobby.Label(WaitRoom, "Obj_WaitRoom_Hidden/Obj_Hidden_Room_Title/Label_WaitRoom_Hidden_Option"));
+			Assert.Equal("방 코드 : " + key, TestLobby.Text(WaitRoom, "Obj_WaitRoom_Hidden/Obj_Hidden_Room_Title/Label_WaitRoom_Hidden_Option"));
 			Assert.False(WaitRoom.transform.Find("Obj_WaitRoom_Hidden/Obj_WatiRoom_Hidden_Owner").gameObject.activeSelf);
 			Assert.Contains("\"userNum\":1001", other.Read());
 		}
@@ -312,11 +258,11 @@ public class GameModeTests : IDisposable
 		lobby.Open();
 		OpenPracticeCard(3);
 
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
-		Assert.Equal("방 코드 : -", G3Lobby.Label(WaitRoom, "Obj_WaitRoom_Hidden/Obj_Hidden_Room_Title/Label_WaitRoom_Hidden_Option"));
-		G3Lobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI");
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
+		Assert.Equal("방 코드 : -", TestLobby.Text(WaitRoom, "Obj_WaitRoom_Hidden/Obj_Hidden_Room_Title/Label_WaitRoom_Hidden_Option"));
+		TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI");
 		Assert.Equal(new List<string> { "테스터", "AI 1" }, Players());
-		G3Lobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
+		TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
 
 		Assert.Equal(WaitRoomStatus.COUNT_DOWN, WaitRoom.Wait_Room_Status);
 		EngineLoop.RunSeconds(4f);
@@ -328,25 +274,25 @@ public class GameModeTests : IDisposable
 	{
 		lobby.Open();
 		OpenCard(3);
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
-		G3Lobby.ClickPopup(true);
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
+		TestLobby.ClickPopup(true);
 		using (OtherPlayer other = new OtherPlayer())
 		{
 			other.Send("{\"cmd\":\"join\",\"roomKey\":\"" + GlobalData.secretRoomKey + "\",\"character\":" + OtherPlayer.CHARACTER + "}");
-			G3Lobby.RunUntil(() => WaitRoom.joinUserList.Count == 2);
-			Assert.Equal("친구", G3Lobby.Label(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2/Label_WaitRoom_JoinUser_Name"));
+			TestLobby.RunUntil(() => WaitRoom.joinUserList.Count == 2);
+			Assert.Equal("친구", TestLobby.Text(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2/Label_WaitRoom_JoinUser_Name"));
 
-			G3Lobby.Click(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2");
-			G3Lobby.ClickPopup(true);
+			TestLobby.Click(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2");
+			TestLobby.ClickPopup(true);
 			Assert.Equal("{\"event\":\"banned\"}", other.Read());
 			Assert.Equal(new List<string> { "테스터" }, Players());
 		}
 
-		G3Lobby.Click(WaitRoom, "Obj_WaitRoom_Hidden/Obj_WaitRoom_Chat/Btn_WaitRoom_Chat");
+		TestLobby.Click(WaitRoom, "Obj_WaitRoom_Hidden/Obj_WaitRoom_Chat/Btn_WaitRoom_Chat");
 		Assert.True(Lobby_Chatting.Instance.gameObject.activeSelf);
 		EngineLoop.RunSeconds(2f);
-		G3Lobby.Click(WaitRoom, "Btn_WaitRoom_Close");
-		G3Lobby.ClickPopup(true);
+		TestLobby.Click(WaitRoom, "Btn_WaitRoom_Close");
+		TestLobby.ClickPopup(true);
 		EngineLoop.RunSeconds(1f);
 		Assert.False(WaitRoom.gameObject.activeSelf);
 		Assert.True(Ready.gameObject.activeSelf);
@@ -358,18 +304,18 @@ public class GameModeTests : IDisposable
 	{
 		lobby.Open();
 		OpenCard(3);
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
-		G3Lobby.ClickPopup(false);
-		G3Lobby.ClickPopup(true);
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
+		TestLobby.ClickPopup(false);
+		TestLobby.ClickPopup(true);
 		using (OtherPlayer other = new OtherPlayer())
 		using (OtherPlayer second = new OtherPlayer())
 		{
 			other.Send("{\"cmd\":\"join\",\"roomKey\":\"" + GlobalData.secretRoomKey + "\",\"character\":" + OtherPlayer.CHARACTER + "}");
 			second.Send("{\"cmd\":\"join\",\"roomKey\":\"" + GlobalData.secretRoomKey + "\",\"character\":" + OtherPlayer.CHARACTER.Replace("7", "8") + "}");
-			G3Lobby.RunUntil(() => WaitRoom.joinUserList.Count == 2);
+			TestLobby.RunUntil(() => WaitRoom.joinUserList.Count == 2);
 
-			Assert.Equal("테스터", G3Lobby.Label(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_Hidden_Room_Observer/Hidden_Room_Observer_Name"));
-			G3Lobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
+			Assert.Equal("테스터", TestLobby.Text(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_Hidden_Room_Observer/Hidden_Room_Observer_Name"));
+			TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
 			Assert.Equal("{\"event\":\"ready\",\"wasStarted\":true}", other.ReadEvent("ready"));
 		}
 		EngineLoop.RunSeconds(4f);
@@ -381,15 +327,15 @@ public class GameModeTests : IDisposable
 	{
 		lobby.Open();
 		OpenCard(1);
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStartDifiicultyLeft");
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStartDifiicultyLeft");
 		EngineLoop.RunSeconds(2f);
 
-		G3Lobby.Click(WaitRoom, "Obj_WaitRoom_Rank/Btn_WaitRoom_Waiting");
+		TestLobby.Click(WaitRoom, "Obj_WaitRoom_Rank/Btn_WaitRoom_Waiting");
 		EngineLoop.RunSeconds(1f);
 
 		Assert.True(Lobby_WaitingMatch.Instance.IsWaiting());
 		Assert.False(WaitRoom.gameObject.activeSelf);
-		G3Lobby.RunUntil(() => WaitRoom.gameObject.activeSelf && WaitRoom.Wait_Room_Status == WaitRoomStatus.COUNT_DOWN);
+		TestLobby.RunUntil(() => WaitRoom.gameObject.activeSelf && WaitRoom.Wait_Room_Status == WaitRoomStatus.COUNT_DOWN);
 		Assert.False(Lobby_WaitingMatch.Instance.IsWaiting());
 	}
 
@@ -405,9 +351,9 @@ public class GameModeTests : IDisposable
 
 		OpenCard(1);
 
-		Assert.Equal(right, G3Lobby.Label(Ready, "Obj_Ready_Duel_StartButton/labelDifficultyTitleRight"));
+		Assert.Equal(right, TestLobby.Text(Ready, "Obj_Ready_Duel_StartButton/labelDifficultyTitleRight"));
 		Assert.Equal(left != null, Ready.startbuttons.btnStartDifiicultyLeft.activeSelf);
-		if (left != null) Assert.Equal(left, G3Lobby.Label(Ready, "Obj_Ready_Duel_StartButton/labelDifficultyTitleLeft"));
+		if (left != null) Assert.Equal(left, TestLobby.Text(Ready, "Obj_Ready_Duel_StartButton/labelDifficultyTitleLeft"));
 	}
 
 	[Theory]
@@ -420,8 +366,8 @@ public class GameModeTests : IDisposable
 
 		OpenCard(league.IsHerbivoreLeague() ? 1 : 2);
 
-		Assert.Equal(lunchBoxPrice, G3Lobby.Label(Ready, "Obj_Ready_Duel_ItemBox_1/Label_Ready_Duel_ItemBox_Price"));
-		Assert.Equal(supplyBoxPrice, G3Lobby.Label(Ready, "Obj_Ready_Duel_ItemBox_2/Label_Ready_Duel_ItemBox_Price"));
+		Assert.Equal(lunchBoxPrice, TestLobby.Text(Ready, "Obj_Ready_Duel_ItemBox_1/Label_Ready_Duel_ItemBox_Price"));
+		Assert.Equal(supplyBoxPrice, TestLobby.Text(Ready, "Obj_Ready_Duel_ItemBox_2/Label_Ready_Duel_ItemBox_Price"));
 	}
 
 	/// <summary>
@@ -443,12 +389,12 @@ public class GameModeTests : IDisposable
 		user.gem = 150;
 		OpenPracticeCard(3);
 
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_ItemBox_2/Toggle_Ready_Duel_ItemBox");
-		Assert.Equal(bonusText, G3Lobby.Label(Ready, "Obj_Ready_Duel_ItemBox_2/Label_Ready_Duel_ItemBox_HaveCount_Bonus"));
-		if (haveText != null) Assert.Equal(haveText, G3Lobby.Label(Ready, "Obj_Ready_Duel_ItemBox_2/Label_Ready_Duel_ItemBox_HaveCount"));
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
-		G3Lobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI");
-		G3Lobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
+		TestLobby.Click(Ready, "Obj_Ready_Duel_ItemBox_2/Toggle_Ready_Duel_ItemBox");
+		Assert.Equal(bonusText, TestLobby.Text(Ready, "Obj_Ready_Duel_ItemBox_2/Label_Ready_Duel_ItemBox_HaveCount_Bonus"));
+		if (haveText != null) Assert.Equal(haveText, TestLobby.Text(Ready, "Obj_Ready_Duel_ItemBox_2/Label_Ready_Duel_ItemBox_HaveCount"));
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
+		TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI");
+		TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
 
 		Assert.Equal(new List<string> { "SBGM001" }, LobbyResult.selectedReadyProductItemList);
 		Assert.Equal(haveAfter, user.offensiveSupplyBox);
@@ -466,14 +412,14 @@ public class GameModeTests : IDisposable
 	{
 		lobby.Open();
 		OpenCard(3);
-		G3Lobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
-		G3Lobby.ClickPopup(true);
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
+		TestLobby.ClickPopup(true);
 		WaitRoom.Wait_Room_Status = status;
 
 		WaitRoom.OnClickLeftRoom();
 		EngineLoop.RunSeconds(1f);
 
 		Assert.Equal(leaves, !WaitRoom.gameObject.activeSelf);
-		Assert.Equal(leaves ? null : "곧 게임이 시작됩니다.", G3Lobby.PopupText());
+		Assert.Equal(leaves ? null : "곧 게임이 시작됩니다.", TestLobby.PopupText());
 	}
 }

@@ -32,7 +32,7 @@ public class IngameTests : IDisposable
 
 	static void StartScene(string scene, bool withServer = true)
 	{
-		int port = StartupTests.FreePort();
+		int port = TestLobby.FreePort();
 		if (withServer)
 			GameServer.Start(port);
 		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";

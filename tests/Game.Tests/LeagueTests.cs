@@ -20,7 +20,7 @@ public class LeagueTests : IDisposable
 
 	static string Fame(int row, string label)
 	{
-		return G3Lobby.Label(LeaguePanel, string.Format(FAME_ROW, row, label));
+		return TestLobby.Text(LeaguePanel, string.Format(FAME_ROW, row, label));
 	}
 
 	[Fact]
@@ -28,14 +28,14 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 
-		G3Lobby.Main("League");
+		TestLobby.Main("League");
 
 		Assert.True(LeaguePanel.gameObject.activeSelf);
 		Assert.Equal(Lobby_Tab_League.PanelLeagueTabType.MYINFO, LeaguePanel.Tab_League_Type);
-		Assert.Equal("검은늑대", G3Lobby.Label(LeaguePanel, "Obj_League_MyInfo/UIPart_League_MyInfo_UserList/Scroll_League_MyInfo_UserList/Grid_League_MyInfo/row (0)/nickname"));
-		Assert.Equal("테스터", G3Lobby.Label(LeaguePanel, MY_ROW + "nickname"));
-		Assert.Equal("EXP : 1250", G3Lobby.Label(LeaguePanel, "Obj_League_MyInfo/UIPart_League_MyInfo_Rank/Obj_League_MyInfo_Rank_Current/Label_League_MyInfo_Current_Rank_Point"));
-		G3Lobby.Click(LeaguePanel, "Btn_League_Close");
+		Assert.Equal("검은늑대", TestLobby.Text(LeaguePanel, "Obj_League_MyInfo/UIPart_League_MyInfo_UserList/Scroll_League_MyInfo_UserList/Grid_League_MyInfo/row (0)/nickname"));
+		Assert.Equal("테스터", TestLobby.Text(LeaguePanel, MY_ROW + "nickname"));
+		Assert.Equal("EXP : 1250", TestLobby.Text(LeaguePanel, "Obj_League_MyInfo/UIPart_League_MyInfo_Rank/Obj_League_MyInfo_Rank_Current/Label_League_MyInfo_Current_Rank_Point"));
+		TestLobby.Click(LeaguePanel, "Btn_League_Close");
 		EngineLoop.RunSeconds(1f);
 		Assert.False(LeaguePanel.gameObject.activeSelf);
 	}
@@ -44,17 +44,17 @@ public class LeagueTests : IDisposable
 	public void FameTabShowsSeason25AndTheSeasonButtonsSwitchSeasons()
 	{
 		lobby.Open();
-		G3Lobby.Main("League");
+		TestLobby.Main("League");
 
-		G3Lobby.Click(LeaguePanel, "Btn_League_FAME");
+		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 		Assert.True(Lobby_Tab_League_Fame.Instance.gameObject.activeSelf);
 		Assert.Equal("검은늑대", Fame(1, "Label_League_Fame_NickName_1"));
-		G3Lobby.Click(LeaguePanel, "Obj_League_Fame/ListButton/FameListButtons/Btn_Fame_FAMESEASON1");
+		TestLobby.Click(LeaguePanel, "Obj_League_Fame/ListButton/FameListButtons/Btn_Fame_FAMESEASON1");
 
 		Assert.Equal(Lobby_Tab_League.PanelLeagueTabType.FAMESEASON1, LeaguePanel.Tab_League_Type);
 		Assert.Equal("초원의왕", Fame(1, "Label_League_Fame_NickName_1"));
-		Assert.Equal("시즌1", G3Lobby.Label(LeaguePanel, "Obj_League_Fame/ListButton/Label"));
-		G3Lobby.Click(LeaguePanel, "Btn_League_MYINFO");
+		Assert.Equal("시즌1", TestLobby.Text(LeaguePanel, "Obj_League_Fame/ListButton/Label"));
+		TestLobby.Click(LeaguePanel, "Btn_League_MYINFO");
 		Assert.True(Lobby_Tab_League_MyInfo.Instance.gameObject.activeSelf);
 	}
 
@@ -65,9 +65,9 @@ public class LeagueTests : IDisposable
 	public void FameRanksShareTiesAndSkipTheNextRank()
 	{
 		lobby.Open();
-		G3Lobby.Main("League");
+		TestLobby.Main("League");
 
-		G3Lobby.Click(LeaguePanel, "Btn_League_FAME");
+		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 
 		Assert.Equal(new[] { "1", "2", "2", "4" }, new[] { Fame(1, "Label_League_Fame_Ranking_1"), Fame(1, "Label_League_Fame_Ranking_2"), Fame(2, "Label_League_Fame_Ranking_1"), Fame(2, "Label_League_Fame_Ranking_2") });
 	}
@@ -77,12 +77,12 @@ public class LeagueTests : IDisposable
 	{
 		lobby.SetData("honors/1.json", "{\"cod\":0,\"msg\":\"\",\"rst\":{\"honors\":[{\"nickname\":\"혼자\",\"rankPoint\":100}]}}");
 		lobby.Open();
-		G3Lobby.Main("League");
-		G3Lobby.Click(LeaguePanel, "Btn_League_FAME");
+		TestLobby.Main("League");
+		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 
-		G3Lobby.Click(LeaguePanel, "Obj_League_Fame/ListButton/FameListButtons/Btn_Fame_FAMESEASON1");
+		TestLobby.Click(LeaguePanel, "Obj_League_Fame/ListButton/FameListButtons/Btn_Fame_FAMESEASON1");
 
-		Assert.Equal("데이터가 올바르지 않습니다.", G3Lobby.PopupText());
+		Assert.Equal("데이터가 올바르지 않습니다.", TestLobby.PopupText());
 		Assert.Equal("검은늑대", Fame(1, "Label_League_Fame_NickName_1"));
 	}
 
@@ -100,11 +100,11 @@ public class LeagueTests : IDisposable
 		LobbyResult.user.league = league;
 		LobbyResult.isAssigningLeague = assigning;
 
-		G3Lobby.Main("League");
+		TestLobby.Main("League");
 		LobbyResult.isAssigningLeague = false;
 
-		Assert.Equal(rank, G3Lobby.Label(LeaguePanel, MY_ROW + "labelRanking"));
-		Assert.Equal(points, G3Lobby.Label(LeaguePanel, MY_ROW + "rankpoint"));
+		Assert.Equal(rank, TestLobby.Text(LeaguePanel, MY_ROW + "labelRanking"));
+		Assert.Equal(points, TestLobby.Text(LeaguePanel, MY_ROW + "rankpoint"));
 	}
 
 	[Theory]
@@ -115,7 +115,7 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 
-		G3Lobby.Main("League");
+		TestLobby.Main("League");
 
 		Transform row = LeaguePanel.transform.Find("Obj_League_MyInfo/UIPart_League_MyInfo_UserList/Scroll_League_MyInfo_UserList/Grid_League_MyInfo/row (" + (rank - 1) + ")");
 		Assert.Equal(bar, row.GetComponent<UISprite>().spriteName);
@@ -128,17 +128,17 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 		Lobby_Tab_Title title = Lobby_Tab_Title.Instance;
-		G3Lobby.Click(Lobby_Main.Instance, "Btn_Main_Title");
+		TestLobby.Click(Lobby_Main.Instance, "Btn_Main_Title");
 		Assert.True(title.gameObject.activeSelf);
 		Assert.Equal(0, Lobby_Tab_Title_Have.Instance.transform.Find("Scroll_Title_Have/Grid_Title_Have").childCount);
 
-		G3Lobby.Click(title, "Btn_Title_NONEHAVE");
+		TestLobby.Click(title, "Btn_Title_NONEHAVE");
 
 		Assert.True(Lobby_Tab_Title_Have_None.Instance.gameObject.activeSelf);
 		Assert.False(Lobby_Tab_Title_Have.Instance.gameObject.activeSelf);
-		Assert.Equal("이름_level1", G3Lobby.Label(Lobby_Tab_Title_Have_None.Instance, "Scroll_Title_Have_None/Grid_Title_Have_None/Obj_Title_1/Label_Title_Name"));
+		Assert.Equal("이름_level1", TestLobby.Text(Lobby_Tab_Title_Have_None.Instance, "Scroll_Title_Have_None/Grid_Title_Have_None/Obj_Title_1/Label_Title_Name"));
 		Assert.Equal(87, title.achivementTitleInfoList.FindAll(x => !x.IsHave).Count);
-		G3Lobby.Click(title, "Btn_Title_Close");
+		TestLobby.Click(title, "Btn_Title_Close");
 		EngineLoop.RunSeconds(1f);
 		Assert.False(title.gameObject.activeSelf);
 	}
@@ -175,13 +175,13 @@ public class LeagueTests : IDisposable
 		lobby.Open();
 		Lobby_Tab_Record_Score record = Lobby_Tab_Record_Score.Instance;
 
-		G3Lobby.Main("Record");
+		TestLobby.Main("Record");
 
 		Assert.True(record.gameObject.activeSelf);
-		Assert.Equal("42전", G3Lobby.Label(record, "Obj_Record_Score/Label_Record_Score_PlayCount"));
-		G3Lobby.Click(record, "Obj_Record_Score_Characters/Scroll_Record_Score_Character/Grid_Rcord_Score_Character/Content_Scenario_Char_2");
+		Assert.Equal("42전", TestLobby.Text(record, "Obj_Record_Score/Label_Record_Score_PlayCount"));
+		TestLobby.Click(record, "Obj_Record_Score_Characters/Scroll_Record_Score_Character/Grid_Rcord_Score_Character/Content_Scenario_Char_2");
 		Assert.Equal(2, record.GetComponentInChildren<Lobby_Tab_Record_Score_Characters>().selectedCharIndex);
-		Assert.Equal("12전", G3Lobby.Label(record, "Obj_Record_Score/Label_Record_Score_PlayCount"));
-		Assert.Equal("14킬", G3Lobby.Label(record, "Obj_Record_Score/Label_Record_Score_KillCount"));
+		Assert.Equal("12전", TestLobby.Text(record, "Obj_Record_Score/Label_Record_Score_PlayCount"));
+		Assert.Equal("14킬", TestLobby.Text(record, "Obj_Record_Score/Label_Record_Score_KillCount"));
 	}
 }

@@ -21,20 +21,6 @@ public class LobbyTests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	/// <summary>
-	/// The start-up against the stand-in server, from the title to the lobby.
-	/// </summary>
-	static void OpenLobby()
-	{
-		int port = StartupTests.FreePort();
-		GameServer.Start(port);
-		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		GameObject.Find("SelectServerView").transform.Find("DEV").gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
 	static Transform Shade
 	{
 		get { return LayerControl.Instance.panelBackShade.transform; }
@@ -48,7 +34,7 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void LobbySceneOpensOnTheMainScreenWithTheUsersNickname()
 	{
-		OpenLobby();
+		TestLobby.Open();
 
 		Assert.Same(Lobby.inst, GameObject.Find("Lobby").GetComponent<Lobby>());
 		Assert.True(Lobby_Main.Instance.gameObject.activeInHierarchy);
@@ -61,7 +47,7 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void ShownPanelsStackWithTheShadeUnderTheTopAndCloseFromTheTop()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		LayerControl layer = LayerControl.Instance;
 
 		layer.ShowPanel(Lobby_Notice.Instance.gameObject);
@@ -94,7 +80,7 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void PanelFadingInIsNotClosedAndClickOnTheShadeClosesItAfter()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		LayerControl layer = LayerControl.Instance;
 
 		layer.ShowPanel(Lobby_Notice.Instance.gameObject);
@@ -118,7 +104,7 @@ public class LobbyTests : IDisposable
 	[InlineData("Btn_Main_GameMode", "Panel_Tab_GameMode")]
 	public void MainButtonOpensItsPanel(string button, string panel)
 	{
-		OpenLobby();
+		TestLobby.Open();
 
 		Lobby_Main.Instance.transform.Find(button).gameObject.SendMessage("OnClick");
 		EngineLoop.RunUntilIdle();
@@ -130,7 +116,7 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void WaitingForAMatchInTheLobbyGreysTheListedButtonsUntilTheUserGoesBack()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Lobby_Main main = Lobby_Main.Instance;
 		GlobalData.playMode = PlayMode.RANK;
 
@@ -156,7 +142,7 @@ public class LobbyTests : IDisposable
 	[InlineData(true, 250)]
 	public void StorePurchaseGivesTheGemsOnlyWhenPaid(bool paid, int gemsGiven)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		int gem = LobbyResult.user.gem;
 		InAppStore.SetAnswerPaidForTest(paid);
 
@@ -178,7 +164,7 @@ public class LobbyTests : IDisposable
 		File.WriteAllText(Path.Combine(copy, "serverCheck.json"), "{ \"cod\": 0, \"msg\": \"\", \"rst\": { \"serverCheck\": " + (serverCheck ? "true" : "false") + " } }");
 		GameServer.DataPath = copy;
 
-		OpenLobby();
+		TestLobby.Open();
 
 		Assert.Equal(serverCheck, PopUpControl.inst.IsOpen());
 		if (serverCheck)

@@ -3,6 +3,7 @@ using BlackSurvival.Model;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TestLobby;
 
 /// <summary>
 /// The mailbox and the settings as the main screen opens them, against the stand-in server.
@@ -26,33 +27,6 @@ public class MailSettingTests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	static void OpenLobby()
-	{
-		int port = StartupTests.FreePort();
-		GameServer.Start(port);
-		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		GameObject.Find("SelectServerView").transform.Find("DEV").gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
-	static void Click(string path)
-	{
-		Find(path).gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
-	static Transform Find(string path)
-	{
-		return Lobby.inst.transform.Find(path);
-	}
-
-	static string Text(string path)
-	{
-		return Find(path).GetComponent<UILabel>().text;
-	}
-
 	static int RowOf(string title)
 	{
 		for (int i = 0; i < LobbyResult.mailList.Count; i++)
@@ -65,7 +39,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void MailboxListsTheServersMailsUnreadFirst()
 	{
-		OpenLobby();
+		TestLobby.Open();
 
 		Click("Panel_Main/Btn_Main_MailBox");
 
@@ -79,7 +53,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void TakingAGoldMailsRewardAddsItAndRemovesTheMail()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_MailBox");
 		int gold = LobbyResult.user.gold;
 
@@ -94,7 +68,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void OpeningANoticeReadsItAndCloseHidesTheNewMailBadge()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_MailBox");
 
 		Click(ROWS + RowOf("패치 안내") + "/button");
@@ -118,7 +92,7 @@ public class MailSettingTests : IDisposable
 	[InlineData(GoodsType.NONE, 0, null, "", "Common_Nadja_Pic")]
 	public void MailPopupTellsWhatTheRewardGives(GoodsType goodsType, int amount, string productId, string sub, string image)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_MailBox");
 		Mail mail = LobbyResult.mailList.Find(x => x.title == "사과의 보석");
 		mail.attachment = new MailAttachment { goodsType = goodsType, amount = amount, productId = productId };
@@ -142,7 +116,7 @@ public class MailSettingTests : IDisposable
 	[InlineData("Obj_Setting_Search/Btn_YN_Setting_Status_SearchOff", "Obj_Setting_Search/Btn_YN_Setting_Status_SearchOn")]
 	public void EachToggleSwitchesToItsOtherState(string on, string off)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 
 		Click(LEFT + on);
@@ -154,7 +128,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void TogglesKeepTheirValuesForTheUserAndTheDevice()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 
 		Click(LEFT + "Obj_Setting_BGM/Btn_YN_Setting_Status_BgmOn");
@@ -169,7 +143,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void LanguageChangeIsKeptAndReturnsToTheTitle()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 		Click(LANGUAGE + "Btn_YN_Language");
 
@@ -186,7 +160,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void VoiceChangeIsKeptAndReturnsToTheTitle()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 		Click(RIGHT + "Obj_Setting_Voice/Btn_YN_Voice");
 
@@ -205,7 +179,7 @@ public class MailSettingTests : IDisposable
 	[InlineData("German", true, SupportLanguage.German)]
 	public void EachLanguageButtonAsksForItsLanguage(string button, bool asks, SupportLanguage language)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 		Click(LANGUAGE + "Btn_YN_Language");
 
@@ -222,7 +196,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void DetailOpensFromItsButtonAndClosesFromItsBackCollider()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 		const string DEVICE = RIGHT + "Obj_Setting_Device/";
 
@@ -237,7 +211,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void CreditsListTheClearedTasks()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 		Click("Panel_Setting_Main/Obj_Setting_Main_Options_Bottom/Obj_Setting_Info_GameInfo/Btn_YN_GameInfo");
 
@@ -253,7 +227,7 @@ public class MailSettingTests : IDisposable
 	[Fact]
 	public void DataResetForgetsTheUserAndReturnsToTheTitle()
 	{
-		OpenLobby();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
 		PlayerPrefs.SetString("EncryptedUserNum", "1001");
 
@@ -274,7 +248,7 @@ public class MailSettingTests : IDisposable
 	[InlineData("NewName", "닉네임 변경 확인")]
 	public void InputPopupSubmitsTheTypedText(string text, string title)
 	{
-		OpenLobby();
+		TestLobby.Open();
 		LobbyResult.user.gem = 1000;
 		Click("Panel_Main/Btn_Main_Shop");
 		Click("Panel_Tab_Shop/Obj_Shop_Tabs/Btn_Shop_ITEM");

@@ -17,7 +17,7 @@ public class NetworkTests : IDisposable
 		EngineLoop.Reset();
 		Directory.CreateDirectory(data);
 		GameServer.DataPath = data;
-		int port = StartupTests.FreePort();
+		int port = TestLobby.FreePort();
 		GameServer.Start(port);
 		ApiConstants.url = $"http://127.0.0.1:{port}/";
 	}

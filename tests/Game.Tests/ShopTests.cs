@@ -2,6 +2,7 @@ using System;
 using BlackSurvival.Model;
 using UnityEngine;
 using Xunit;
+using static TestLobby;
 
 /// <summary>
 /// The shop as the main screen opens it, against the stand-in server and the store that answers
@@ -29,30 +30,8 @@ public class ShopTests : IDisposable
 
 	static void OpenShop()
 	{
-		int port = StartupTests.FreePort();
-		GameServer.Start(port);
-		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		GameObject.Find("SelectServerView").transform.Find("DEV").gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
+		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Shop");
-	}
-
-	static void Click(string path)
-	{
-		Find(path).gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
-	static Transform Find(string path)
-	{
-		return Lobby.inst.transform.Find(path);
-	}
-
-	static string Text(string path)
-	{
-		return Find(path).GetComponent<UILabel>().text;
 	}
 
 	static string PopupContent

@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,31 +17,10 @@ public class StartupTests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	internal static int FreePort()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
-	static void StartTitleAndPickServer(int port)
-	{
-		EngineLoop.ServerUrl = $"http://127.0.0.1:{port}/";
-		EngineLoop.LoadScene("Title");
-		EngineLoop.RunUntilIdle();
-		GameObject.Find("SelectServerView").transform.Find("DEV").gameObject.SendMessage("OnClick");
-		EngineLoop.RunUntilIdle();
-	}
-
 	[Fact]
 	public void PickingAServerWalksTheEntriesIntoTheLobby()
 	{
-		int port = FreePort();
-		GameServer.Start(port);
-
-		StartTitleAndPickServer(port);
+		TestLobby.Open();
 
 		Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
 		Assert.Equal(1001, LobbyResult.user.userNum);
@@ -54,7 +31,7 @@ public class StartupTests : IDisposable
 	[Fact]
 	public void AFailingEntryShowsItsMessageAndStaysOnItsStep()
 	{
-		StartTitleAndPickServer(FreePort());
+		TestLobby.PickServer(TestLobby.FreePort());
 		EngineLoop.RunSeconds(5f);
 
 		Assert.Equal("Title", SceneManager.GetActiveScene().name);

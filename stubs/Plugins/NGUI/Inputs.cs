@@ -19,9 +19,9 @@ public class UIInput : MonoBehaviour
 		set
 		{
 			mValue = value ?? "";
-			// The input's label shows what was typed.
+			// The input's label shows what was typed; with nothing typed it keeps the text it shows.
 			UILabel label;
-			if (TryGetComponent(out label)) label.text = mValue;
+			if (mValue.Length > 0 && TryGetComponent(out label)) label.text = mValue;
 		}
 	}
 

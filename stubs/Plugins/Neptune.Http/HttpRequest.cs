@@ -49,7 +49,11 @@ namespace Neptune.Http
 				// request is under way: one counts until its task has ended.
 				Interlocked.Increment(ref UnityEngine.EngineLoop.PendingRequests);
 				task = Send();
-				task.ContinueWith(t => Interlocked.Decrement(ref UnityEngine.EngineLoop.PendingRequests), TaskContinuationOptions.ExecuteSynchronously);
+				task.ContinueWith(t =>
+				{
+					Interlocked.Increment(ref UnityEngine.EngineLoop.EndedRequests);
+					Interlocked.Decrement(ref UnityEngine.EngineLoop.PendingRequests);
+				}, TaskContinuationOptions.ExecuteSynchronously);
 				return true;
 			}
 			return !task.IsCompleted;
