@@ -11,11 +11,11 @@ using Xunit;
 
 /// <summary>
 /// The lobby opened through the title scene against the stand-in game server (on a copy of its data
-/// that a test may change) and the stand-in matching server on the port its data names.
+/// that a test may change) and the stand-in matching server on a free port that the copy names.
 /// </summary>
 internal sealed class G3Lobby : IDisposable
 {
-	public const int MATCH_PORT = 7710;
+	public static int MATCH_PORT;
 	static readonly string originalData = GameServer.DataPath;
 	readonly string data;
 
@@ -28,6 +28,8 @@ internal sealed class G3Lobby : IDisposable
 		data = Path.Combine(Path.GetTempPath(), "g3data_" + Guid.NewGuid().ToString("N"));
 		TestLobby.CopyDir(originalData, data);
 		GameServer.DataPath = data;
+		MATCH_PORT = TestLobby.FreePort();
+		SetData("battle/matchServer.json", "{\"cod\":0,\"msg\":\"\",\"rst\":{\"host\":\"127.0.0.1\",\"port\":" + MATCH_PORT + "}}");
 		MatchServer.Start(MATCH_PORT, 1.5);
 	}
 
