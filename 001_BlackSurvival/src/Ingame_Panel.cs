@@ -26,15 +26,7 @@ public abstract class Ingame_Panel<T> : MonoBehaviour where T : Ingame_Panel<T>
 		get
 		{
 			if (instance == null)
-			{
-				foreach (T found in Resources.FindObjectsOfTypeAll<T>())
-				{
-					instance = found;
-					break;
-				}
-				if (instance == null)
-					instance = new GameObject(typeof(T).Name).AddComponent<T>();
-			}
+				instance = MonoBehaviourInstance<T>.FindOrCreate();
 			return instance;
 		}
 	}

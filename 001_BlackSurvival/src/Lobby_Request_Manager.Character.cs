@@ -66,7 +66,7 @@ public partial class Lobby_Request_Manager
 	/// </summary>
 	public void ChangeEnterChar(long characterNum, Action callback)
 	{
-		ModifyUserForCharacterScreens(model => model.activeCharacterNum = characterNum, () => LobbyResult.user.activeCharacterNum = characterNum, callback);
+		ModifyUser(model => model.activeCharacterNum = characterNum, () => LobbyResult.user.activeCharacterNum = characterNum, callback);
 	}
 
 	/// <summary>
@@ -91,35 +91,11 @@ public partial class Lobby_Request_Manager
 
 	public void SetSpeechWill(string lastword, Action callback)
 	{
-		ModifyUserForCharacterScreens(model => model.lastword = lastword, () => LobbyResult.user.lastword = lastword, callback);
+		ModifyUser(model => model.lastword = lastword, () => LobbyResult.user.lastword = lastword, callback);
 	}
 
 	public void SetSpeechBattle(string watchword, Action callback)
 	{
-		ModifyUserForCharacterScreens(model => model.watchword = watchword, () => LobbyResult.user.watchword = watchword, callback);
-	}
-
-	/// <summary>
-	/// Sends the user with one change; the change is kept here once the server has taken it.
-	/// </summary>
-	private void ModifyUserForCharacterScreens(Action<UserModifyModel> change, Action keep, Action callback)
-	{
-		UserModifyModel model = new UserModifyModel(LobbyResult.user);
-		change(model);
-
-		LoadingOn();
-		RequestDelegate.request<UserApi.ModifyResult>(UserApi.modify(LobbyResult.user.userNum, model), (err, res) =>
-		{
-			LoadingOff();
-			if (err != null)
-			{
-				ArchLogger.Error("[Lobby_Request_Manager.ModifyUserForCharacterScreens] {0}", err.message);
-				return;
-			}
-
-			keep();
-			if (callback != null)
-				callback();
-		});
+		ModifyUser(model => model.watchword = watchword, () => LobbyResult.user.watchword = watchword, callback);
 	}
 }

@@ -10,39 +10,12 @@ public partial class Lobby_Request_Manager
 {
 	public void SetBGM(bool isOn, Action callback)
 	{
-		UserModifyModel model = new UserModifyModel(LobbyResult.user);
-		model.bgm = isOn;
-		ModifyUserSetting(model, () =>
-		{
-			LobbyResult.user.bgm = isOn;
-			callback();
-		});
+		ModifyUser(model => model.bgm = isOn, () => LobbyResult.user.bgm = isOn, callback);
 	}
 
 	public void SetFX(bool isOn, Action callback)
 	{
-		UserModifyModel model = new UserModifyModel(LobbyResult.user);
-		model.soundEffect = isOn;
-		ModifyUserSetting(model, () =>
-		{
-			LobbyResult.user.soundEffect = isOn;
-			callback();
-		});
-	}
-
-	private void ModifyUserSetting(UserModifyModel model, Action onModified)
-	{
-		LoadingOn();
-		RequestDelegate.request<UserApi.ModifyResult>(UserApi.modify(LobbyResult.user.userNum, model), (err, res) =>
-		{
-			LoadingOff();
-			if (err != null)
-			{
-				ArchLogger.Error(err.message);
-				return;
-			}
-			onModified();
-		});
+		ModifyUser(model => model.soundEffect = isOn, () => LobbyResult.user.soundEffect = isOn, callback);
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using BlackSurvival.Model;
 using UnityEngine;
 
 /// <summary>
@@ -89,6 +90,30 @@ public partial class Lobby_Request_Manager : MonoBehaviourInstance<Lobby_Request
 			LobbyResult.SetEnterCharacterByNumber(LobbyResult.user.activeCharacterNum);
 			LobbyResult.SetSelctedCharacter(LobbyResult.enterChar);
 			Lobby_Tab_Character.Instance.ReturnStatusTab();
+		});
+	}
+
+	/// <summary>
+	/// Sends the user with one change; the change is kept here once the server has taken it.
+	/// </summary>
+	private void ModifyUser(Action<UserModifyModel> change, Action keep, Action callback)
+	{
+		UserModifyModel model = new UserModifyModel(LobbyResult.user);
+		change(model);
+
+		LoadingOn();
+		RequestDelegate.request<UserApi.ModifyResult>(UserApi.modify(LobbyResult.user.userNum, model), (err, res) =>
+		{
+			LoadingOff();
+			if (err != null)
+			{
+				ArchLogger.Error("[Lobby_Request_Manager.ModifyUser] {0}", err.message);
+				return;
+			}
+
+			keep();
+			if (callback != null)
+				callback();
 		});
 	}
 }
