@@ -47,26 +47,12 @@ public class CollectionTests : IDisposable
 		GameServer.Start(port);
 	}
 
-	// The scene would hold the container with its three views, hidden until shown.
 	static CollectionContainerView OpenCollection(CollectionCategory category)
 	{
-		CollectionContainerView container = new GameObject("Collection").AddComponent<CollectionContainerView>();
-		container.view.Add(AddView<LobbyCollectionViewInven>(container, CollectionCategory.Inven));
-		container.view.Add(AddView<LobbyCollectionViewHousing>(container, CollectionCategory.Housing));
-		container.view.Add(AddView<LobbyCollectionViewStory>(container, CollectionCategory.Story));
+		CollectionContainerView container = LobbyCollectionScreens.Create(new GameObject("Lobby").transform);
 		container.Open((int)category);
 		EngineLoop.RunUntilIdle();
 		return container;
-	}
-
-	static LobbyCollectionView AddView<T>(CollectionContainerView container, CollectionCategory category) where T : LobbyCollectionView
-	{
-		GameObject go = new GameObject(category.ToString());
-		go.transform.SetParent(container.transform);
-		go.SetActive(false);
-		T view = go.AddComponent<T>();
-		view.category = category;
-		return view;
 	}
 
 	static List<CollectionInvenItem> Items(CollectionContainerView container)
@@ -111,7 +97,7 @@ public class CollectionTests : IDisposable
 		Assert.Equal(new[] { true, false, false, false, false, false }, items.Select(x => x.transform.Find("Selected").gameObject.activeSelf));
 		Assert.Equal("x1", Text(container.view[0], "ItemDesc/amount"));
 
-		items[4].onClick();
+		items[4].gameObject.SendMessage("OnClick");
 
 		Assert.Equal(LocalizationDB.Dynamic("만료일") + ": 2030-06-15 09:30", Text(container.view[0], "ItemDesc/amount"));
 		Assert.False(items[0].transform.Find("Selected").gameObject.activeSelf);
@@ -153,7 +139,8 @@ public class CollectionTests : IDisposable
 	[Fact]
 	public void AStoryTitleOpensItsTextAndTheBackKeyReturnsToTheList()
 	{
-		CollectionContainerView container = OpenCollection(CollectionCategory.Story);
+		CollectionContainerView container = OpenCollection(CollectionCategory.Housing);
+		container.transform.Find("Tab/story").gameObject.SendMessage("OnClick");
 		Transform story = container.view[2].transform;
 		Transform buttons = story.Find("ListView/scrollView/List");
 		Assert.Equal(LocalizationDB.GetScenerioSelect("background"), Enumerable.Range(0, buttons.childCount).Select(i => Text(buttons.GetChild(i), "Label")));
