@@ -92,6 +92,8 @@ public partial class Lobby
 			Wire(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Buy", "OnClickCharacterSKin");
 			Wire(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Have", "OnClickCharacterSKin");
 			Wire(skin, slot + "/Obj_Character_Skin_State/Btn_Character_Skin_Selected", "OnClickCharacterSKin");
+			// The sale mark shows only where the slot's skin is on sale.
+			skin.transform.FindChild(slot + "/SaleMark").gameObject.SetActive(false);
 		}
 
 		Lobby_Tab_Character_PicFrame picFrame = Lobby_Tab_Character_PicFrame.Instance;

@@ -140,10 +140,12 @@ public class CharacterScreenTests : IDisposable
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_HELP");
 		Assert.False(Shown(TAB + "/Obj_Character_Story"));
 		Assert.Equal("실험체 1의 특성", Label(TAB + "/Obj_Character_Help/UIPart_Character_Help_Play/Label_Character_Help_Play_Title"));
+		Assert.Equal("추천 아이템", Label(TAB + "/Obj_Character_Help/UIPart_Character_Help_Recommend/Label_Character_Help_Recommend_Title"));
 
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
 		Assert.True(Shown(FRAME) && !Shown(TAB + "/Obj_Character_Help"));
 		Assert.True(Shown(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Buy"));
+		Assert.False(Shown(SKIN + "/Obj_Character_Skin_0/SaleMark"));
 
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_STATUS");
 		Assert.True(Shown(STATUS) && !Shown(TAB + "/Obj_Character_Skin"));
@@ -218,6 +220,7 @@ public class CharacterScreenTests : IDisposable
 		LobbyResult.user.league = league;
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
 		Assert.Equal(LocalizationDB.Dynamic("회복 단계부터\\n출전이 가능합니다."), Label(ENTER_LABEL));
+		Assert.Equal("[FFFFFF]신체 조정 중[-]", Label(FRAME + "/Obj_YN_Character_PicFrame_State_Dead/Label_Character_PicFrame_State_Dead_Status_Desc"));
 
 		Click(STATUS + "/Obj_YN_Character_Status_Revival/Btn_Character_Status_" + button);
 		Click(POPUP + "/Btn_PopUp_OK");
@@ -331,7 +334,7 @@ public class CharacterScreenTests : IDisposable
 		Click(FRAME + "/Icon_Click_Character_PicFrame_SkinInfo_Button");
 		string tooltip = FRAME + "/Obj_YN_Character_PicFrame_SkinInfo_ToolTip";
 		Assert.True(Shown(tooltip));
-		Assert.Equal(LocalizationDB.Dynamic("Concept/Skin_Name/02002"), Label(tooltip + "/Label_Character_PicFrame_SkinInfo_ToolTip_Name"));
+		Assert.Equal("정장", Label(tooltip + "/Label_Character_PicFrame_SkinInfo_ToolTip_Name"));
 
 		Click(tooltip + "/Btn_Character_PicFrame_SkinInfo_Close");
 		EngineLoop.RunSeconds(1f);
@@ -356,6 +359,7 @@ public class CharacterScreenTests : IDisposable
 		Click(SPEECH + "/UIpart_Battle_Speech/Btn_Speech_ModifyBattle");
 		Assert.Equal("특수문자가 포함되어 있습니다.", Label(POPUP + "/Label_PopUp_Content"));
 		Assert.Equal("", LobbyResult.user.watchword);
+		Assert.Equal("", Label(SPEECH + "/UIpart_Battle_Speech/Input_Battle_Speech"));
 		Click(POPUP + "/Btn_PopUp_OK");
 
 		Type(SPEECH + "/UIPart_Will_Speech/Input_Will_Speech", "잘 있어라");

@@ -18,10 +18,11 @@ public class UIInput : MonoBehaviour
 		get { return mValue; }
 		set
 		{
+			// As in NGUI, only a change of value reaches the input's label: what was typed, or nothing when cleared.
+			if (mValue == (value ?? "")) return;
 			mValue = value ?? "";
-			// The input's label shows what was typed; with nothing typed it keeps the text it shows.
 			UILabel label;
-			if (mValue.Length > 0 && TryGetComponent(out label)) label.text = mValue;
+			if (TryGetComponent(out label)) label.text = mValue;
 		}
 	}
 
