@@ -297,6 +297,8 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     {
         LobbyResult.user.activeCharacterNum = character.characterNum;
         LobbyResult.SetEnterCharacterFromServer(character);
+        MonoBehaviourInstance<Lobby_UIData_Refresher>.Instance.RefreshUIDataInMainEnterPicFrame();
+        MonoBehaviourInstance<Lobby_UIData_Refresher>.Instance.RefreshUIDataInMainCurrency();
         Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(character.characterClass, true);
 
         MonoBehaviourInstance<LayerControl>.Instance.ShowPanel(Lobby_Ani_Recover.Instance.gameObject);
@@ -327,6 +329,8 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         // reloaded to show the owned state.
         LobbyResult.user.activeCharacterNum = result.purchaseResult.character.characterNum;
         LobbyResult.SetEnterCharacterFromServer(result.purchaseResult.character);
+        MonoBehaviourInstance<Lobby_UIData_Refresher>.Instance.RefreshUIDataInMainEnterPicFrame();
+        MonoBehaviourInstance<Lobby_UIData_Refresher>.Instance.RefreshUIDataInMainCurrency();
 
         SoundManager.Instance.PlaySoundFX(SoundFXType.UI_BTN_READY);
         PopUpControl.inst.RewardPopup(LocalizationDB.Dynamic("알림"), LocalizationDB.Dynamic("캐릭터를 구매했습니다."), ProductConfig.GetAtlas(ProductName.CHARACTER_PACK), ProductConfig.GetSpriteName(ProductName.CHARACTER_PACK));
@@ -458,6 +462,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
             // failed request leaves local state unchanged.
             character.activeCharacterSkinType = Lobby_Panel<LobbyCharacterDetail>.Instance.Skin.ActiveCharacterSkinType;
             LobbyResult.SetEnterCharacterFromServer(character);
+            MonoBehaviourInstance<Lobby_UIData_Refresher>.Instance.RefreshUIDataInMainEnterPicFrame();
             ChangeEnterCharacter(character);
             SetEntryButton(character.characterClass);
         });
@@ -804,7 +809,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     /// @brief 진급 퍼센트를 설정하는 메서드
     private void SetSuccessPercent()
     {
-        Character hasCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClass);
+        Character hasCharacter = characterList.Find(x => x.characterClass == selectedCharacterClass);
 
         // The gauge starts at 100 and is kept when maxExp is zero or less, which also avoids
         // dividing by zero. The text then reads 10000%, but it is hidden for a five-star
@@ -846,7 +851,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     /// @brief 등급을 설정하는 메서드
     private void SetGrade()
     {
-        Character ownCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClass);
+        Character ownCharacter = characterList.Find(x => x.characterClass == selectedCharacterClass);
         int gradeData = (int)ownCharacter.characterGrade;
 
         // Star icons are children of the table. The first grade-count children are shown, so
@@ -870,7 +875,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     {
         iconInjection.SetActive(false);
 
-        Character selectedCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == this.selectedCharacterClass);
+        Character selectedCharacter = characterList.Find(x => x.characterClass == this.selectedCharacterClass);
         if (null == selectedCharacter)
         {
             ArchLogger.Error("[LobbyCharaterDetailButtons.SetPromotionButton] selectedCharacter is null");
@@ -1029,7 +1034,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
             Lobby_WaitingMatch.Instance.ShowBlockingPopUp();
             return;
         }
-        Character selectedCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == this.selectedCharacterClass);
+        Character selectedCharacter = characterList.Find(x => x.characterClass == this.selectedCharacterClass);
         CharacterGradeData gradeData = GameDB.character.GetCharacterGradeData(selectedCharacter.characterGrade);
 
         bool isFullGage = (selectedCharacter.enhanceExp >= gradeData.maxExp);

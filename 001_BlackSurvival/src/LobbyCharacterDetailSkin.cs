@@ -260,6 +260,7 @@ public class LobbyCharacterDetailSkin : MonoBehaviour {
 		{
             cursorSkinType = ActiveCharacterSkinType = purchaseSkinType;
             PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("상품 구매 성공"));
+            MonoBehaviourInstance<Lobby_UIData_Refresher>.Instance.RefreshUIDataInMainCurrency();
 			CharacterSkinData skinData = GameDB.character.FindSkinData(ActiveCharacterSkinType);
 			// Rebuilds the whole detail view for the skin's character so the new ownership is
 			// reloaded.

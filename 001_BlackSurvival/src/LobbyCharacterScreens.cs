@@ -4,10 +4,10 @@ using UnityEngine;
 
 /// <summary>
 /// What the lobby scene holds for the later character screens: the menu with its character list
-/// (closed), and the character detail (closed). It makes the children that their scripts fill by
-/// child order (list rows and cards, skin cards, stat bars, masteries, grade stars) and wires the
-/// buttons to their handlers with the ButtonProperty each carries; children looked up by name are
-/// made when looked up.
+/// (closed), the character detail with its tooltips (closed), and the big popup (closed). It makes
+/// the children that their scripts fill by child order (list rows and cards, skin cards, stat bars,
+/// masteries, grade stars) and wires the buttons to their handlers with the ButtonProperty each
+/// carries; children looked up by name are made when looked up.
 /// </summary>
 public static class LobbyCharacterScreens
 {
@@ -70,7 +70,10 @@ public static class LobbyCharacterScreens
 			detail.transform.Find("Buttons/classContainer/StarContainer/Star" + i);
 		}
 
-		LobbyCharacterDetailButtons buttons = detail.AddComponent<LobbyCharacterDetail>().Buttons;
+		LobbyCharacterDetail panel = detail.AddComponent<LobbyCharacterDetail>();
+		panel.skinTooltip.gameObject.SetActive(false);
+		panel.skillTooltip.gameObject.SetActive(false);
+		LobbyCharacterDetailButtons buttons = panel.Buttons;
 		foreach (string button in detailButtons)
 		{
 			Wire(buttons.transform.Find(button), 0, button.Substring(button.IndexOf('/') + 1), buttons.OnClickButton);
@@ -78,6 +81,10 @@ public static class LobbyCharacterScreens
 		Wire(buttons.transform.Find("ArrowLeft"), -1, "ArrowLeft", buttons.OnClickButton);
 		Wire(buttons.transform.Find("ArrowRight"), 1, "ArrowRight", buttons.OnClickButton);
 		detail.SetActive(false);
+
+		GameObject popup = Child(parent, "BigPopupControl");
+		popup.AddComponent<BigPopupControl>();
+		popup.SetActive(false);
 	}
 
 	private static GameObject Child(Transform parent, string name)

@@ -37,7 +37,7 @@ public class CharacterDetailTests : IDisposable
 		Write("characters/1/skins.json", new { skins = new[] { Skin(1, 1001, true), Skin(1, 1002, false) } });
 		Write("characters/2/skins.json", new { skins = new[] { Skin(2, 2001, true), Skin(2, 2002, true) } });
 		Write("products.json", new { products = new[] { Promoted("CHGM004", 500, 10) } });
-		Write("products/CHGD004/purchase.POST.json", new { purchaseResult = new Purchase { character = Char(4, CharacterGrade.ONE_STAR, CharacterPurchaseType.PURCHASED) } });
+		Write("products/CHGD004/purchase.POST.json", new { purchaseResult = new Purchase { spentAmount = 30000, character = Char(4, CharacterGrade.ONE_STAR, CharacterPurchaseType.PURCHASED) } });
 		Write("products/SKGM1002/purchase.POST.json", new { purchaseResult = new Purchase { characterSkins = new List<CharacterSkin> { Skin(1, 1002, true) } } });
 		Write("characters/_/recover.POST.json", new { character = Char(3, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED) });
 		Write("characters/_/enhance.POST.json", new { character = Char(2, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED) });
@@ -98,7 +98,7 @@ public class CharacterDetailTests : IDisposable
 
 	void SetUser(League league, double reviveSeconds)
 	{
-		User user = new User { userNum = 1001, league = league, activeCharacterNum = 2, maxAdViewCount = 5, adViewCount = 1, reviveTimerRemainSeconds = reviveSeconds };
+		User user = new User { userNum = 1001, gold = 50000, league = league, activeCharacterNum = 2, maxAdViewCount = 5, adViewCount = 1, reviveTimerRemainSeconds = reviveSeconds };
 		Write("users/_.POST.json", new { user });
 		LobbyResult.SetUser(user);
 	}
@@ -171,15 +171,19 @@ public class CharacterDetailTests : IDisposable
 	public void DiaryAndAbilityOpenTheirPagesOfTheBigPopup()
 	{
 		OpenDetail(1);
+		Transform popup = Lobby_Panel<BigPopupControl>.inst.transform;
+		Assert.False(popup.gameObject.activeSelf || Lobby_Panel<LobbyCharacterDetail>.inst.skinTooltip.gameObject.activeSelf || Lobby_Panel<LobbyCharacterDetail>.inst.skillTooltip.gameObject.activeSelf);
 
 		Click(Detail.Find("Buttons/Diary").gameObject);
-		Transform popup = Lobby_Panel<BigPopupControl>.inst.transform;
 		Assert.True(popup.Find("StoryView").gameObject.activeSelf);
 		Assert.Equal(GameDB.character.Find(1).Profile, popup.Find("StoryView/Story").GetComponent<UILabel>().text);
 
 		Click(Detail.Find("Buttons/Ability").gameObject);
 		Assert.False(popup.Find("StoryView").gameObject.activeSelf);
 		Assert.Equal(GameDB.character.Find(1).GetSelectLevelAbilityData(3).offence.ToString(), popup.Find("CharacterStatView/Offence").GetComponent<UILabel>().text);
+
+		Click(popup.Find("Close").gameObject);
+		Assert.False(popup.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -208,6 +212,9 @@ public class CharacterDetailTests : IDisposable
 		Assert.Equal(4, LobbyResult.enterChar.characterClass);
 		Assert.Contains(LobbyResult.charList, x => x.characterClass == 4);
 		Assert.False(Detail.Find("Buttons/purchaseContainer").gameObject.activeSelf);
+		Transform main = Lobby_Main.Instance.transform;
+		Assert.Equal(GameDB.character.Find(4).Name, main.Find("Obj_Main_Enter_Character/Label_Main_Enter_Character_Name").GetComponent<UILabel>().text);
+		Assert.Equal("20,000", main.Find("Obj_Main_Currency/Label_Main_Currency_Gold").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -237,6 +244,17 @@ public class CharacterDetailTests : IDisposable
 		Assert.Equal("2", Lobby_Panel<LobbyPromotionAni>.inst.transform.Find("After").GetComponent<UILabel>().text);
 		Transform stars = Detail.Find("Buttons/classContainer/StarContainer");
 		Assert.Equal(2, Enumerable.Range(0, stars.childCount).Count(i => stars.GetChild(i).gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void GradeAndGaugeFollowTheDetailsOwnAnswer()
+	{
+		Write("characters.json", new { characters = serverCharacters.Select(x => x.characterClass == 2 ? Char(2, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED) : x) });
+		OpenDetail(2);
+
+		Transform stars = Detail.Find("Buttons/classContainer/StarContainer");
+		Assert.Equal(2, Enumerable.Range(0, stars.childCount).Count(i => stars.GetChild(i).gameObject.activeSelf));
+		Assert.True(Detail.Find("Buttons/classContainer/Promotion/Icon").gameObject.activeSelf);
 	}
 
 	[Fact]
