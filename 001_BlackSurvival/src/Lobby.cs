@@ -189,6 +189,7 @@ public partial class Lobby : MonoBehaviourInstance<Lobby>
 			message.target = main.gameObject;
 			message.functionName = "OnClickMain";
 		}
+		Wire(main, "Potential/PotentialIcon/Icon", "GoPotentialList");
 
 		main.matchDisableButtons = new UIButton[MATCH_DISABLE_BUTTONS.Length];
 		main.matchDisableLabels = new UILabel[MATCH_DISABLE_BUTTONS.Length];

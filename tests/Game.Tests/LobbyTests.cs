@@ -102,6 +102,7 @@ public class LobbyTests : IDisposable
 	[InlineData("Obj_Main_SpeechBox", "Panel_Speech")]
 	[InlineData("Btn_Main_Shop", "Panel_Tab_Shop")]
 	[InlineData("Btn_Main_GameMode", "Panel_Tab_GameMode")]
+	[InlineData("Potential/PotentialIcon/Icon", "Panel_Tab_Shop")]
 	public void MainButtonOpensItsPanel(string button, string panel)
 	{
 		TestLobby.Open();
