@@ -23,9 +23,9 @@ public class GameInitializeEntry_InitApp : GameInitializeEntryBase
 		{
 			if (err != null)
 			{
-				ArchLogger.Error("[GameInitializeEntry_InitApp] " + err.message);
+				progress.SetTitle(err.message);
+				return;
 			}
-			// A failed request gives a null list, which the initializer reports as its error.
 			bool failed = false;
 			ArchAssetBundleInitializer.SetAssetBundleInfo(res != null ? res.assetBundles : null,
 				msg => ArchLogger.Debug("[GameInitializeEntry_InitApp] " + msg),

@@ -25,7 +25,7 @@ public class GameInitializeEntry_WebResource : GameInitializeEntryBase
 				progress.SetTitle(err.message);
 				return;
 			}
-			GameDB.webResource.UpdateWebResource(res.invenGoodsList, Done);
+			GameDB.webResource.UpdateWebResource(res.invenGoodsList, () => DelayCall(Done, Lobby_Panel<LobbyWebResource>.inst.IsOpened() ? 3f : 0f));
 		});
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using BlackSurvival.Model;
 using Newtonsoft.Json;
@@ -31,14 +30,6 @@ public class CollectionTests : IDisposable
 		GameServer.DataPath = serverData;
 		LobbyResult.user = null;
 		EngineLoop.Reset();
-	}
-
-	// WebResourceDB keeps the CDN address it first saw (one per process): the server goes there.
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	static int CdnPort()
-	{
-		ApiConstants.url_CDN = $"http://127.0.0.1:{TestLobby.FreePort()}/cdn/";
-		return new Uri(WebResourceDB.WEB_RESOURCE_URL).Port;
 	}
 
 	void StartServer()

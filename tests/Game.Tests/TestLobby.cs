@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -21,11 +22,22 @@ internal static class TestLobby
 	}
 
 	/// <summary>
-	/// The start-up against the stand-in server (started on a free port), from the title to the lobby.
+	/// The port of the CDN address that WebResourceDB keeps (the first it sees, one per process; a
+	/// free one when none yet): a server there answers the web images.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static int CdnPort()
+	{
+		ApiConstants.url_CDN = $"http://127.0.0.1:{FreePort()}/cdn/";
+		return new Uri(WebResourceDB.WEB_RESOURCE_URL).Port;
+	}
+
+	/// <summary>
+	/// The start-up against the stand-in server (started on the CDN's port), from the title to the lobby.
 	/// </summary>
 	internal static void Open()
 	{
-		int port = FreePort();
+		int port = CdnPort();
 		GameServer.Start(port);
 		PickServer(port);
 	}
