@@ -168,6 +168,18 @@ public class ShopTests : IDisposable
 		Assert.Equal("구매 불가", PopupTitle);
 	}
 
+	[Fact]
+	public void ExperienceBoosterIsRefusedInACarnivorousLeague()
+	{
+		OpenShop();
+		Click(TABS + "ITEM");
+		LobbyResult.user.league = League.MASTER5;
+
+		Click(ITEMS + ProductId.leagueBooster10);
+
+		Assert.Equal("구매 불가", PopupTitle);
+	}
+
 	[Theory]
 	[InlineData("", "불가능한 닉네임")]
 	[InlineData("a", "글자수 미만")]
