@@ -51,6 +51,10 @@ public partial class Lobby
 		Wire(league, "Btn_League_Close", "OnClickLeague");
 		Transform fameList = Lobby_Tab_League_Fame.Instance.transform.FindChild("ListButton/FameListButtons");
 		fameList.GetComponent<UIPanel>().alpha = 0f;
+		TweenAlpha fameListTween = fameList.gameObject.AddComponent<TweenAlpha>();
+		fameListTween.from = 0f;
+		fameListTween.enabled = false;
+		fameList.parent.gameObject.AddComponent<UIPlayTween>().tweenTarget = fameList.gameObject;
 		string[] seasons = { "FAMESEASON1", "FAMESEASON2", "FAMEBETA", "FAMESEASON25" };
 		string[] seasonNames = { "시즌1", "시즌2", "베타", "시즌2.5" };
 		for (int i = 0; i < seasons.Length; i++)
@@ -61,6 +65,11 @@ public partial class Lobby
 			seasonLabel.text = LocalizationDB.Dynamic(seasonNames[i]);
 			UIEventListener.Get(seasonButton.gameObject).onClick = go => Lobby_Tab_League_Fame.Instance.UpdateListButtonLabel(seasonLabel);
 		}
+		// MYINFO's league help: hidden until its button opens it; its back collider closes it.
+		Transform myInfo = Lobby_Tab_League_MyInfo.Instance.transform;
+		Wire(myInfo, "Btn_League_MyInfo_Help", "OnClickShowLeagueTooltip");
+		Wire(myInfo, "Obj_YN_Tab_League_MyInfo_Help/Btn_BackCollider", "OnClickLeagueHelpBackCollider");
+		myInfo.FindChild("Obj_YN_Tab_League_MyInfo_Help").gameObject.SetActive(false);
 
 		// Titles: the tabs, Google Play and close; the two lists.
 		Transform title = Lobby_Tab_Title.Instance.transform;

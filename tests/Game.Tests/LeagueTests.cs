@@ -58,6 +58,37 @@ public class LeagueTests : IDisposable
 		Assert.True(Lobby_Tab_League_MyInfo.Instance.gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void SeasonListUnfoldsFromItsButtonAndCloseFoldsItFirst()
+	{
+		lobby.Open();
+		TestLobby.Main("League");
+		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
+		UIPanel list = LeaguePanel.transform.Find("Obj_League_Fame/ListButton/FameListButtons").GetComponent<UIPanel>();
+
+		TestLobby.Click(LeaguePanel, "Obj_League_Fame/ListButton");
+		Assert.Equal(1f, list.alpha);
+
+		TestLobby.Click(LeaguePanel, "Btn_League_Close");
+		Assert.Equal(0f, list.alpha);
+		Assert.True(LeaguePanel.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LeagueHelpOpensFromItsButtonAndClosesFromItsBackCollider()
+	{
+		lobby.Open();
+		TestLobby.Main("League");
+		Transform help = Lobby_Tab_League_MyInfo.Instance.transform.Find("Obj_YN_Tab_League_MyInfo_Help");
+
+		TestLobby.Click(Lobby_Tab_League_MyInfo.Instance, "Btn_League_MyInfo_Help");
+		Assert.True(help.gameObject.activeSelf);
+
+		TestLobby.Click(help, "Btn_BackCollider");
+		EngineLoop.RunSeconds(1f);
+		Assert.False(help.gameObject.activeSelf);
+	}
+
 	/// <summary>
 	/// Rows hold two honors, sorted by points; a tie shares its rank and the next rank skips.
 	/// </summary>
@@ -92,7 +123,7 @@ public class LeagueTests : IDisposable
 	/// </summary>
 	[Theory]
 	[InlineData(League.SILVER, false, "??", "초식 리그")]
-	[InlineData(League.MASTER3, false, "??", "1250")]
+	[InlineData(League.MASTER3, false, "152", "1250")]
 	[InlineData(League.MASTER3, true, "??", "배치중입니다")]
 	public void OwnRankingRowFollowsLeagueAndPlacement(League league, bool assigning, string rank, string points)
 	{
