@@ -36,7 +36,7 @@ public partial class Lobby_Request_Manager
 			LoadingOff();
 			if (err != null)
 			{
-				ArchLogger.Error(err.message);
+				PopUpControl.inst.Alert(LocalizationDB.Dynamic("알림"), err.message, null);
 				return;
 			}
 
@@ -105,7 +105,7 @@ public partial class Lobby_Request_Manager
 			LoadingOff();
 			if (err != null)
 			{
-				ArchLogger.Error(err.message);
+				PopUpControl.inst.Alert(LocalizationDB.Dynamic("알림"), err.message, null);
 				callback(false);
 				return;
 			}

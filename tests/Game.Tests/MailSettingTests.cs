@@ -66,6 +66,21 @@ public class MailSettingTests : IDisposable
 	}
 
 	[Fact]
+	public void ARefusedRewardShowsTheServersMessageAndKeepsTheMail()
+	{
+		using G3Lobby lobby = new G3Lobby();
+		lobby.SetData("users/_/mails/_/reward.POST.json", "{\"cod\":9051,\"msg\":\"기간이 만료된 우편입니다.\",\"rst\":null}");
+		lobby.Open();
+		Click("Panel_Main/Btn_Main_MailBox");
+
+		Click(ROWS + RowOf("출석 보상") + "/button");
+		Click(OK);
+
+		Assert.Equal("기간이 만료된 우편입니다.", PopupText());
+		Assert.NotEqual(-1, RowOf("출석 보상"));
+	}
+
+	[Fact]
 	public void OpeningANoticeReadsItAndCloseHidesTheNewMailBadge()
 	{
 		TestLobby.Open();
