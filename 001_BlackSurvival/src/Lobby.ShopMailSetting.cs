@@ -145,11 +145,13 @@ public partial class Lobby
 	private void BuildSetting()
 	{
 		Lobby_Setting_Main setting = Lobby_Setting_Main.Instance;
-		// The reset button and the problem popup's back collider are the objects of their fields.
+		// The reset button, the problem popup's back collider and the Device detail's social toggle
+		// are the objects of their fields.
 		setting.userInit.name = "Btn_Setting_UserInfo";
 		setting.userInit.transform.parent = setting.transform.FindChild("Obj_Setting_Main_Options_Bottom");
 		setting.btnPropertyFAQ.name = "Btn_BackCollider";
 		setting.btnPropertyFAQ.transform.parent = setting.transform.FindChild(SETTING_DETAILS[5]);
+		setting.social.transform.parent = setting.transform.FindChild(SETTING_DETAILS[2]);
 		setting.transform.FindChild(SETTING_DETAILS[4] + "/Btn_Detail_Inven/Label_Detail_Inven");
 
 		foreach (string path in SETTING_BUTTONS)

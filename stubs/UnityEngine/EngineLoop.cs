@@ -274,6 +274,8 @@ namespace UnityEngine
 				List<GameObject> tree = Subtree(go);
 				bool active = go.activeInHierarchy;
 				if (active) HierarchyActivationChangedForDestroy(tree);
+				// Children that the OnDisable handlers looked up go with the tree.
+				tree = Subtree(go);
 				foreach (GameObject g in tree)
 				{
 					foreach (Component c in g.components.ToArray()) DestroyComponentNow(c, false);
