@@ -120,14 +120,14 @@ public class GameModeTests : IDisposable
 
 	static void OpenCard(int card)
 	{
-		TestLobby.Main("GameMode");
+		TestLobby.Click("Panel_Main/Btn_Main_GameMode");
 		TestLobby.Click(GameMode, string.Format(CARD, card) + "/Btn_GameMode_Frame");
 		EngineLoop.RunSeconds(1f);
 	}
 
 	static void OpenPracticeCard(int card)
 	{
-		TestLobby.Main("GameMode");
+		TestLobby.Click("Panel_Main/Btn_Main_GameMode");
 		TestLobby.Click(GameMode, "Btn_GameMode_TUTORIAL");
 		TestLobby.Click(GameMode, string.Format(CARD, card) + "/Btn_GameMode_Frame");
 		EngineLoop.RunSeconds(1f);
@@ -142,7 +142,7 @@ public class GameModeTests : IDisposable
 	public void GameModeScreenShowsVersusThenPracticeModesAndCloses()
 	{
 		lobby.Open();
-		TestLobby.Main("GameMode");
+		TestLobby.Click("Panel_Main/Btn_Main_GameMode");
 
 		Assert.True(GameMode.gameObject.activeSelf);
 		Assert.Equal(new[] { "일반 대전", "랭크 대전", "비공개 대전" }, CardNames());

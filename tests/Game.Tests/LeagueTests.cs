@@ -28,7 +28,7 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		Assert.True(LeaguePanel.gameObject.activeSelf);
 		Assert.Equal(Lobby_Tab_League.PanelLeagueTabType.MYINFO, LeaguePanel.Tab_League_Type);
@@ -44,7 +44,7 @@ public class LeagueTests : IDisposable
 	public void FameTabShowsSeason25AndTheSeasonButtonsSwitchSeasons()
 	{
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 		Assert.True(Lobby_Tab_League_Fame.Instance.gameObject.activeSelf);
@@ -65,7 +65,7 @@ public class LeagueTests : IDisposable
 	public void FameRanksShareTiesAndSkipTheNextRank()
 	{
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 
@@ -77,7 +77,7 @@ public class LeagueTests : IDisposable
 	{
 		lobby.SetData("honors/1.json", "{\"cod\":0,\"msg\":\"\",\"rst\":{\"honors\":[{\"nickname\":\"혼자\",\"rankPoint\":100}]}}");
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 
 		TestLobby.Click(LeaguePanel, "Obj_League_Fame/ListButton/FameListButtons/Btn_Fame_FAMESEASON1");
@@ -100,7 +100,7 @@ public class LeagueTests : IDisposable
 		LobbyResult.user.league = league;
 		LobbyResult.isAssigningLeague = assigning;
 
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 		LobbyResult.isAssigningLeague = false;
 
 		Assert.Equal(rank, TestLobby.Text(LeaguePanel, MY_ROW + "labelRanking"));
@@ -115,7 +115,7 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		Transform row = LeaguePanel.transform.Find("Obj_League_MyInfo/UIPart_League_MyInfo_UserList/Scroll_League_MyInfo_UserList/Grid_League_MyInfo/row (" + (rank - 1) + ")");
 		Assert.Equal(bar, row.GetComponent<UISprite>().spriteName);
@@ -175,7 +175,7 @@ public class LeagueTests : IDisposable
 		lobby.Open();
 		Lobby_Tab_Record_Score record = Lobby_Tab_Record_Score.Instance;
 
-		TestLobby.Main("Record");
+		TestLobby.Click("Panel_Main/Obj_Main_User_NickName_Record/Icon_Click_Main_User_League_Record");
 
 		Assert.True(record.gameObject.activeSelf);
 		Assert.Equal("42전", TestLobby.Text(record, "Obj_Record_Score/Label_Record_Score_PlayCount"));

@@ -68,13 +68,6 @@ internal static class TestLobby
 		return panel.transform.Find(path).GetComponent<UILabel>().text;
 	}
 
-	/// <summary>The main screen's button of that name, as a tap on it.</summary>
-	internal static void Main(string button)
-	{
-		Lobby_Main.Instance.OnClickMain(new GameObject("Btn_Main_" + button));
-		EngineLoop.RunUntilIdle();
-	}
-
 	internal static void ClickPopup(bool ok)
 	{
 		PopUpControl.inst.transform.Find(ok ? "Panel_PopUp/Btn_PopUp_OK" : "Panel_PopUp/Btn_PopUp_Cancel").gameObject.SendMessage("OnClick");
