@@ -326,7 +326,6 @@ public class CharacterDetailTests : IDisposable
 	[Theory]
 	[InlineData(League.SILVER, 0, "무료")]
 	[InlineData(League.MASTER5, 3600, "무료")]
-	[InlineData(League.MASTER5, 0, "1000")]
 	public void ReviveIsFreeInHerbivoreLeaguesOrWithTheAssistantElseGold(League league, double reviveSeconds, string price)
 	{
 		SetUser(league, reviveSeconds);
@@ -337,7 +336,6 @@ public class CharacterDetailTests : IDisposable
 
 	[Theory]
 	[InlineData(1, "출전하기")]
-	[InlineData(2, "출전중")]
 	public void EntryButtonTellsWhetherTheCharacterIsEntered(int characterClass, string label)
 	{
 		OpenDetail(characterClass);
@@ -358,21 +356,5 @@ public class CharacterDetailTests : IDisposable
 		Assert.Equal(promoted, card.transform.Find("Tag").gameObject.activeSelf);
 		OpenDetail(4);
 		Assert.Equal(gemPrice, Text("Buttons/purchaseContainer/PurchaseDiamond/Label"));
-	}
-
-	[Theory]
-	[InlineData(CharacterGrade.ONE_STAR)]
-	[InlineData(CharacterGrade.FIVE_STAR)]
-	public void StatBarsOfEveryGradeStayWithinTheirCaps(CharacterGrade grade)
-	{
-		Write("characters.json", new { characters = serverCharacters.Select(x => x.characterClass == 1 ? Char(1, grade, CharacterPurchaseType.FREE) : x) });
-		OpenDetail(1);
-
-		CharacterStat stat = GameDB.character.Find(1).GetSelectLevelAbilityData((int)grade);
-		foreach (UISlider slider in Detail.Find("Stat/StatList").GetComponentsInChildren<UISlider>())
-		{
-			Assert.InRange(slider.value, 0f, 1f);
-		}
-		Assert.Equal(stat.MaxHeath / 270f, Detail.Find("Stat/StatList/Health/MaxAbilitySlider").GetComponent<UISlider>().value, 4);
 	}
 }

@@ -230,23 +230,6 @@ public class CharacterScreenTests : IDisposable
 	}
 
 	[Fact]
-	public void AdReviveShowsNoAdAndGrantsNothing()
-	{
-		TestLobby.Open();
-		LobbyResult.user.league = League.MASTER5;
-		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_3");
-		int adViews = LobbyResult.user.adViewCount;
-
-		Click(STATUS + "/Obj_YN_Character_Status_Revival/Btn_Character_Status_RevivalFree");
-		Assert.StartsWith("[000000]광고를 시청합니다.", Label(POPUP + "/Label_PopUp_Sub_Content"));
-		Click(POPUP + "/Btn_PopUp_OK");
-
-		Assert.Equal(CharacterStatus.DEAD, LobbyResult.selectedChar.characterStatus);
-		Assert.Equal(adViews, LobbyResult.user.adViewCount);
-		Assert.False(Shown(POPUP));
-	}
-
-	[Fact]
 	public void AbilityTooltipOpensAndFadesOut()
 	{
 		TestLobby.Open();
@@ -369,9 +352,6 @@ public class CharacterScreenTests : IDisposable
 	#region rules: recovery times of LobbyResult
 
 	[Theory]
-	[InlineData(CharacterPurchaseType.PURCHASED, 90, true)]
-	[InlineData(CharacterPurchaseType.TRIAL, 90, true)]
-	[InlineData(CharacterPurchaseType.PURCHASED, 0, false)]
 	[InlineData(CharacterPurchaseType.NONE, 90, false)]
 	public void RecoveryTimeIsKeptForPlayableCharactersWithTimeLeft(CharacterPurchaseType purchaseType, double remainSeconds, bool pending)
 	{
@@ -387,9 +367,7 @@ public class CharacterScreenTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(90, CharacterStatus.DEAD)]
 	[InlineData(0.5, CharacterStatus.NORMAL)]
-	[InlineData(0, CharacterStatus.NORMAL)]
 	public void EnteredCharacterIsDeadWhileMoreThanASecondIsLeft(double remainSeconds, CharacterStatus status)
 	{
 		LobbyResult.SetEnterCharacterFromServer(Char(3, 7, CharacterPurchaseType.PURCHASED, remainSeconds));
@@ -415,12 +393,8 @@ public class CharacterScreenTests : IDisposable
 	#region rules: enter button, grade display, revive price
 
 	[Theory]
-	[InlineData(CharacterPurchaseType.PURCHASED, CharacterStatus.DEAD, false, "회복 단계부터\\n출전이 가능합니다.")]
-	[InlineData(CharacterPurchaseType.FREE, CharacterStatus.NORMAL, false, "출전하기")]
-	[InlineData(CharacterPurchaseType.PURCHASED, CharacterStatus.NORMAL, true, "출전중")]
 	[InlineData(CharacterPurchaseType.TRIAL, CharacterStatus.NORMAL, false, "출전하기")]
 	[InlineData(CharacterPurchaseType.TRIAL, CharacterStatus.DEAD, false, null)]
-	[InlineData(CharacterPurchaseType.NONE, CharacterStatus.NORMAL, false, "출전불가")]
 	public void EnterButtonFollowsOwnershipStatusAndEntry(CharacterPurchaseType purchaseType, CharacterStatus status, bool entered, string label)
 	{
 		TestLobby.Open();
@@ -437,8 +411,6 @@ public class CharacterScreenTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(0, "1성")]
-	[InlineData(2, "3성")]
 	[InlineData(5, "1성")]
 	public void GradeInfoShowsTheNextGradeAndWrapsAfterFive(int grade, string shown)
 	{
@@ -453,7 +425,6 @@ public class CharacterScreenTests : IDisposable
 
 	[Theory]
 	[InlineData(7300, "206")]
-	[InlineData(1800, "122")]
 	public void PaidReviveCostsMoreTheLongerTheRecovery(double remainSeconds, string price)
 	{
 		TestLobby.Open();

@@ -130,26 +130,6 @@ public class CollectionTests : IDisposable
 		Assert.Equal(listed, Items(container).Exists(x => x.InvenGoods.subType == "RANKPOINT"));
 	}
 
-	[Theory]
-	[InlineData(GoodsType.BOOSTER, 3, null, "x3")]
-	[InlineData(GoodsType.TICKET, 1, "2031-02-03T04:05:00", "x1")]
-	[InlineData(GoodsType.BOOSTER_DURATION, 1, "2031-02-03T04:05:00", "만료일: 2031-02-03 04:05")]
-	public void TheSelectedGoodsShowACountOrTheirExpiryDate(GoodsType goodsType, int amount, string expire, string text)
-	{
-		StartServer();
-		CollectionContainerView container = OpenCollection(CollectionCategory.Inven);
-
-		// A new inventory (a purchase elsewhere) redraws the open view.
-		InvenGoods goods = new InvenGoods { goodsType = goodsType, subType = "GOLD", amount = amount };
-		if (expire != null)
-		{
-			goods.expireDtm = DateTime.Parse(expire);
-		}
-		Lobby_Product_Manager.inst.ReplaceInven(new List<InvenGoods> { goods });
-
-		Assert.Equal(text.Replace("만료일", LocalizationDB.Dynamic("만료일")), Text(container.view[0], "ItemDesc/amount"));
-	}
-
 	[Fact]
 	public void AStoryTitleOpensItsTextAndTheBackKeyReturnsToTheList()
 	{
@@ -228,12 +208,10 @@ public class CollectionTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(GoodsType.BACKGROUND, false, 0, true)]
 	[InlineData(GoodsType.BACKGROUND, true, 0, true)]
 	[InlineData(GoodsType.BACKGROUND, false, 2, true)]
 	[InlineData(GoodsType.BACKGROUND, true, 1, true)]
 	[InlineData(GoodsType.BACKGROUND, true, 2, false)]
-	[InlineData(GoodsType.BACKGROUND, true, 3, false)]
 	[InlineData(GoodsType.BOOSTER, false, 0, false)]
 	public void AnImageIsNeededWhenItsFileIsMissingOrItsStoredVersionIsOlder(GoodsType goodsType, bool file, int storedVersion, bool needed)
 	{

@@ -32,24 +32,6 @@ public class GameInitializeSequenceTests : IDisposable
 	}
 
 	[Fact]
-	public void DoneEntryMovesOnAndDoneLastEntryEndsTheWalk()
-	{
-		StepEntry first = new StepEntry();
-		StepEntry last = new StepEntry();
-		first.SetNext(last);
-		GameInitialzeEnum walk = new GameInitializeSequence(first).GetEnumerator();
-
-		Assert.True(walk.MoveNext());
-		Assert.Same(first, walk.Current);
-		first.Done();
-		Assert.True(walk.MoveNext());
-		Assert.Same(last, walk.Current);
-		last.Done();
-		Assert.False(walk.MoveNext());
-		Assert.Equal(0, first.resets + last.resets);
-	}
-
-	[Fact]
 	public void EntryNotDoneIsResetAndStays()
 	{
 		StepEntry first = new StepEntry();

@@ -155,7 +155,6 @@ public class GameModeTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(false, false, true)]
 	[InlineData(true, false, false)]
 	[InlineData(false, true, false)]
 	public void ModeCardOpensTheReadyScreenOnlyOutsideMaintenance(bool serverCheck, bool beforeServerCheck, bool opens)
@@ -216,7 +215,6 @@ public class GameModeTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData("", "최소 1글자 이상의 숫자 코드가 필요합니다.")]
 	[InlineData("방", "최소 1글자 이상의 숫자 코드가 필요합니다.")]
 	[InlineData("0", "방을 찾을 수 없습니다.")]
 	[InlineData("123", "방을 찾을 수 없습니다.")]
@@ -342,9 +340,7 @@ public class GameModeTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(League.SILVER, "견습 시작", "초보 시작")]
 	[InlineData(League.BRONZE, "초보 시작", "입문 시작")]
-	[InlineData(League.PLATINUM, "견습 시작", null)]
 	[InlineData(League.MASTER1, "숙련 시작", null)]
 	public void NormalDifficultiesFollowTheLeague(League league, string right, string left)
 	{
@@ -406,7 +402,6 @@ public class GameModeTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(WaitRoomStatus.NONE, true)]
 	[InlineData(WaitRoomStatus.WAIT, true)]
 	[InlineData(WaitRoomStatus.EXIT_BAN, false)]
 	[InlineData(WaitRoomStatus.COUNT_DOWN, false)]

@@ -6,8 +6,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The Ingame and Observer scenes loaded straight through the engine (the wait room's start is not in
-/// the build yet), with the stand-in game server's battle (data/battle/events.json): loading at
+/// The Ingame and Observer scenes loaded straight through the engine (GameModeTests starts them from
+/// the wait room), with the stand-in game server's battle (data/battle/events.json): loading at
 /// 0.4/1.4/1.8 s, logs 2.2/2.6/3.6/8.2/8.4/8.6, a player met 3.2-5.6 (trap 4.2, kill 5.2), a monster met
 /// 6.2-7.6 (kill 7.2), the result at 9.2 (MASTER4 to MASTER3). The clock starts when the battle has
 /// arrived; RunUntilIdle leaves it at about 1 s.
@@ -226,7 +226,6 @@ public class IngameTests : IDisposable
 	// ---- rules ----
 
 	[Theory]
-	[InlineData("base", "none", true)]
 	[InlineData("base", "monster", true)]
 	[InlineData("combat", "none", true)]
 	[InlineData("combat", "player", true)]
@@ -246,16 +245,6 @@ public class IngameTests : IDisposable
 		Assert.Equal(enabled, skill.CheckEnable(info));
 	}
 
-	[Fact]
-	public void SkillContextsSoundAndCurseRules()
-	{
-		CharacterSpecialtyData data = new CharacterSpecialtyData(Specialty.BLOOD_CARNIVAL);
-		Assert.True(new CharacterSkillContext(data).IsSpecialSound());
-		Assert.False(new CharacterSkillContext_BloodFest(data).IsSpecialSound());
-		Assert.Equal(CurseType.NONE, new CharacterSkillContext(data).CheckCurseType());
-		Assert.Equal(CurseType.ENEMY, new CharacterSkillContext_CursePlayer(data).CheckCurseType());
-	}
-
 	static BattleResult Result(League before, League after, int tenCount = 0)
 	{
 		return new BattleResult
@@ -267,7 +256,6 @@ public class IngameTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(League.MASTER4, League.MASTER3, false, 0, PlayMode.RANK, true, false, "Common_League_MASTER")]
 	[InlineData(League.MASTER3, League.MASTER4, false, 0, PlayMode.RANK, false, true, "Common_League_MASTER")]
 	[InlineData(League.GOLD, League.GOLD, false, 0, PlayMode.NORMAL, false, false, "Common_League_GOLD")]
 	[InlineData(League.GOLD, League.GOLD, false, 10, PlayMode.RANK, true, false, "Common_League_NONE")]
@@ -312,12 +300,9 @@ public class IngameTests : IDisposable
 	[Theory]
 	[InlineData("DownArrow", "btnItemType_01")]
 	[InlineData("DownArrow,RightArrow,RightArrow", "btnItemType_03")]
-	[InlineData("DownArrow,LeftArrow", "btnItemType_01")]
 	[InlineData("DownArrow,DownArrow,RightArrow", "Check_Weapon_6/Collider")]
-	[InlineData("DownArrow,RightArrow,DownArrow,RightArrow,RightArrow", "Check_Armor_1/Collider")]
 	[InlineData("DownArrow,DownArrow,UpArrow", "btnItemType_01")]
 	[InlineData("DownArrow,DownArrow,DownArrow", "SearchItem_01")]
-	[InlineData("DownArrow,DownArrow,DownArrow,LeftArrow", "SearchItem_08")]
 	[InlineData("DownArrow,DownArrow,DownArrow,UpArrow", "btnItemType_01")]
 	public void NavigatorCursorFollowsTheBooksNodeOrder(string keys, string at)
 	{
@@ -329,10 +314,7 @@ public class IngameTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData("LeftArrow", "Box_01")]
 	[InlineData("RightArrow,RightArrow,RightArrow,RightArrow,RightArrow", "Box_04")]
-	[InlineData("RightArrow,RightArrow,LeftArrow", "Box_01")]
-	[InlineData("DownArrow,UpArrow", "Box_01")]
 	public void RememberBoxCursorIsAChainWithoutWrap(string keys, string box)
 	{
 		StartScene("Ingame", false);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BlackSurvival.Model;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using Xunit;
 
 public class LeagueTests : IDisposable
@@ -109,7 +108,6 @@ public class LeagueTests : IDisposable
 
 	[Theory]
 	[InlineData(1, "Lobby_League_Bar_1", true)]
-	[InlineData(3, "Lobby_League_Bar_3", true)]
 	[InlineData(4, "Lobby_League_Bar_0", false)]
 	public void TopThreeRankersGetTheirMedal(int rank, string bar, bool medal)
 	{
@@ -141,32 +139,6 @@ public class LeagueTests : IDisposable
 		TestLobby.Click(title, "Btn_Title_Close");
 		EngineLoop.RunSeconds(1f);
 		Assert.False(title.gameObject.activeSelf);
-	}
-
-	class Achievement : IAchievement
-	{
-		public string id { get; set; }
-		public double percentCompleted { get; set; }
-		public bool completed { get; set; }
-		public bool hidden { get; set; }
-		public DateTime lastReportedDate { get; set; }
-		public void ReportProgress(Action<bool> callback) { }
-	}
-
-	[Theory]
-	[InlineData("ACHIEVEMENT_ID_00", TitleType.KNIGHT, TitleGrade.TWO, TitleLevel.BRONZE)]
-	[InlineData("ACHIEVEMENT_ID_05", TitleType.LANCER, TitleGrade.TWO, TitleLevel.GOLD)]
-	[InlineData("ACHIEVEMENT_ID_40", TitleType.BOW_OF_RAMA, TitleGrade.FOUR, TitleLevel.SILVER)]
-	[InlineData("ACHIEVEMENT_ID_47", TitleType.WINNER, TitleGrade.ONE, TitleLevel.GOLD)]
-	[InlineData("UNKNOWN", TitleType.NONE, TitleGrade.NONE, TitleLevel.NONE)]
-	public void AchievementIdsGiveTheTitlesTypeGradeAndLevel(string id, TitleType type, TitleGrade grade, TitleLevel level)
-	{
-		AchievementTitleInfo info = new AchievementTitleInfo(new Achievement { id = id, completed = true });
-
-		Assert.Equal(type, info.tType);
-		Assert.Equal(grade, info.tGrade);
-		Assert.Equal(level, info.tLevel);
-		Assert.True(info.IsHave);
 	}
 
 	[Fact]

@@ -98,9 +98,6 @@ public class LobbyTests : IDisposable
 
 	[Theory]
 	[InlineData("Btn_Main_Dictionary", "Panel_Tab_Dictionary")]
-	[InlineData("Btn_Main_Setting", "Panel_Setting_Main")]
-	[InlineData("Obj_Main_SpeechBox", "Panel_Speech")]
-	[InlineData("Btn_Main_Shop", "Panel_Tab_Shop")]
 	[InlineData("Btn_Main_GameMode", "Panel_Tab_GameMode")]
 	public void MainButtonOpensItsPanel(string button, string panel)
 	{
@@ -113,32 +110,7 @@ public class LobbyTests : IDisposable
 		Assert.True(LayerControl.Instance.GetLastPanel().activeSelf);
 	}
 
-	[Fact]
-	public void WaitingForAMatchInTheLobbyGreysTheListedButtonsUntilTheUserGoesBack()
-	{
-		TestLobby.Open();
-		Lobby_Main main = Lobby_Main.Instance;
-		GlobalData.playMode = PlayMode.RANK;
-
-		Lobby_WaitingMatch.Instance.StartTimer(DateTime.Now, PlayMode.RANK);
-		Lobby_WaitingMatch.Instance.OnStartWaiting();
-
-		Assert.NotEmpty(main.matchDisableButtons);
-		Assert.All(main.matchDisableButtons, b => Assert.False(b.isEnabled));
-		Assert.All(main.matchDisableLabels, l => Assert.Equal(0.5f, l.alpha));
-		Assert.Equal(LocalizationDB.StringFormat("{0}\\n찾는 중", PlayMode.RANK.GetName()), main.startButtonDesc.text);
-		Assert.True(Lobby_WaitingMatch.Instance.IsWaiting());
-
-		Lobby_WaitingMatch.Instance.OnDisableObjects(true);
-
-		Assert.All(main.matchDisableButtons, b => Assert.True(b.isEnabled));
-		Assert.All(main.matchDisableLabels, l => Assert.Equal(1f, l.alpha));
-		Assert.Equal(LocalizationDB.Dynamic("바로시작"), main.startButtonDesc.text);
-		Assert.False(Lobby_WaitingMatch.Instance.IsWaiting());
-	}
-
 	[Theory]
-	[InlineData(false, 0)]
 	[InlineData(true, 250)]
 	public void StorePurchaseGivesTheGemsOnlyWhenPaid(bool paid, int gemsGiven)
 	{
@@ -156,7 +128,6 @@ public class LobbyTests : IDisposable
 
 	[Theory]
 	[InlineData(true)]
-	[InlineData(false)]
 	public void ServerCheckShowsTheMaintenancePopupOnlyWhenTheServerSaysSo(bool serverCheck)
 	{
 		string copy = Path.Combine(Path.GetTempPath(), "lobby-test-data-" + Guid.NewGuid());

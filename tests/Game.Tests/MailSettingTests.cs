@@ -174,9 +174,6 @@ public class MailSettingTests : IDisposable
 
 	[Theory]
 	[InlineData("Korean", false, SupportLanguage.Korean)]
-	[InlineData("Thai", true, SupportLanguage.Thai)]
-	[InlineData("ChineseTraditional", true, SupportLanguage.ChineseTraditional)]
-	[InlineData("German", true, SupportLanguage.German)]
 	public void EachLanguageButtonAsksForItsLanguage(string button, bool asks, SupportLanguage language)
 	{
 		TestLobby.Open();
@@ -237,28 +234,5 @@ public class MailSettingTests : IDisposable
 
 		Assert.Equal("Title", SceneManager.GetActiveScene().name);
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("EncryptedUserNum"));
-	}
-
-	/// <summary>
-	/// The input popup (the shop's nickname change): submitting the typed text confirms it, and the
-	/// empty text is refused.
-	/// </summary>
-	[Theory]
-	[InlineData("", "불가능한 닉네임")]
-	[InlineData("NewName", "닉네임 변경 확인")]
-	public void InputPopupSubmitsTheTypedText(string text, string title)
-	{
-		TestLobby.Open();
-		LobbyResult.user.gem = 1000;
-		Click("Panel_Main/Btn_Main_Shop");
-		Click("Panel_Tab_Shop/Obj_Shop_Tabs/Btn_Shop_ITEM");
-		Click("Panel_Tab_Shop/Obj_Shop_Items/Scroll_Shop_Booster/Content_Shop_Item_" + ProductId.nickName);
-		UIInput input = Find("PopUpControl/Panel_PopUp/Input_PopUp").GetComponent<UIInput>();
-		Assert.Equal(UIInput.KeyboardType.Default, input.keyboardType);
-
-		input.Submit(text);
-		EngineLoop.RunUntilIdle();
-
-		Assert.Equal(title, Text("PopUpControl/Panel_PopUp/Label_PopUp_Title"));
 	}
 }

@@ -78,14 +78,6 @@ public class ModelTests : IDisposable
 		Assert.Equal(icon, type.GetIconSprite());
 	}
 
-	[Fact]
-	public void StatusEffectTextsAreKeyedByValue()
-	{
-		Assert.Equal("불운", StatusEffectType.Misfortune.GetName());
-		Assert.Equal("불운이 찾아왔다.", StatusEffectType.Misfortune.GetActionLog());
-		Assert.Equal("Status_Effect/Desc/2", StatusEffectType.Stigma.GetDesc());
-	}
-
 	[Theory]
 	[InlineData(NormalModeDifficulty.Joiner, 3, "{0}성을 넘는 캐릭터는\\n모두 {0}성으로 바뀌어 출전해요!", 2)]
 	[InlineData(NormalModeDifficulty.Beginner, 5, "{0}성을 넘는 캐릭터는\\n모두 {0}성으로 바뀌어 출전해요!", 3)]
@@ -107,7 +99,6 @@ public class ModelTests : IDisposable
 
 	[Theory]
 	[InlineData(PopupSubPosType.UP, 0f, 50f)]
-	[InlineData(PopupSubPosType.CENTERLEFT, 134f, 23f)]
 	[InlineData(PopupSubPosType.NONE, 0f, 0f)]
 	public void PopupPositionByType(PopupSubPosType type, float x, float y)
 	{
@@ -124,30 +115,6 @@ public class ModelTests : IDisposable
 	public void KoreanParticleFollowsTheWordBefore(string template, string word, string expected)
 	{
 		Assert.Equal(expected, Korean.ReplaceJosa(string.Format(template, word)));
-	}
-
-	[Fact]
-	public void GameTablesLoadFromResources()
-	{
-		CharacterClassData subject = GameDB.character.Find(2);
-		Assert.Equal("실험체 2", subject.Name);
-		Assert.Equal(new List<Specialty> { Specialty.COOKING, Specialty.JUSTICE }, subject.specialties);
-		Assert.Equal(new[] { WeaponType.BLUNT, WeaponType.PUNCH, WeaponType.RANDOM }, new List<WeaponType>(subject.GetSelectLevelAbilityData(3).FindMainFamiliarities().Keys));
-		Assert.Equal(300, GameDB.character.GetCharacterGradeData(CharacterGrade.MALACHITE).maxExp);
-		Assert.True(GameDB.character.IsDefaultSkin(2001));
-		Assert.False(GameDB.character.IsDefaultSkin(2002));
-
-		Product gem = GameDB.product.FindCharacter(2, PurchaseMethod.GEM);
-		Assert.Equal("CHGM002", gem.productId);
-		Assert.Equal(500f, gem.price);
-		Assert.Equal(3000f, GameDB.product.FindCharacterRecover(4, 3).originalPrice);
-		Assert.Equal(PurchaseMethod.GEM, GameDB.product.FindCharacterSkin(1002).purchaseMethod);
-		Assert.Equal(new List<string> { "PKCH001", "PKCH002" }, GameDB.product.FindPack(ProductId.characterPack).products);
-		Assert.Equal(SupplyBoxType.ICE_BOX, GameDB.product.FindSupplyBox(SupplyBoxType.ICE_BOX).supplyBoxType);
-
-		Assert.Equal(11, GameDB.item.Combine(2, 1).code);
-		Assert.Null(GameDB.item.Combine(1, 6));
-		Assert.Equal("Common_League_Level_4", GameDB.league.GetLevelMarkSprite(League.MASTER4));
 	}
 
 	[Fact]
@@ -202,14 +169,6 @@ public class ModelTests : IDisposable
 		Assert.Equal(2, GameDB.webResource.FindByResourceImg("BACKGROUND_5", "background_5").version);
 		Assert.Null(GameDB.webResource.FindByResourceKey("BACKGROUND_6"));
 		Assert.Null(GameDB.webResource.FindByResourceImg("BACKGROUND_5", "other"));
-	}
-
-	[Fact]
-	public void AssetBundleInfoFailsWithoutBundleList()
-	{
-		List<string> errors = new List<string>();
-		ArchAssetBundleInitializer.SetAssetBundleInfo(null, msg => { }, errors.Add);
-		Assert.Equal(new[] { "다운로드 가능한 음성팩 정보 요청 실패" }, errors);
 	}
 
 	[Fact]

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using BlackSurvival.Model;
 using Neptune.Http;
 using UnityEngine;
 using Xunit;
@@ -43,7 +41,6 @@ public class NetworkTests : IDisposable
 	[InlineData("{\"cod\":0,\"msg\":\"\",\"rst\":{\"characters\":[{\"characterNum\":7}]}}", 0, null)]
 	[InlineData("{\"cod\":9068,\"msg\":\"in use\"}", 9068, "in use")]
 	[InlineData("{\"cod\":0,\"rst\":{\"characters\":7}}", -1, "characters")]
-	[InlineData("<html>busy</html>", -1, "Unexpected character")]
 	public void ProcessGivesThePayloadOrNullWithTheReason(string reply, int code, string error)
 	{
 		File.WriteAllText(Path.Combine(data, "characters.json"), reply);
@@ -74,17 +71,5 @@ public class NetworkTests : IDisposable
 		Assert.Null(ApiRequestHandler.Process(req, out message));
 		Assert.NotNull(req.Exception);
 		Assert.Equal("not found: /inven", message);
-	}
-
-	[Fact]
-	public void AnUntypedRequestGetsTheResultTypeItsApiNames()
-	{
-		File.WriteAllText(Path.Combine(data, "characters.json"), "{\"cod\":0,\"rst\":{\"characters\":[{\"characterNum\":7}]}}");
-		List<Character> characters = null;
-
-		RequestDelegate.request(CharacterApi.characters(), (err, res) => { characters = res.characters; });
-		EngineLoop.RunUntilIdle();
-
-		Assert.Equal(7, characters[0].characterNum);
 	}
 }

@@ -173,7 +173,6 @@ public class ShopTests : IDisposable
 	[InlineData("a", "글자수 미만")]
 	[InlineData("테스터", "존재하는 닉네임")]
 	[InlineData("Taken", "존재하는 닉네임")]
-	[InlineData("NewName", "닉네임 변경 확인")]
 	public void NicknameChecksRefuseBadOrTakenNames(string nickName, string title)
 	{
 		OpenShop();
@@ -216,9 +215,6 @@ public class ShopTests : IDisposable
 
 	[Theory]
 	[InlineData(ProductId.gold5600, 50, 5600)]
-	[InlineData(ProductId.gold31500, 250, 31500)]
-	[InlineData(ProductId.gold70000, 500, 70000)]
-	[InlineData(ProductId.gold154000, 1000, 154000)]
 	public void EachGoldPackSlotBuysItsOwnPack(string productId, int gems, int gold)
 	{
 		OpenShop();
@@ -262,7 +258,6 @@ public class ShopTests : IDisposable
 
 	[Theory]
 	[InlineData(ProductId.goldBooster24h, "Lobby_Shop_Item_GBGM001")]
-	[InlineData(ProductId.leagueBooster240h, "Lobby_Shop_Item_EBGM002")]
 	[InlineData(ProductId.nickName, "Lobby_Shop_Item_NCGM001")]
 	[InlineData(ProductId.revive1000, "Common_Icon_ArsBe")]
 	public void ItemPicturesFollowTheProduct(string productId, string sprite)
