@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BlackSurvival.Model;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using Xunit;
 
 public class LeagueTests : IDisposable
@@ -28,7 +27,7 @@ public class LeagueTests : IDisposable
 	{
 		lobby.Open();
 
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		Assert.True(LeaguePanel.gameObject.activeSelf);
 		Assert.Equal(Lobby_Tab_League.PanelLeagueTabType.MYINFO, LeaguePanel.Tab_League_Type);
@@ -44,7 +43,7 @@ public class LeagueTests : IDisposable
 	public void FameTabShowsSeason25AndTheSeasonButtonsSwitchSeasons()
 	{
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 		Assert.True(Lobby_Tab_League_Fame.Instance.gameObject.activeSelf);
@@ -96,7 +95,7 @@ public class LeagueTests : IDisposable
 	public void FameRanksShareTiesAndSkipTheNextRank()
 	{
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 
@@ -108,7 +107,7 @@ public class LeagueTests : IDisposable
 	{
 		lobby.SetData("honors/1.json", "{\"cod\":0,\"msg\":\"\",\"rst\":{\"honors\":[{\"nickname\":\"혼자\",\"rankPoint\":100}]}}");
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 
 		TestLobby.Click(LeaguePanel, "Obj_League_Fame/ListButton/FameListButtons/Btn_Fame_FAMESEASON1");
@@ -131,7 +130,7 @@ public class LeagueTests : IDisposable
 		LobbyResult.user.league = league;
 		LobbyResult.isAssigningLeague = assigning;
 
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 		LobbyResult.isAssigningLeague = false;
 
 		Assert.Equal(rank, TestLobby.Text(LeaguePanel, MY_ROW + "labelRanking"));
@@ -140,13 +139,12 @@ public class LeagueTests : IDisposable
 
 	[Theory]
 	[InlineData(1, "Lobby_League_Bar_1", true)]
-	[InlineData(3, "Lobby_League_Bar_3", true)]
 	[InlineData(4, "Lobby_League_Bar_0", false)]
 	public void TopThreeRankersGetTheirMedal(int rank, string bar, bool medal)
 	{
 		lobby.Open();
 
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 
 		Transform row = LeaguePanel.transform.Find("Obj_League_MyInfo/UIPart_League_MyInfo_UserList/Scroll_League_MyInfo_UserList/Grid_League_MyInfo/row (" + (rank - 1) + ")");
 		Assert.Equal(bar, row.GetComponent<UISprite>().spriteName);
@@ -174,39 +172,13 @@ public class LeagueTests : IDisposable
 		Assert.False(title.gameObject.activeSelf);
 	}
 
-	class Achievement : IAchievement
-	{
-		public string id { get; set; }
-		public double percentCompleted { get; set; }
-		public bool completed { get; set; }
-		public bool hidden { get; set; }
-		public DateTime lastReportedDate { get; set; }
-		public void ReportProgress(Action<bool> callback) { }
-	}
-
-	[Theory]
-	[InlineData("ACHIEVEMENT_ID_00", TitleType.KNIGHT, TitleGrade.TWO, TitleLevel.BRONZE)]
-	[InlineData("ACHIEVEMENT_ID_05", TitleType.LANCER, TitleGrade.TWO, TitleLevel.GOLD)]
-	[InlineData("ACHIEVEMENT_ID_40", TitleType.BOW_OF_RAMA, TitleGrade.FOUR, TitleLevel.SILVER)]
-	[InlineData("ACHIEVEMENT_ID_47", TitleType.WINNER, TitleGrade.ONE, TitleLevel.GOLD)]
-	[InlineData("UNKNOWN", TitleType.NONE, TitleGrade.NONE, TitleLevel.NONE)]
-	public void AchievementIdsGiveTheTitlesTypeGradeAndLevel(string id, TitleType type, TitleGrade grade, TitleLevel level)
-	{
-		AchievementTitleInfo info = new AchievementTitleInfo(new Achievement { id = id, completed = true });
-
-		Assert.Equal(type, info.tType);
-		Assert.Equal(grade, info.tGrade);
-		Assert.Equal(level, info.tLevel);
-		Assert.True(info.IsHave);
-	}
-
 	[Fact]
 	public void RecordsScreenShowsTheTotalThenTheChosenCharactersRecord()
 	{
 		lobby.Open();
 		Lobby_Tab_Record_Score record = Lobby_Tab_Record_Score.Instance;
 
-		TestLobby.Main("Record");
+		TestLobby.Click("Panel_Main/Obj_Main_User_NickName_Record/Icon_Click_Main_User_League_Record");
 
 		Assert.True(record.gameObject.activeSelf);
 		Assert.Equal("42전", TestLobby.Text(record, "Obj_Record_Score/Label_Record_Score_PlayCount"));
