@@ -22,18 +22,20 @@ public partial class Lobby_InAppPurchase : MonoBehaviourInstance<Lobby_InAppPurc
 	}
 
 	/// <summary>
-	/// The store's price text, or the table's price where the store has none.
+	/// The store's price text, or the product's price in the table where the store has none.
 	/// </summary>
 	public string GetLocalizedPrice(string productId, int originalPrice)
 	{
-		return InAppStore.GetLocalizedPrice(productId) ?? originalPrice.ToString("N0");
+		ProductConfigData product = GameDB.product.Find(productId);
+		return InAppStore.GetLocalizedPrice(productId) ?? (product != null ? product.originalPrice.ToString() : originalPrice.ToString("N0"));
 	}
 
 	/// <summary>
 	/// False when the store does not know the product. Else the store is asked to charge the user;
-	/// unpaid ends with an alert, paid asks the server to give the product.
+	/// unpaid ends with an alert, paid asks the server to give the product, with the store's
+	/// receipt, and then callback runs.
 	/// </summary>
-	public bool PurchaseItem(string productId)
+	public bool PurchaseItem(string productId, System.Action<ProductApi.PurchaseResult> callback = null)
 	{
 		if (!InAppStore.HasProduct(productId))
 		{
@@ -54,7 +56,8 @@ public partial class Lobby_InAppPurchase : MonoBehaviourInstance<Lobby_InAppPurc
 			Lobby_Product_Manager.inst.PurchaseItem(GameDB.product.Find(productId), result =>
 			{
 				Lobby_UIData_Refresher.Instance.RefreshUIDataInMainCurrency();
-			});
+				if (callback != null) callback(result);
+			}, receipt);
 		});
 		return true;
 	}

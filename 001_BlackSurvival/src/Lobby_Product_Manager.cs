@@ -101,21 +101,32 @@ public partial class Lobby_Product_Manager : MonoBehaviourInstance<Lobby_Product
 	}
 
 	/// <summary>
-	/// Buys a gold or gem product on the server. On success the price the server took is paid
-	/// from the user's gold or gems, a gold or gem product adds its amount, and callback runs; on
-	/// failure an alert shows and callback does not run.
+	/// Buys a product on the server. An in-app (IAP) product goes to the store first, through
+	/// Lobby_InAppPurchase, and reaches the server only once paid, with the store's receipt. On
+	/// success the price the server took is paid from the user's gold or gems, a gold or gem
+	/// product adds its amount, and callback runs; on failure an alert shows the server's message
+	/// and callback does not run.
 	/// </summary>
-	public void PurchaseItem(ProductConfigData product, Action<ProductApi.PurchaseResult> callback)
+	public void PurchaseItem(ProductConfigData product, Action<ProductApi.PurchaseResult> callback, string receipt = null)
 	{
+		if (product.purchaseMethod == PurchaseMethod.IAP && receipt == null)
+		{
+			if (!Lobby_InAppPurchase.inst.PurchaseItem(product.productId, callback))
+			{
+				PopUpControl.inst.Alert(LocalizationDB.Dynamic("알림"), LocalizationDB.Dynamic("상품정보를 찾을 수 없습니다."), null);
+			}
+			return;
+		}
+
 		Lobby_Request_Manager.Instance.LoadingOn();
-		RequestDelegate.request<ProductApi.PurchaseResult>(ProductApi.purchase(product.productId), (err, res) =>
+		RequestDelegate.request<ProductApi.PurchaseResult>(ProductApi.purchase(product.productId, receipt), (err, res) =>
 		{
 			Lobby_Request_Manager.Instance.LoadingOff();
 
 			if (res == null)
 			{
 				ArchLogger.Error("[Lobby_Product_Manager.PurchaseItem] {0} : {1}", product.productId, err != null ? err.message : string.Empty);
-				PopUpControl.inst.Alert(LocalizationDB.Dynamic("알림"), LocalizationDB.Dynamic("상품정보를 찾을 수 없습니다."), null);
+				PopUpControl.inst.Alert(LocalizationDB.Dynamic("알림"), err != null && !string.IsNullOrEmpty(err.message) ? err.message : LocalizationDB.Dynamic("상품정보를 찾을 수 없습니다."), null);
 				return;
 			}
 

@@ -2,8 +2,11 @@ using Neptune.Http;
 
 public static partial class ProductApi
 {
-	public static HttpRequest purchase(string productId)
+	/// <summary>
+	/// An in-app product is posted with the store's receipt of its payment.
+	/// </summary>
+	public static HttpRequest purchase(string productId, string receipt = null)
 	{
-		return ApiRequestHandler.Post<PurchaseResult>("/products/" + productId + "/purchase");
+		return ApiRequestHandler.Post<PurchaseResult>("/products/" + productId + "/purchase", receipt == null ? null : new { receipt });
 	}
 }

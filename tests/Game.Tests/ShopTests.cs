@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Text;
 using BlackSurvival.Model;
 using UnityEngine;
 using Xunit;
@@ -246,6 +249,69 @@ public class ShopTests : IDisposable
 
 		Assert.Equal("구매 실패", PopupContent);
 		Assert.Equal(gem, LobbyResult.user.gem);
+	}
+
+	[Fact]
+	public void InAppProductIsBoughtInTheStoreAndOnlyAPaidOneGoesToTheServerWithItsReceipt()
+	{
+		OpenShop();
+		int gem = LobbyResult.user.gem;
+		bool given = false;
+
+		Lobby_Product_Manager.inst.PurchaseItem(GameDB.product.Find(ProductId.gem250), r => given = true);
+		EngineLoop.RunUntilIdle();
+		Assert.Equal("구매 실패", PopupContent);
+		Assert.False(given);
+
+		// Paid: a listener in the stand-in server's place takes the purchase.
+		InAppStore.SetAnswerPaidForTest(true);
+		GameServer.Stop();
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add(EngineLoop.ServerUrl);
+		server.Start();
+		string request = null;
+		System.Threading.Tasks.Task.Run(() =>
+		{
+			HttpListenerContext context = server.GetContext();
+			request = context.Request.Url.AbsolutePath + " " + new StreamReader(context.Request.InputStream).ReadToEnd();
+			byte[] answer = Encoding.UTF8.GetBytes("{\"cod\": 0, \"msg\": \"\", \"rst\": {\"purchaseResult\": {\"spa\": 0}}}");
+			context.Response.OutputStream.Write(answer, 0, answer.Length);
+			context.Response.Close();
+		});
+		Lobby_Product_Manager.inst.PurchaseItem(GameDB.product.Find(ProductId.gem250), r => given = true);
+		EngineLoop.RunUntilIdle();
+		server.Close();
+
+		Assert.Equal("/products/GMIP001/purchase {\"receipt\":\"receipt-GMIP001\"}", request);
+		Assert.True(given);
+		Assert.Equal(gem + 250, LobbyResult.user.gem);
+	}
+
+	[Fact]
+	public void RefusedPurchaseShowsTheServersMessageAndKeepsTheCurrencies()
+	{
+		string serverData = GameServer.DataPath, data = Path.Combine(Path.GetTempPath(), "shop-tests-" + Guid.NewGuid().ToString("N"));
+		CopyDir(serverData, data);
+		File.WriteAllText(Path.Combine(data, "products/GDGM004/purchase.POST.json"), "{\"cod\": 9030, \"msg\": \"보석이 부족합니다.\"}");
+		GameServer.DataPath = data;
+		try
+		{
+			OpenShop();
+			Click(TABS + "CURRENCY");
+			int gem = LobbyResult.user.gem, gold = LobbyResult.user.gold;
+
+			Click(CURRENCIES + ProductId.gold154000);
+			Click(OK);
+
+			Assert.Equal("보석이 부족합니다.", PopupContent);
+			Assert.Equal(gem, LobbyResult.user.gem);
+			Assert.Equal(gold, LobbyResult.user.gold);
+		}
+		finally
+		{
+			GameServer.DataPath = serverData;
+			Directory.Delete(data, true);
+		}
 	}
 
 	[Fact]
