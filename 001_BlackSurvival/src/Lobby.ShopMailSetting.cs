@@ -96,16 +96,21 @@ public partial class Lobby
 			Wire(shop, shop.transform.FindChild("Obj_Shop_Tabs/Btn_Shop_" + tab).GetComponent<UIToggle>().gameObject, "OnClickShop");
 		}
 
-		// The product pictures start on the Common atlas, as ShopItem expects.
+		// The product pictures start on the Common atlas, as ShopItem expects. Only the revive slot,
+		// which herbivore leagues may not buy, has a Lock.
 		UIAtlas common = Resources.Load("Atlas/Common", typeof(UIAtlas)) as UIAtlas;
 		foreach (string item in SHOP_ITEMS)
 		{
-			Wire(Lobby_Tab_Shop_Items.Instance, "Scroll_Shop_Booster/" + item, "OnClickShopBooster").transform.FindChild("Spr_Shop_Item_Product").GetComponent<UISprite>().atlas = common;
+			Transform slot = Wire(Lobby_Tab_Shop_Items.Instance, "Scroll_Shop_Booster/" + item, "OnClickShopBooster").transform;
+			slot.FindChild("Spr_Shop_Item_Product").GetComponent<UISprite>().atlas = common;
+			if (item != "Obj_Shop_Booster_Revival") slot.MarkMissing("Lock");
 		}
 
 		foreach (string currency in SHOP_CURRENCIES)
 		{
-			Wire(Lobby_Tab_Shop_Currency.Instance, "Scroll_Shop_Currency/" + currency, "OnClickPurchaseCurrency").transform.FindChild("Spr_Shop_Item_Product").GetComponent<UISprite>().atlas = common;
+			Transform slot = Wire(Lobby_Tab_Shop_Currency.Instance, "Scroll_Shop_Currency/" + currency, "OnClickPurchaseCurrency").transform;
+			slot.FindChild("Spr_Shop_Item_Product").GetComponent<UISprite>().atlas = common;
+			slot.MarkMissing("Lock");
 		}
 
 		Lobby_Tab_Shop_Skin skinTab = Lobby_Tab_Shop_Skin.Instance;

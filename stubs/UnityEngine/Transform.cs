@@ -8,6 +8,7 @@ namespace UnityEngine
 	public partial class Transform : Component, IEnumerable
 	{
 		internal readonly List<Transform> children = new List<Transform>();
+		readonly HashSet<string> missing = new HashSet<string>();
 		Transform parentTransform;
 
 		public Vector3 localPosition { get; set; }
@@ -54,7 +55,10 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-		/// <summary>The child at the name or path "a/b"; each missing child on the way is created (active, empty).</summary>
+		/// <summary>
+		/// The child at the name or path "a/b"; each missing child on the way is created (active, empty),
+		/// but one marked missing (MarkMissing) gives null.
+		/// </summary>
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -68,6 +72,7 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
+					if (t.missing.Contains(part)) return null;
 					GameObject go = new GameObject(part);
 					go.transform.SetParent(t, false);
 					next = go.transform;
@@ -78,6 +83,9 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string n) { return Find(n); }
+
+		/// <summary>Stand-in only: the scene holds no child of that name here, so Find does not create it.</summary>
+		public void MarkMissing(string childName) { missing.Add(childName); }
 
 		public void DetachChildren()
 		{
