@@ -109,11 +109,11 @@ public partial class Lobby_Data_Checker
 	}
 
 	/// <summary>
-	/// The time a booster (the assistant, ...) has left: "보조 연구원 1:02:05 남음".
+	/// The time a booster (the assistant, ...) has left, "1:02:05"; callers put it in their text.
 	/// </summary>
 	public string GetBoosterItemRemainTime(DateTime expirationTime)
 	{
-		return LocalizationDB.StringFormat("보조연구원남음", GetCharInjuryStatusTimePerSecond((long)(expirationTime - DateTime.Now).TotalSeconds));
+		return GetCharInjuryStatusTimePerSecond((long)(expirationTime - DateTime.Now).TotalSeconds);
 	}
 
 	/// <summary>
