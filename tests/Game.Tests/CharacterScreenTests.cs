@@ -289,12 +289,16 @@ public class CharacterScreenTests : IDisposable
 		TestLobby.Open();
 		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_2");
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
+		// Bought, the on-sale skin is worn, so the default one is an owned skin to equip again.
+		Click(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Buy");
+		Click(POPUP + "/Btn_PopUp_OK");
+		Click(POPUP + "/Btn_PopUp_OK");
 
-		Click(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Have");
+		Click(SKIN + "/Obj_Character_Skin_0/Obj_Character_Skin_State/Btn_Character_Skin_Have");
 
 		Assert.Equal("스킨 변경 및 출전 캐릭 변경 성공", Label(POPUP + "/Label_PopUp_Content"));
-		Assert.Equal(2002, LobbyResult.enterChar.activeCharacterSkinType);
-		Assert.True(Shown(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Spr_Character_Skin_Enter"));
+		Assert.Equal(2001, LobbyResult.enterChar.activeCharacterSkinType);
+		Assert.True(Shown(SKIN + "/Obj_Character_Skin_0/Obj_Character_Skin_State/Spr_Character_Skin_Enter"));
 	}
 
 	[Fact]
