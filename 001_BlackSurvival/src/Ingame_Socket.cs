@@ -120,10 +120,16 @@ public class Ingame_Socket : MonoBehaviour
 				}
 				break;
 			case "join":
-				Lobby_WaitRoom.Instance.InsertLastJoinUser(message["character"].ToObject<Character>());
+				if (Lobby_WaitRoom.Instance != null)
+				{
+					Lobby_WaitRoom.Instance.InsertLastJoinUser(message["character"].ToObject<Character>());
+				}
 				break;
 			case "left":
-				Lobby_WaitRoom.Instance.DeleteLastLeftUser(message["character"].ToObject<Character>());
+				if (Lobby_WaitRoom.Instance != null)
+				{
+					Lobby_WaitRoom.Instance.DeleteLastLeftUser(message["character"].ToObject<Character>());
+				}
 				break;
 			case "banned":
 				DestroySocket(0f);

@@ -39,6 +39,10 @@ public partial class Lobby
 			Transform slot = waitRoom.transform.FindChild("Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_" + i);
 			UILabel nickname = slot.FindChild("Label_WaitRoom_JoinUser_Name").GetComponent<UILabel>();
 			UIEventListener.Get(slot.gameObject).onClick = go => waitRoom.OnclickBan(nickname.text);
+			for (int star = 1; star <= (int)BlackSurvival.Model.CharacterGrade.FIVE_STAR; star++)
+			{
+				slot.FindChild("Obj_WaitRoom_JoinUser_Grade/Spr_Star_" + star).GetComponent<UISprite>();
+			}
 		}
 
 		// League: the two tabs and close (no tab shows the top 100); the season list, folded until its

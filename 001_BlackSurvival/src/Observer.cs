@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The Observer scene's root: the in-game scene as watched by an observer, who drives no panel but
 /// sees the watched character's enemies (Observer_EnemyUI) and the effects of what hits it
@@ -7,7 +9,9 @@ public class Observer : Ingame
 {
 	protected override void CreatePanels()
 	{
-		GameUtil.Bind<DamageEffect>(transform, "DamageEffect");
+		GameObject damageNumber = GameUtil.Bind<DamageEffect>(transform, "DamageEffect").damageLabel.gameObject;
+		damageNumber.SetActive(false);
+		damageNumber.AddComponent<DeadTime>().deadTime = 1f;
 		GameUtil.Bind<Observer_Effect>(transform, "Observer_Effect").Attack_Trap.SetActive(false);
 		GameUtil.Bind<Observer_EnemyUI>(transform, "Observer_EnemyUI");
 	}

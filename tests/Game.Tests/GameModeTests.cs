@@ -138,6 +138,18 @@ public class GameModeTests : IDisposable
 		return WaitRoom.joinUserList.ConvertAll(x => x.userNickname);
 	}
 
+	/// <summary>The user's own players' room, which another player has joined.</summary>
+	static OtherPlayer OwnRoomWithAFriend()
+	{
+		OpenCard(3);
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
+		TestLobby.ClickPopup(true);
+		OtherPlayer other = new OtherPlayer();
+		other.Send("{\"cmd\":\"join\",\"roomKey\":\"" + GlobalData.secretRoomKey + "\",\"character\":" + OtherPlayer.CHARACTER + "}");
+		TestLobby.RunUntil(() => WaitRoom.joinUserList.Count == 2);
+		return other;
+	}
+
 	[Fact]
 	public void GameModeScreenShowsVersusThenPracticeModesAndCloses()
 	{
@@ -264,6 +276,9 @@ public class GameModeTests : IDisposable
 		Assert.Equal("방 코드 : -", TestLobby.Text(WaitRoom, "Obj_WaitRoom_Hidden/Obj_Hidden_Room_Title/Label_WaitRoom_Hidden_Option"));
 		TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_AI/Btn_WaitRoom_Hidden_Owner_AI");
 		Assert.Equal(new List<string> { "테스터", "AI 1" }, Players());
+		Transform grade = WaitRoom.transform.Find("Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2/Obj_WaitRoom_JoinUser_Grade");
+		Assert.Equal(5, grade.childCount);
+		Assert.Equal(new[] { true, false }, new[] { grade.GetChild(0).gameObject.activeSelf, grade.GetChild(1).gameObject.activeSelf });
 		TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
 
 		Assert.Equal(WaitRoomStatus.COUNT_DOWN, WaitRoom.Wait_Room_Status);
@@ -272,16 +287,30 @@ public class GameModeTests : IDisposable
 	}
 
 	[Fact]
+	public void AMemberLeavingAfterTheStartAddsNothingToTheMatchScene()
+	{
+		lobby.Open();
+		using (OtherPlayer other = OwnRoomWithAFriend())
+		{
+			TestLobby.Click(WaitRoom, OWNER + "Obj_WaitRoom_Hidden_Owner_Start/Btn_WaitRoom_Hidden_Owner_Start");
+			EngineLoop.RunSeconds(4f);
+			Assert.Equal("Ingame", SceneManager.GetActiveScene().name);
+			other.ReadEvent("ready");
+			Assert.Equal("{\"event\":\"bye\",\"reply\":true}", other.Send("{\"cmd\":\"leave\"}"));
+		}
+		// The host's answer comes after the "left" the server sent it first.
+		Ingame_Socket.Instance.LeftRoom(true);
+		TestLobby.RunUntil(() => Ingame_Socket.Instance == null);
+
+		Assert.DoesNotContain(EngineLoop.Roots, root => root.name.Contains("WaitRoom"));
+	}
+
+	[Fact]
 	public void PrivateRoomOwnerSeesJoinsBansChatsAndLeaves()
 	{
 		lobby.Open();
-		OpenCard(3);
-		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnCreateRoom");
-		TestLobby.ClickPopup(true);
-		using (OtherPlayer other = new OtherPlayer())
+		using (OtherPlayer other = OwnRoomWithAFriend())
 		{
-			other.Send("{\"cmd\":\"join\",\"roomKey\":\"" + GlobalData.secretRoomKey + "\",\"character\":" + OtherPlayer.CHARACTER + "}");
-			TestLobby.RunUntil(() => WaitRoom.joinUserList.Count == 2);
 			Assert.Equal("친구", TestLobby.Text(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2/Label_WaitRoom_JoinUser_Name"));
 
 			TestLobby.Click(WaitRoom, "Obj_WaitRoom_JoinUser_List/Obj_WaitRoom_JoinUser_2");

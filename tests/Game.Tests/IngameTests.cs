@@ -202,9 +202,11 @@ public class IngameTests : IDisposable
 		Assert.True(Get("Observer/Observer_Effect/Attack_Trap").activeSelf);
 		Assert.Equal("12", Text("Observer/DamageEffect/damageLabel"));
 		Assert.Equal(Color.red, Get("Observer/DamageEffect/damageLabel").GetComponent<UILabel>().color);
+		Assert.True(Get("Observer/DamageEffect/damageLabel").activeSelf);
 
 		EngineLoop.RunSeconds(1f);
 		Assert.False(Get("Observer/Observer_Effect/Attack_Trap").activeSelf);
+		Assert.False(Get("Observer/DamageEffect/damageLabel").activeSelf);
 		Assert.Equal("Number_1", Get("Observer/Observer_EnemyUI/kill_count").GetComponent<UISprite>().spriteName);
 		Assert.Equal("Kill", Get("Observer/Observer_EnemyUI/kill_effect").GetComponent<Animator>().currentState);
 
