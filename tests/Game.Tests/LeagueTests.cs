@@ -61,7 +61,7 @@ public class LeagueTests : IDisposable
 	public void SeasonListUnfoldsFromItsButtonAndCloseFoldsItFirst()
 	{
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 		TestLobby.Click(LeaguePanel, "Btn_League_FAME");
 		UIPanel list = LeaguePanel.transform.Find("Obj_League_Fame/ListButton/FameListButtons").GetComponent<UIPanel>();
 
@@ -77,7 +77,7 @@ public class LeagueTests : IDisposable
 	public void LeagueHelpOpensFromItsButtonAndClosesFromItsBackCollider()
 	{
 		lobby.Open();
-		TestLobby.Main("League");
+		TestLobby.Click("Panel_Main/Btn_Main_League");
 		Transform help = Lobby_Tab_League_MyInfo.Instance.transform.Find("Obj_YN_Tab_League_MyInfo_Help");
 
 		TestLobby.Click(Lobby_Tab_League_MyInfo.Instance, "Btn_League_MyInfo_Help");
