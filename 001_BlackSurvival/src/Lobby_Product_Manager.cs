@@ -104,8 +104,8 @@ public partial class Lobby_Product_Manager : MonoBehaviourInstance<Lobby_Product
 	/// Buys a product on the server. An in-app (IAP) product goes to the store first, through
 	/// Lobby_InAppPurchase, and reaches the server only once paid, with the store's receipt. On
 	/// success the price the server took is paid from the user's gold or gems, a gold or gem
-	/// product adds its amount, and callback runs; on failure an alert shows the server's message
-	/// and callback does not run.
+	/// product adds its amount, the skins the answer gives replace those of LobbyResult.skinList,
+	/// and callback runs; on failure an alert shows the server's message and callback does not run.
 	/// </summary>
 	public void PurchaseItem(ProductConfigData product, Action<ProductApi.PurchaseResult> callback, string receipt = null)
 	{
@@ -141,6 +141,11 @@ public partial class Lobby_Product_Manager : MonoBehaviourInstance<Lobby_Product
 			{
 			case ProductType.GOLD: LobbyResult.user.gold += product.originalAmount; break;
 			case ProductType.GEM: LobbyResult.user.gem += product.originalAmount; break;
+			}
+			if (purchase != null && purchase.characterSkins != null && LobbyResult.skinList != null)
+			{
+				LobbyResult.skinList.RemoveAll(x => purchase.characterSkins.Exists(s => s.characterSkinType == x.characterSkinType));
+				LobbyResult.skinList.AddRange(purchase.characterSkins);
 			}
 
 			if (OnUpdatePurchaseHistories != null) OnUpdatePurchaseHistories();

@@ -291,7 +291,7 @@ public class CharacterScreenTests : IDisposable
 	public void BuyingASkinOwnsAndEquipsIt()
 	{
 		TestLobby.Open();
-		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_1");
+		OpenCharacter("Grid_Select_Character_Have/Content_SelectChar_Have_2");
 		Click(TAB + "/Obj_Character_Tab/Btn_Character_Tab_SKIN");
 
 		Click(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Btn_Character_Skin_Buy");
@@ -299,8 +299,13 @@ public class CharacterScreenTests : IDisposable
 
 		Assert.Equal("스킨을 구매하였습니다.", Label(POPUP + "/Label_PopUp_Content"));
 		Assert.True(LobbyResult.selectedCharSkinList[1].owned);
-		Assert.Equal(1002, LobbyResult.enterChar.activeCharacterSkinType);
+		Assert.Equal(2002, LobbyResult.enterChar.activeCharacterSkinType);
 		Assert.True(Shown(SKIN + "/Obj_Character_Skin_1/Obj_Character_Skin_State/Spr_Character_Skin_Enter"));
+		// The shop's Home counts the bought skin as held.
+		Click(POPUP + "/Btn_PopUp_OK");
+		Click(TAB + "/Btn_Character_Close");
+		Click("Lobby/Panel_Main/Btn_Main_Shop");
+		Assert.Equal("보유중", Label("Lobby/Panel_Tab_Shop/Obj_Shop_Home/discountSkinGrid/skin1/lbPrice"));
 	}
 
 	[Fact]
