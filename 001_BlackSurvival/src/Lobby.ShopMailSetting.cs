@@ -82,8 +82,14 @@ public partial class Lobby
 		BuildShop();
 		BuildMail();
 		BuildSetting();
-		AddPanel<Lobby_Setting_Info_AccessTerms>("Panel_Setting_Info_AccessTerms");
-		AddPanel<Lobby_Setting_Info_Credits>("Panel_Setting_Info_Credits");
+		// Each info panel's close button: the settings beneath are hidden while it is up, so the
+		// button calls their "Close" case itself.
+		Component[] infos = { AddPanel<Lobby_Setting_Info_AccessTerms>("Panel_Setting_Info_AccessTerms"), AddPanel<Lobby_Setting_Info_Credits>("Panel_Setting_Info_Credits") };
+		foreach (Component info in infos)
+		{
+			GameObject close = info.transform.FindChild("Btn" + info.name.Substring("Panel".Length) + "_Close").gameObject;
+			EventDelegate.Set(close.GetComponent<UIButton>().onClick, () => Lobby_Setting_Main.Instance.OnClickSettingMain(close));
+		}
 	}
 
 	private void BuildShop()

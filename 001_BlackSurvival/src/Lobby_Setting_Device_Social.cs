@@ -11,6 +11,14 @@ public class Lobby_Setting_Device_Social : MonoBehaviour
 	/// </summary>
 	public bool IsBlockEventState;
 
+	/// <summary>
+	/// Shows the sign-in state each time the Device detail opens, the first time included.
+	/// </summary>
+	void OnEnable()
+	{
+		RefeshTotalUIDataInThisPanel();
+	}
+
 	public void RefeshTotalUIDataInThisPanel()
 	{
 		transform.FindChild("Toggle_Setting_Social_Google").GetComponent<UIToggle>().value = PlayGamesPlatform.Instance.IsAuthenticated();

@@ -340,8 +340,9 @@ public class Lobby_Tab_League_Fame : MonoBehaviour
 
 	public bool listActiveSelf(){
 		// An exact alpha of 1 means the list is fully shown, and only then is the tween played in
-		// reverse to close it.
-		return listPanel.alpha==1;
+		// reverse to close it. While the FAME part is hidden the tween cannot run, so the list
+		// counts as folded.
+		return gameObject.activeInHierarchy && listPanel.alpha==1;
 	}
 
 

@@ -56,6 +56,6 @@ public class Title : MonoBehaviour, InitializeProgressUIDelegate
 
 	public void SetTitle(string title)
 	{
-		progressLabel.text = title;
+		progressLabel.text = LocalizationDB.Dynamic(title);
 	}
 }

@@ -58,7 +58,7 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
-	public void SeasonListUnfoldsFromItsButtonAndCloseFoldsItFirst()
+	public void SeasonListUnfoldsFromItsButtonAndCloseFoldsItFirstUnlessFameIsHidden()
 	{
 		lobby.Open();
 		TestLobby.Click("Panel_Main/Btn_Main_League");
@@ -71,6 +71,12 @@ public class LeagueTests : IDisposable
 		TestLobby.Click(LeaguePanel, "Btn_League_Close");
 		Assert.Equal(0f, list.alpha);
 		Assert.True(LeaguePanel.gameObject.activeSelf);
+
+		TestLobby.Click(LeaguePanel, "Obj_League_Fame/ListButton");
+		TestLobby.Click(LeaguePanel, "Btn_League_MYINFO");
+		TestLobby.Click(LeaguePanel, "Btn_League_Close");
+		EngineLoop.RunSeconds(1f);
+		Assert.False(LeaguePanel.gameObject.activeSelf);
 	}
 
 	[Fact]

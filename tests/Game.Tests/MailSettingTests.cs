@@ -166,9 +166,11 @@ public class MailSettingTests : IDisposable
 		Click(OK);
 
 		Assert.Equal("English", Text(LANGUAGE + "Btn_YN_Language/Label_Language"));
+		Assert.Equal("The language has been changed.", PopupText());
 		Click(OK);
 
 		Assert.Equal("Title", SceneManager.GetActiveScene().name);
+		Assert.Equal("Please choose a server.", GameObject.Find("Title").transform.Find("Progress").GetComponent<UILabel>().text);
 		Assert.Equal((int)SupportLanguage.English, PlayerPrefs.GetInt("Language"));
 	}
 
@@ -214,6 +216,7 @@ public class MailSettingTests : IDisposable
 
 		Click(DEVICE + "Btn_YN_Device");
 		Assert.True(Find(DEVICE + "Obj_YN_Detail_Device").gameObject.activeSelf);
+		Assert.True(Find(DEVICE + "Obj_YN_Detail_Device/social/Toggle_Setting_Social_Google").GetComponent<UIToggle>().value);
 
 		Click(DEVICE + "Obj_YN_Detail_Device/Btn_BackCollider");
 		Assert.False(Find(DEVICE + "Obj_YN_Detail_Device").gameObject.activeSelf);
@@ -221,7 +224,7 @@ public class MailSettingTests : IDisposable
 	}
 
 	[Fact]
-	public void CreditsListTheClearedTasks()
+	public void CreditsListTheClearedTasksAndCloseFromTheirButton()
 	{
 		TestLobby.Open();
 		Click("Panel_Main/Btn_Main_Setting");
@@ -231,6 +234,11 @@ public class MailSettingTests : IDisposable
 
 		Assert.True(Lobby_Setting_Info_Credits.Instance.gameObject.activeSelf);
 		Assert.Equal(new[] { 1, 2 }, LobbyResult.clearedTasksForCredit);
+
+		Click("Panel_Setting_Info_Credits/Btn_Setting_Info_Credits_Close");
+		EngineLoop.RunSeconds(1f);
+		Assert.False(Lobby_Setting_Info_Credits.Instance.gameObject.activeSelf);
+		Assert.True(Lobby_Setting_Main.Instance.gameObject.activeSelf);
 	}
 
 	/// <summary>
