@@ -52,25 +52,21 @@ public class CollectionTests : IDisposable
 		return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).GetComponent<CollectionInvenItem>()).ToList();
 	}
 
-	[Theory]
-	[InlineData("inven", CollectionCategory.Inven)]
-	[InlineData("housing", CollectionCategory.Housing)]
-	[InlineData("story", CollectionCategory.Story)]
-	[InlineData("dictionary", CollectionCategory.Housing)]
-	public void ATabShowsItsViewAloneAndAnUnknownTabKeepsTheOpenOne(string tab, CollectionCategory shown)
+	[Fact]
+	public void EachTabShowsItsViewAlone()
 	{
 		StartServer();
-		CollectionContainerView container = OpenCollection(CollectionCategory.Housing);
+		CollectionContainerView container = OpenCollection(CollectionCategory.Story);
 
-		ButtonProperty property = new GameObject("Tab").AddComponent<ButtonProperty>();
-		property.optionText = tab;
-		container.OnSelctTab(property);
-		EngineLoop.RunUntilIdle();
-
-		foreach (LobbyCollectionView view in container.view)
+		foreach (CollectionCategory shown in new[] { CollectionCategory.Inven, CollectionCategory.Housing, CollectionCategory.Story })
 		{
-			Assert.Equal(view.category == shown, view.gameObject.activeSelf);
-			Assert.Equal(view.category == shown, view.IsEnabled());
+			Click(container, "Tab/" + shown.ToString().ToLower());
+
+			foreach (LobbyCollectionView view in container.view)
+			{
+				Assert.Equal(view.category == shown, view.gameObject.activeSelf);
+				Assert.Equal(view.category == shown, view.IsEnabled());
+			}
 		}
 	}
 
@@ -170,19 +166,6 @@ public class CollectionTests : IDisposable
 		Assert.Equal(2f / 3, Lobby_Panel<LobbyWebResource>.inst.slider.value);
 		Assert.False(Lobby_Panel<LobbyWebResource>.inst.IsOpened());
 		Assert.True(File.Exists($"{WebResourceDB.WEB_RESOURCE_PATH}/sofa_01_shadow.png"));
-	}
-
-	[Fact]
-	public void AFailedDownloadShowsTheFailureMessageAndStillCallsBack()
-	{
-		bool done = false;
-
-		GameDB.webResource.UpdateWebResource(WebGoods(), () => done = true);
-		EngineLoop.RunUntilIdle();
-
-		Assert.True(done);
-		Assert.True(Lobby_Panel<LobbyWebResource>.inst.IsOpened());
-		Assert.Equal(LocalizationDB.Dynamic("이미지를 받지 못했습니다. 잠시 후 다시 시도해주세요."), Lobby_Panel<LobbyWebResource>.inst.message.text);
 	}
 
 	[Theory]

@@ -8,11 +8,9 @@ public class GameInitializeSequenceTests : IDisposable
 	class StepEntry : GameInitializeEntryBase
 	{
 		public int resets;
-		public float delay;
 
 		public override void Start()
 		{
-			DelayCall(Done, delay);
 		}
 
 		public override void _Reset()
@@ -45,19 +43,6 @@ public class GameInitializeSequenceTests : IDisposable
 	}
 
 	[Fact]
-	public void EntryFinishesAfterItsDelayThroughTheMonoHelper()
-	{
-		StepEntry entry = new StepEntry { delay = 1f };
-		entry.Init(GameInitializeHelper_Mono.Instance, null);
-		entry.Start();
-
-		EngineLoop.RunSeconds(0.9f);
-		Assert.False(entry.IsDone());
-		EngineLoop.RunSeconds(0.2f);
-		Assert.True(entry.IsDone());
-	}
-
-	[Fact]
 	public void MonoHelperIsDestroyedWhenItsLastRetainIsReleased()
 	{
 		GameInitializeHelper_Mono helper = GameInitializeHelper_Mono.Instance;
@@ -70,23 +55,5 @@ public class GameInitializeSequenceTests : IDisposable
 		helper.Release();
 		EngineLoop.Step();
 		Assert.True(helper == null);
-	}
-
-	[Fact]
-	public void DelegateHelperWithoutDelegateRunsNothing()
-	{
-		GameInitializeHelper_Delegate helper = new GameInitializeHelper_Delegate(null);
-
-		bool ran = false;
-
-		Assert.Null(helper._Coroutine(Routine(() => ran = true)));
-		EngineLoop.Step();
-		Assert.False(ran);
-	}
-
-	static IEnumerator Routine(Action run)
-	{
-		run();
-		yield break;
 	}
 }

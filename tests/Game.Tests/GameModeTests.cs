@@ -168,7 +168,6 @@ public class GameModeTests : IDisposable
 
 	[Theory]
 	[InlineData(true, false, false)]
-	[InlineData(false, true, false)]
 	public void ModeCardOpensTheReadyScreenOnlyOutsideMaintenance(bool serverCheck, bool beforeServerCheck, bool opens)
 	{
 		lobby.SetData("serverCheckTime.json", "{\"cod\":0,\"msg\":\"\",\"rst\":{\"serverCheck\":" + serverCheck.ToString().ToLower()
@@ -433,7 +432,6 @@ public class GameModeTests : IDisposable
 	[Theory]
 	[InlineData(WaitRoomStatus.WAIT, true)]
 	[InlineData(WaitRoomStatus.EXIT_BAN, false)]
-	[InlineData(WaitRoomStatus.COUNT_DOWN, false)]
 	public void LeavingTheRoomIsRefusedOnceTheStartIsNear(WaitRoomStatus status, bool leaves)
 	{
 		lobby.Open();

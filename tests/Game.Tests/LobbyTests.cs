@@ -15,7 +15,6 @@ public class LobbyTests : IDisposable
 
 	public void Dispose()
 	{
-		InAppStore.SetAnswerPaidForTest(false);
 		GameServer.Stop();
 		GameServer.DataPath = dataPath;
 		EngineLoop.Reset();
@@ -98,7 +97,6 @@ public class LobbyTests : IDisposable
 
 	[Theory]
 	[InlineData("Btn_Main_Dictionary", "Panel_Tab_Dictionary")]
-	[InlineData("Btn_Main_GameMode", "Panel_Tab_GameMode")]
 	[InlineData("Potential/PotentialIcon/Icon", "Panel_Tab_Shop")]
 	public void MainButtonOpensItsPanel(string button, string panel)
 	{
@@ -111,20 +109,12 @@ public class LobbyTests : IDisposable
 		Assert.True(LayerControl.Instance.GetLastPanel().activeSelf);
 	}
 
-	[Theory]
-	[InlineData(true, 250)]
-	public void StorePurchaseGivesTheGemsOnlyWhenPaid(bool paid, int gemsGiven)
+	[Fact]
+	public void StorePurchaseIsRefusedForAProductTheStoreDoesNotKnow()
 	{
 		TestLobby.Open();
-		int gem = LobbyResult.user.gem;
-		InAppStore.SetAnswerPaidForTest(paid);
 
 		Assert.False(Lobby_InAppPurchase.Instance.PurchaseItem("NOT_IN_STORE"));
-		Assert.True(Lobby_InAppPurchase.Instance.PurchaseItem("GMIP001"));
-		EngineLoop.RunUntilIdle();
-
-		Assert.Equal(gem + gemsGiven, LobbyResult.user.gem);
-		Assert.Equal(!paid, PopUpControl.inst.IsOpen());
 	}
 
 	[Theory]

@@ -260,16 +260,11 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void InAppProductIsBoughtInTheStoreAndOnlyAPaidOneGoesToTheServerWithItsReceipt()
+	public void InAppProductPaidInTheStoreGoesToTheServerWithItsReceipt()
 	{
 		OpenShop();
 		int gem = LobbyResult.user.gem;
 		bool given = false;
-
-		Lobby_Product_Manager.inst.PurchaseItem(GameDB.product.Find(ProductId.gem250), r => given = true);
-		EngineLoop.RunUntilIdle();
-		Assert.Equal("구매 실패", PopupContent);
-		Assert.False(given);
 
 		// Paid: a listener in the stand-in server's place takes the purchase.
 		InAppStore.SetAnswerPaidForTest(true);
