@@ -29,6 +29,7 @@ public class ShopTests : IDisposable
 	{
 		GameServer.Stop();
 		EngineLoop.Reset();
+		InAppStore.SetAnswerPaidForTest(false);
 	}
 
 	static void OpenShop()
