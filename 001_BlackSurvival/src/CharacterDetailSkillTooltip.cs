@@ -8,6 +8,17 @@ public class CharacterDetailSkillTooltip : MonoBehaviour
 	public UILabel theme;
 	public UILabel contents;
 
+	/// <summary>
+	/// Any press closes the tooltip, as it does the skin tooltip.
+	/// </summary>
+	void Update()
+	{
+		if (gameObject.activeSelf && Input.GetMouseButtonDown(0))
+		{
+			SetActive(false);
+		}
+	}
+
 	public void Show(SkillDataBase skill, int skillNumber)
 	{
 		theme.text = skill.GetName();

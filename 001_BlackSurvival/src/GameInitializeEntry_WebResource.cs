@@ -25,6 +25,7 @@ public class GameInitializeEntry_WebResource : GameInitializeEntryBase
 				progress.SetTitle(err.message);
 				return;
 			}
+			Lobby_Product_Manager.inst.ReplaceInven(res.invenGoodsList);
 			GameDB.webResource.UpdateWebResource(res.invenGoodsList, () => DelayCall(Done, Lobby_Panel<LobbyWebResource>.inst.IsOpened() ? 3f : 0f));
 		});
 	}

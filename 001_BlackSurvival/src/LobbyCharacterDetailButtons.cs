@@ -435,8 +435,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         {
             case "출전하기":
             case "스킨 변경":
-                // character can be null if the class isn't owned. The entry button only enables
-                // "출전하기" for the owned or non-PURCHASED branch of SetEntryButton.
+                // The entry button only enables "출전하기" for a held character (SetEntryButton).
                 Character character = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClass);
                 ChangeSkin(character);
                 break;
@@ -661,9 +660,8 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
             Lobby_Panel<LobbyCharacterDetail>.inst.SetSkinToolTip(selectCharacter.activeCharacterSkinType);
         }
 
-        // A character not owned by the player but with a purchase type other than PURCHASED still
-        // gets the entry logic, so it can still be entered.
-        if (isHasCharacter || selectCharacter.characterPurchaseType != CharacterPurchaseType.PURCHASED)
+        // A character that is not held (NONE) can't be entered.
+        if (isHasCharacter || selectCharacter.characterPurchaseType != CharacterPurchaseType.NONE)
         {
             
 			// The dead check comes before the currently-entered check, so a dead character shows

@@ -10,7 +10,7 @@ public partial class Lobby_Product_Manager
 {
 	public event Action OnUpdateInven;
 
-	private List<InvenGoods> invenGoodsList = new List<InvenGoods>();
+	private static List<InvenGoods> invenGoodsList = new List<InvenGoods>();
 
 	/// <summary>
 	/// Buys the product of that id. With updateOwnCharacters, a character the purchase gives joins

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using BlackSurvival.Model;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,7 +31,7 @@ public class CharacterDetailTests : IDisposable
 			Char(1, CharacterGrade.THREE_STAR, CharacterPurchaseType.FREE),
 			Char(2, CharacterGrade.ONE_STAR, CharacterPurchaseType.PURCHASED, exp: 100),
 			Char(3, CharacterGrade.TWO_STAR, CharacterPurchaseType.PURCHASED, deadSeconds: 600),
-			Char(4, CharacterGrade.ONE_STAR, CharacterPurchaseType.SHOP),
+			JObject.Parse(File.ReadAllText(Path.Combine(serverData, "characters.json")))["rst"]["characters"][3].ToObject<Character>(),
 		};
 		Write("characters.json", new { characters = serverCharacters });
 		Write("characters/_/skins.json", new { skins = new CharacterSkin[0] });
@@ -47,7 +48,7 @@ public class CharacterDetailTests : IDisposable
 
 		// The lobby's state for these tests: the owned characters, class 2 entered.
 		SetUser(League.SILVER, 0);
-		LobbyResult.charList = JsonConvert.DeserializeObject<List<Character>>(JsonConvert.SerializeObject(serverCharacters.Take(3)));
+		LobbyResult.charList = JsonConvert.DeserializeObject<List<Character>>(JsonConvert.SerializeObject(serverCharacters));
 		LobbyResult.SetEnterCharacterFromServer(LobbyResult.charList[1]);
 
 		list = LobbyCharacterScreens.Create(Lobby.inst.transform);
@@ -157,7 +158,7 @@ public class CharacterDetailTests : IDisposable
 		Click(Detail.Find("Buttons/ArrowLeft").gameObject);
 		Click(Detail.Find("Buttons/ArrowLeft").gameObject);
 
-		// Sorted: 3 (two stars), 2, 4 (one star, by class), then 1 (free, last).
+		// Sorted: 3 (two stars), 2, then 1 (free) and 4 (not held, last).
 		Assert.Equal(GameDB.character.Find(3).Name, Text("Stat/Name/Label"));
 		Assert.False(Detail.Find("Buttons/ArrowLeft").gameObject.activeSelf);
 
@@ -187,6 +188,20 @@ public class CharacterDetailTests : IDisposable
 	}
 
 	[Fact]
+	public void SkillTooltipShowsTheSkillAndATapClosesIt()
+	{
+		OpenDetail(1);
+		CharacterDetailSkillTooltip tooltip = Lobby_Panel<LobbyCharacterDetail>.inst.skillTooltip;
+
+		Click(Detail.Find("Buttons/SkillFirst").gameObject);
+		Assert.Equal(GameDB.character.FindSkillData(1)[0].GetName(), tooltip.theme.text);
+
+		EngineLoop.PressKey(KeyCode.Mouse0);
+		EngineLoop.RunUntilIdle();
+		Assert.False(tooltip.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void EntryMakesTheCharacterTheEnteredOne()
 	{
 		OpenDetail(1);
@@ -204,6 +219,9 @@ public class CharacterDetailTests : IDisposable
 	{
 		OpenDetail(4);
 		Assert.True(Detail.Find("Buttons/purchaseContainer").gameObject.activeSelf);
+		Assert.Equal(LocalizationDB.Dynamic("출전불가"), Text("Buttons/Entry/Label"));
+		Click(Detail.Find("Buttons/Entry").gameObject);
+		Assert.Equal(2, LobbyResult.enterChar.characterClass);
 
 		Click(Detail.Find("Buttons/purchaseContainer/PurchaseGold").gameObject);
 		Assert.Equal("30000", PopUpControl.inst.transform.Find("Panel_PopUp/Obj_PopUp_Price/Label_PopUp_Price").GetComponent<UILabel>().text);
@@ -212,6 +230,9 @@ public class CharacterDetailTests : IDisposable
 		Assert.Equal(4, LobbyResult.enterChar.characterClass);
 		Assert.Contains(LobbyResult.charList, x => x.characterClass == 4);
 		Assert.False(Detail.Find("Buttons/purchaseContainer").gameObject.activeSelf);
+		Transform stars = Detail.Find("Buttons/classContainer/StarContainer");
+		Assert.Equal(1, Enumerable.Range(0, stars.childCount).Count(i => stars.GetChild(i).gameObject.activeSelf));
+		Assert.Equal(LocalizationDB.Dynamic("출전중"), Text("Buttons/Entry/Label"));
 		Transform main = Lobby_Main.Instance.transform;
 		Assert.Equal(GameDB.character.Find(4).Name, main.Find("Obj_Main_Enter_Character/Label_Main_Enter_Character_Name").GetComponent<UILabel>().text);
 		Assert.Equal("20,000", main.Find("Obj_Main_Currency/Label_Main_Currency_Gold").GetComponent<UILabel>().text);
@@ -261,6 +282,7 @@ public class CharacterDetailTests : IDisposable
 	public void PromotionBelowAFullGaugeOpensTheInjectionPopupWithTheTicketsHeld()
 	{
 		OpenDetail(1);
+		Assert.Equal(LocalizationDB.StringFormat("{0}개", 3), Text("Buttons/classContainer/Promotion/Icon/Count"));
 
 		Click(Detail.Find("Buttons/classContainer/Promotion").gameObject);
 

@@ -2,7 +2,8 @@ namespace BlackSurvival.Model
 {
     /// <summary>
     /// How a user holds a character. FREE and PURCHASED are owned for good (OWN is the same
-    /// value as PURCHASED); TRIAL and LIMITED are lent for a while; SHOP is not held, only sold.
+    /// value as PURCHASED); TRIAL and LIMITED are lent for a while; NONE is not held, only sold
+    /// (the later character list names it SHOP).
     /// The sort in LobbyCharacterDetail caps the value at PURCHASED, so the held kinds come first.
     /// </summary>
     public enum CharacterPurchaseType
@@ -13,6 +14,6 @@ namespace BlackSurvival.Model
         OWN = PURCHASED,
         TRIAL = 3,
         LIMITED = 4,
-        SHOP = 5,
+        SHOP = NONE,
     }
 }
