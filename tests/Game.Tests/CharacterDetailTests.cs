@@ -46,7 +46,7 @@ public class CharacterDetailTests : IDisposable
 		Write("inven.json", new { invenGoodsList = new[] { new InvenGoods { goodsType = GoodsType.TICKET, subType = "CHARACTER_EXP_25", amount = 3 } } });
 		TestLobby.Open();
 
-		// The lobby's state for these tests: the owned characters, class 2 entered.
+		// The lobby's state for these tests: the characters as served, class 2 entered.
 		SetUser(League.SILVER, 0);
 		LobbyResult.charList = JsonConvert.DeserializeObject<List<Character>>(JsonConvert.SerializeObject(serverCharacters));
 		LobbyResult.SetEnterCharacterFromServer(LobbyResult.charList[1]);
