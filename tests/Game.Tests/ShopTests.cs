@@ -22,7 +22,6 @@ public class ShopTests : IDisposable
 	public ShopTests()
 	{
 		EngineLoop.Reset();
-		InAppStore.SetAnswerPaidForTest(false);
 	}
 
 	public void Dispose()
