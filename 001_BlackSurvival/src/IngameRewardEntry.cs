@@ -197,7 +197,7 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
     IEnumerator RewardNumberEffect(UILabel label, int reward, float duration)
     {
         // Scrambled numbers keep the final digit count. Reward 345 gives length 3, so random
-        // values run from 20 to 999; with 0 they run from 0 to 9.
+        // values run from 100 to 999; a one-digit reward runs from 0 to 9.
         int numbLength = GetNumbLength(reward);
         float curreuntTime = 0;
 
@@ -206,7 +206,7 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
             curreuntTime += Time.deltaTime;
             label.text = string.Format("{0}",
                 EffectControl.Random(
-                    numbLength == 0 ? 0 : (numbLength - 1) * 10,
+                    numbLength <= 1 ? 0 : (int) Math.Pow(10, numbLength - 1),
                     (int) Math.Pow(10, numbLength) - 1));
             // Updates once per frame until the duration passes, then the real value is written.
             yield return new WaitForEndOfFrame();
@@ -265,10 +265,13 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
 
     public void Skip()
     {
-        // Unboosted rows keep their gauge wherever it was; only boosted rows jump to the final
-        // gauge here.
+        // Count rows show their reward; gauges jump to their final value, with the booster when
+        // it is on.
         StopAllCoroutines();
-        desc.text = reward.ToString();
+        if (rewardEntryType == RewardEntryType.Count)
+        {
+            desc.text = reward.ToString();
+        }
 
 
         if (isBoosterOn)
@@ -276,10 +279,14 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
             if (upIcon != null)
             {
                 upIcon.gameObject.SetActive(true);
-                upIcon.DOKill();
+                upIcon.transform.DOKill();
                 upIcon.transform.localScale = Vector3.one;
             }
             SetGage(boostGageValue, maxGageValue, false);
+        }
+        else
+        {
+            SetGage(gainedGageValue, maxGageValue, false);
         }
     }
 
@@ -301,6 +308,7 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
         if (isAniOn)
         {
             DOTween.To(() => progressBar.value, v => progressBar.value = v, barGage, 0.3f)
+                .SetTarget(progressBar)
                 .OnComplete(() =>
                 {
                     // The text shows the boosted total even when the animation targets the value

@@ -126,6 +126,16 @@ public class LayerControl : MonoBehaviourInstance<LayerControl>
             return;
         }
 
+        // A covered panel is hidden only when the panel above it has faded in, so one still shown
+        // under a fading panel is hidden here.
+        foreach (GameObject panel in layerList)
+        {
+            if (panel != selectedPanel)
+            {
+                panel.SetActive(false);
+            }
+        }
+
         layerList.Clear();
         layerList.Add(selectedPanel);
     }
@@ -164,7 +174,7 @@ public class LayerControl : MonoBehaviourInstance<LayerControl>
 
     private bool IsLayerExistByIndex(int _index)
     {
-        if (layerList.Count > _index)
+        if (_index >= 0 && layerList.Count > _index)
         {
             return true;
         }

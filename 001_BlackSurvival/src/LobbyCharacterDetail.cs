@@ -96,9 +96,8 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 	private void SetDataRequestAll(int selectedCharacterClass , bool isOwnSkin)
 	{
 		MonoBehaviourInstance<LobbyUIManager>.inst.LoadingOn (this, 0.5f);
-		// Both requests run in parallel. Run is handed a result, but the body below goes on even
-		// when a request failed, so characterList and skinList may still hold data from an earlier
-		// load.
+		// Both requests run in parallel. When one failed, only the loading is turned off and the
+		// view is left as it was.
 		ArchAsync.Parallel (new Action<Action<bool>>[] { 
 			(cb) => {
 				HttpRequest req = CharacterApi.characters ();
@@ -137,6 +136,10 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 				});
 			}
 		}).Run (result => {
+			if (!result) {
+				MonoBehaviourInstance<LobbyUIManager>.inst.LoadingOff(this);
+				return;
+			}
 			SetStat (selectedCharacterClass);
 			SetCharacterStory (selectedCharacterClass);
 			SetRecoveringTimeForCharacters();
@@ -144,8 +147,6 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 			Skin.SetSkinList (skinList);
 			Skin.SetSelectedCharacterCode (selectedCharacterClass);
 
-		    // characterList is dereferenced here without a null check, so the characters request
-		    // must have succeeded at least once before.
 		    Character character = characterList.Find (x => x.characterClass == selectedCharacterClass);
 		    CharacterClassData characterClassData = GameDB.character.Find (selectedCharacterClass);
 
@@ -301,7 +302,7 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 
 	private void SetCharacterStory(int selectedCharacterClass)
 	{
-		if (Lobby_Panel<BigPopupControl>.inst == null) {
+		if (Lobby_Panel<BigPopupControl>.inst == null || characterList == null) {
 			return;
 		}
 		LobbyStoryView lobbyStoryView = Lobby_Panel<BigPopupControl>.inst.GetBigPopupInst<LobbyStoryView> ();

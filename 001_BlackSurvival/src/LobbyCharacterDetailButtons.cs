@@ -379,8 +379,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         ArrowLeft.SetActive(true);
         ArrowRight.SetActive(true);
 
-        // If the list has one character, only the left arrow is hidden, because of the else-if.
-        // The right arrow stays active.
+        // If the list has one character, both arrows are hidden.
         for (var i = 0; i < characterList.Count; ++i)
         {
             if (characterList[i].characterClass == this.selectedCharacterClass)
@@ -389,7 +388,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
                 {
                     ArrowLeft.SetActive(false);
                 }
-                else if (characterList.Count - 1 <= i)
+                if (characterList.Count - 1 <= i)
                 {
                     ArrowRight.SetActive(false);
                 }
@@ -435,8 +434,10 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         {
             case "출전하기":
             case "스킨 변경":
-                // The entry button only enables "출전하기" for a held character (SetEntryButton).
-                Character character = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClass);
+                // The entry button also enables "출전하기" for a character of the list that the
+                // owned list lacks (SetEntryButton), so the list's entry is used then.
+                Character character = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClass)
+                    ?? characterList.Find(x => x.characterClass == selectedCharacterClass);
                 ChangeSkin(character);
                 break;
 
@@ -469,8 +470,8 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
 
     private void ChangeEnterCharacter(Character character)
     {
-        // Both requests run at the same time. The final callback runs whatever the result flag is,
-        // so the success alert appears even if a request failed.
+        // Both requests run at the same time. The view is reloaded either way; the success alert
+        // shows only when both succeeded.
         ArchAsync.Parallel(new Action<Action<bool>>[]
         {
             (cb) =>
@@ -509,6 +510,10 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         .Run((bool result) =>
         {
             Lobby_Panel<LobbyCharacterDetail>.Instance.SetCharacterData(character.characterClass, true);
+            if (!result)
+            {
+                return;
+            }
             PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("스킨 변경 및 출전 캐릭 변경 성공"));
 
             SoundManager.Instance.PlaySoundFX(SoundFXType.UI_BTN_READY);
@@ -714,7 +719,7 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
                     // The "/ 10" denominator is fixed text. It does not read maxAdViewCount, so it
                     // disagrees with the counter if that maximum is not 10.
                     labelAdsCount.text = string.Format("{0} / 10", LobbyResult.user.GetRemainAdViewCount());
-                    adsButton.GetComponent<UISprite>().GrayScale(true);
+                    adsButton.GetComponent<UISprite>().GrayScale(false);
                     ColorUtility.TryParseHtmlString(LobbyCharacterDetailButtons.greenColor, out resultColor);
                 }
                 else

@@ -216,6 +216,7 @@ public class LobbyCharacterDetailSkin : MonoBehaviour {
                 PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("캐릭터를 보유하고 있지 않습니다"));
             } else {
                 if(!GameDB.character.IsDefaultSkin(buttonProperty.optionNumber)) {
+                    purchaseSkinType = buttonProperty.optionNumber;
 					PurchaseView purchaseView = Lobby_Panel<BigPopupControl>.inst.GetBigPopupInst<PurchaseView>();
 					purchaseView.SetCharacterSkin(buttonProperty.optionNumber,OnPurchased);
 					purchaseView.Open();

@@ -129,6 +129,10 @@ public class LobbyCollectionViewInven : LobbyCollectionView {
                 }
             }
         }
+        // With no item shown, the detail shows the empty-bag message.
+        if (preSelectedItem == null) {
+            setSelect(null);
+        }
         // Lays out the items newly added to the grid.
         grid.Reposition();
     }

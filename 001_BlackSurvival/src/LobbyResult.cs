@@ -290,7 +290,7 @@ public static class LobbyResult
 				double dummy = (y.createDtm - new DateTime (1970, 1, 1)).TotalSeconds;
 				
 				// A later creation time sorts earlier.
-				return (num <= dummy) ? 1 : -1;
+				return dummy.CompareTo (num);
 			}
 			else 
 				return x.status.CompareTo (y.status);

@@ -22,7 +22,7 @@ public class Lobby_CharacterPack : MonoBehaviour
 
 	
 	public void init(ProductConfigPack product){
-		// The button is bound before the empty check, even when the pack turns out to be empty.
+		// The button is bound before the empty check; an empty pack unbinds it again.
 		// The list is cleared so a re-init does not keep the previous characters.
 		EventDelegate.Set(button.onClick, BuyCharacterPack);
 		characterClassDatas.Clear();
@@ -30,6 +30,7 @@ public class Lobby_CharacterPack : MonoBehaviour
 		// A null pack, a null product list or an empty one blanks both sub labels and leaves the
 		// price text as it was.
 		if(product == null || product.products == null || product.products.Count <= 0) {
+			button.onClick.Clear();
 			sub_label.text = string.Empty;
 			sub_label_small.text = string.Empty;
 			return;

@@ -163,9 +163,9 @@ public class Lobby_Content_GameMode : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The loading indicator is turned off inside the response handler. When isClicked is true, a
-	/// server error or a time outside the entry window drops the callback. When it is false, both
-	/// checks are skipped and the callback gets res.timeRange.
+	/// The loading indicator is turned off inside the response handler. A server error drops the
+	/// callback. When isClicked is true, a time outside the entry window drops it too; when it is
+	/// false, that check is skipped and the callback gets res.timeRange.
 	/// </summary>
 	public IEnumerator IsEnterableBetaMode(System.Action<BlackSurvival.Model.BattleTime> callback, bool isClicked)
 	{		
@@ -175,13 +175,13 @@ public class Lobby_Content_GameMode : MonoBehaviour
 		yield return RequestDelegate.requestCoroutine<BattleApi.BattleEnterableResult> (req, (err,res)=>{
 			MonoBehaviourInstance<Lobby_Request_Manager>.inst.LoadingOff();
 			
+			if(err != null) // 서버에러.
+			{
+				return;
+			}
+			
 			if(isClicked) // 입장 검사
 			{
-				if(err != null) // 서버에러.
-				{
-					return;
-				}
-				
 				string msg = string.Empty;
 				if(!res.timeRange.IsEnterableTime(out msg)) // 입장불가시간대 스킵
 				{

@@ -337,6 +337,9 @@ public class Lobby_Ready_Duel_StartButton : MonoBehaviour
         switch (property)
         {
 					case PlayMode.NORMAL: {
+						if (!CheckEnterableStatus(true)) {
+							break;
+						}
 						// Kept in a field so the alert callback and GetSelectedNormalMode see the
 						// same difficulty.
 						selectedNormalMode = (NormalModeDifficulty) (int)_gameObj.GetComponent<ButtonProperty>().subProperty;
@@ -403,10 +406,10 @@ public class Lobby_Ready_Duel_StartButton : MonoBehaviour
 		public void OnClickCreateRoom () {
 				if (GlobalData.playMode.IsNecessaryRoomKey()) {
 						if (GlobalData.playMode == PlayMode.AI) {
-				        CreateButtonEnable(false);
 				        RemoveRoomKey();
 
-				        if (CheckEnterableStatus(true)) {
+				        if (CheckEnterableStatus(true) && !CheckMatching()) {
+				            CreateButtonEnable(false);
 				            Lobby_Ready_Duel.Instance.SetSelectedObserver(false);
 				            CreatePrivateRoom(PlayMode.AI, false);
 				        }

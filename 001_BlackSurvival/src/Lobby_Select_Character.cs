@@ -553,10 +553,11 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 
 		_selectCharStruct.Select_Char_Name = selectChar.CharData.Name;
 
+		// The status is set before the image, whose gray tint follows it.
+		_selectCharStruct.Select_Char_Status = selectChar.characterStatus;
 		_selectCharStruct.SetImage_SelectChar(null);
 		_selectCharStruct.SetImage_SelectChar(GameDB.character.GetProfileSprite (selectChar.activeCharacterSkinType));
 
-		_selectCharStruct.Select_Char_Status = selectChar.characterStatus;
 		// The purchase type must be set before the grade, because the grade setter reads it to
 		// decide whether stars are shown.
 		_selectCharStruct.Select_Char_Purchase_Type = purchaseType;
@@ -669,7 +670,7 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 		if(weaponType == WeaponType.NONE)
 		{
 			UIToggle.Reset(1);
-			selectMasteryNum = 0;
+			beforeNum = selectMasteryNum = 0;
 
 			// This shares the list instead of copying it, so the sort in MakeSelectCharList
 			// reorders LobbyResult.charList itself.

@@ -218,7 +218,9 @@ public class Lobby_Tab_Character_Help : MonoBehaviour {
 			{
 				arrRecommendMapSrpite[i].GrayScale(false);
 				// The shake lasts 1 second with strength 10, vibrato 20, randomness 10 and
-				// snapping on. Every refresh starts a new shake on each highlighted map.
+				// snapping on. Every refresh ends a running shake at its start, then starts a new
+				// one on each highlighted map.
+				DG.Tweening.ShortcutExtensions.DOKill(arrRecommendMapSrpite[i].transform, true);
 				DG.Tweening.ShortcutExtensions.DOShakePosition(arrRecommendMapSrpite[i].transform,1f,10f,20,10f,true);
 			}
 			else

@@ -78,7 +78,7 @@ public class Lobby_Tab_GameMode : MonoBehaviour
                 case PanelGameModeTabType.TUTORIAL:
                     // The practice list needs the task list from the server first. The tab type is
                     // already stored as TUTORIAL here, so OnClickGameMode ignores more TUTORIAL
-                    // taps while the request runs.
+                    // taps while the request runs; a failed request sets it back to NONE.
                     if (LobbyResult.taskSummaries == null)
                     {
                         StartCoroutine(GetTaskList());
@@ -103,6 +103,7 @@ public class Lobby_Tab_GameMode : MonoBehaviour
             {
                 // taskSummaries stays null on failure, so the next entry to the practice tab asks
                 // the server again.
+                eTabRecordType = PanelGameModeTabType.NONE;
                 MonoBehaviourInstance<Lobby_Request_Manager>.inst.LoadingOff();
                 PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("시나리오 정보를 받아오는데 실패했습니다."));
                 return;

@@ -149,11 +149,12 @@ public class Lobby_Tab_League_Fame : MonoBehaviour
 	{	
 		if( fameRankingList == null) { fameRankingList = new List<FameRanking>(); }
 		
-		fameRankingList = GetRankingListByType (leagueFameType);
-		if (fameRankingList == null) {
+		List<FameRanking> rankingList = GetRankingListByType (leagueFameType);
+		if (rankingList == null) {
 			PopUpControl.inst.Warning (LocalizationDB.Dynamic("데이터가 올바르지 않습니다."));
 			return;
 		}
+		fameRankingList = rankingList;
 
 		if(fameRankingList.Count > 0)
 		{	

@@ -209,6 +209,7 @@ public class Lobby_Tab_League_MyInfo : MonoBehaviour
 		{
 			go.GetComponent<UISprite>().spriteName = string.Format("Lobby_League_Bar_{0}", ranking.rank);
 			rankBg.spriteName = string.Format("Lobby_League_Mark_{0}", ranking.rank);
+			rankBg.enabled = true;
 			rankSprite.enabled = true;
 			rankSprite.spriteName = string.Format("Lobby_League_Rank_{0}", ranking.rank);
 			rankLabel.enabled = false;

@@ -85,7 +85,8 @@ public class Lobby_Tab_Record_Score_Characters : MonoBehaviour
     private void MakeScenarioDetailList()
     {
         // Wrap content is set up only from 6 records up. For example, 10 records give real indices
-        // 0 to 9, placed 150 units apart. Below 6, only the fixed slots are filled.
+        // 0 to 9, placed 150 units apart. Below 6, only the fixed slots are filled, and the wrap
+        // content's callback is dropped.
         if (LobbyResult.battleRecordCharacters.Count >= SCROLL_ABLE_SCENARIO_CHAR_ACT_COUNT)
         {
             rankingMaxIndex = LobbyResult.battleRecordCharacters.Count - 1;
@@ -93,6 +94,10 @@ public class Lobby_Tab_Record_Score_Characters : MonoBehaviour
             wrapScenarioChar.minIndex = 0;
             wrapScenarioChar.maxIndex = rankingMaxIndex;
             wrapScenarioChar.onInitializeItem = SetTop100ContentsData;
+        }
+        else
+        {
+            wrapScenarioChar.onInitializeItem = null;
         }
         // This runs in both cases, so the first slots show indices 0 to 5 before any wrap
         // callback.

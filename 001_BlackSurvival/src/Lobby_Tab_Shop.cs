@@ -350,6 +350,8 @@ public class Lobby_Tab_Shop : Lobby_Panel_Parent
                                 if (err != null)
                                 {
                                     ArchLogger.Error(err.message);
+                                    // Set back so a later tap on the tab asks again.
+                                    Instance.Tab_Shop_Panel_Type = PanelShopTabType.NONE;
                                     return;
                                 }
 

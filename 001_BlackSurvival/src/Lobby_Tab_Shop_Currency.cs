@@ -107,7 +107,10 @@ public struct ShopItem
             {
                 lockObj.SetActive(true);
             }
-            sprShopItemPurchaseMethodIcon.spriteName = string.Empty;
+            if (sprShopItemPurchaseMethodIcon != null)
+            {
+                sprShopItemPurchaseMethodIcon.spriteName = string.Empty;
+            }
             Shop_Item_Price = string.Empty;
         }
         else

@@ -133,7 +133,7 @@ public class Lobby_Tab_Shop_Skin : MonoBehaviour
     private int SkinCompare(CharacterSkin x, CharacterSkin y)
     {
         if (GameDB.character.IsDefaultSkin(x.characterSkinType))
-            return 1;
+            return GameDB.character.IsDefaultSkin(y.characterSkinType) ? 0 : 1;
 
         if (GameDB.character.IsDefaultSkin(y.characterSkinType))
             return -1;

@@ -592,17 +592,17 @@ public struct AchievementTitleInfo
             case "ACHIEVEMENT_ID_45":
                 this.tLevel = TitleLevel.BRONZE;
                 this.tType = TitleType.WINNER;
-                this.tGrade = TitleGrade.ONE;
+                this.tGrade = TitleGrade.FIVE;
                 break;
             case "ACHIEVEMENT_ID_46":
                 this.tLevel = TitleLevel.SILVER;
                 this.tType = TitleType.WINNER;
-                this.tGrade = TitleGrade.ONE;
+                this.tGrade = TitleGrade.FIVE;
                 break;
             case "ACHIEVEMENT_ID_47":
                 this.tLevel = TitleLevel.GOLD;
                 this.tType = TitleType.WINNER;
-                this.tGrade = TitleGrade.ONE;
+                this.tGrade = TitleGrade.FIVE;
                 break;
             #endregion
             #endregion

@@ -698,7 +698,7 @@ public class Lobby_WaitRoom : Lobby_Panel_Parent
     public void DeleteLastLeftUser (Character _leftUserChar)
     {
         // Every entry with the leaving user's userNum is removed.
-        if (joinUserList.RemoveAll (x => x.userNum == _leftUserChar.userNum) == -1) 
+        if (joinUserList.RemoveAll (x => x.userNum == _leftUserChar.userNum) == 0) 
         {
 			Debug.Log ("[Remove 실패] = " + _leftUserChar.userNickname);
 		}

@@ -29,11 +29,12 @@ public class LocalResourceCache : SingletonMonoBehaviour<LocalResourceCache>
         Texture2D texture = new Texture2D(2, 2, TextureFormat.RGBA32, false);
         texture.LoadImage(readBytes);
 
-        // A file decoding under 12x12 is treated as broken and deleted, yet this texture stays
-        // cached and is returned.
+        // A file decoding under 12x12 is treated as broken and deleted; its texture is returned
+        // but not cached, so a later copy of the file is read again.
         if (texture.width < 12 && texture.height < 12 && File.Exists(path))
         {
             File.Delete(path);
+            return texture;
         }
 
         this.textureCache.Add(path, texture);

@@ -302,9 +302,16 @@ public class CharacterDetailTests : IDisposable
 		Assert.Equal(LocalizationDB.Dynamic("스킨 변경"), Text("Buttons/Entry/Label"));
 	}
 
-	[Fact]
-	public void ASkinNotOwnedIsBoughtThroughThePurchaseView()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ASkinNotOwnedIsBoughtThroughThePurchaseView(bool characterHeld)
 	{
+		if (!characterHeld)
+		{
+			LobbyResult.charList[0].characterPurchaseType = CharacterPurchaseType.NONE;
+			Write("characters.json", new { characters = LobbyResult.charList });
+		}
 		OpenDetail(1);
 
 		Click(Detail.Find("Skin/ListScroll/WrapContent").GetComponentsInChildren<Lobby250Item>().First(x => x.GetComponent<ButtonProperty>().optionNumber == 1002).gameObject);
@@ -316,6 +323,28 @@ public class CharacterDetailTests : IDisposable
 
 		Assert.False(Lobby_Panel<BigPopupControl>.inst.IsOpened());
 		Assert.Equal(LocalizationDB.Dynamic("상품 구매 성공"), PopUpControl.inst.transform.Find("Panel_PopUp/Label_PopUp_Content").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void ACharacterTheOwnedListLacksButTheDetailLendsIsEntered()
+	{
+		Write("characters.json", new { characters = serverCharacters.Select(x => x.characterClass == 4 ? Char(4, CharacterGrade.ONE_STAR, CharacterPurchaseType.TRIAL) : x) });
+		OpenDetail(4);
+		Assert.Equal(LocalizationDB.Dynamic("출전하기"), Text("Buttons/Entry/Label"));
+
+		Click(Detail.Find("Buttons/Entry").gameObject);
+
+		Assert.Equal(4, LobbyResult.enterChar.characterClass);
+	}
+
+	[Fact]
+	public void AFailedCharacterListLeavesNoLoadingUp()
+	{
+		File.Delete(Path.Combine(data, "characters.json"));
+
+		OpenDetail(1);
+
+		Assert.False(Lobby_Request_Manager.Instance.transform.Find("Panel_Loading").gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -102,11 +102,22 @@ public class CharacterScreenTests : IDisposable
 
 		Assert.Equal(new[] { "Content_SelectChar_Have_3", "Content_SelectChar_Have_2", "Content_SelectChar_Have_1" }, Cards("Grid_Select_Character_Have"));
 		Assert.Equal(new[] { "Content_SelectChar_Have_None_4" }, Cards("Grid_Select_Character_Have_None"));
+		// The dead character's portrait is gray, the others' not.
+		Assert.True(Find(LIST + "/Grid_Select_Character_Have/Content_SelectChar_Have_3/Spr_Select_Char").GetComponent<UITexture>().IsGrayScale());
+		Assert.False(Find(LIST + "/Grid_Select_Character_Have/Content_SelectChar_Have_2/Spr_Select_Char").GetComponent<UITexture>().IsGrayScale());
 
 		Click("Lobby/Panel_Select_Character/UIPart_Select_Character_Mastery/" + (int)WeaponType.BLUNT);
 
 		Assert.Equal(new[] { "Content_SelectChar_Have_2" }, Cards("Grid_Select_Character_Have"));
 		Assert.Equal(new[] { "Content_SelectChar_Have_None_4" }, Cards("Grid_Select_Character_Have_None"));
+
+		// Opened again the list shows all, and the same filter filters again.
+		Click("Lobby/Panel_Select_Character/Btn_Select_Character_Close");
+		EngineLoop.RunSeconds(1f);
+		Click("Lobby/Panel_Main/Btn_Main_SelectCharacter");
+		Assert.Equal(3, Cards("Grid_Select_Character_Have").Count);
+		Click("Lobby/Panel_Select_Character/UIPart_Select_Character_Mastery/" + (int)WeaponType.BLUNT);
+		Assert.Equal(new[] { "Content_SelectChar_Have_2" }, Cards("Grid_Select_Character_Have"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

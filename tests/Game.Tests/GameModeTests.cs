@@ -216,6 +216,34 @@ public class GameModeTests : IDisposable
 	}
 
 	[Fact]
+	public void ADeadCharacterStartsNoNormalMatch()
+	{
+		lobby.Open();
+		OpenCard(1);
+		LobbyResult.enterCharToNormalStatusTime = DateTime.Now.AddMinutes(10);
+
+		TestLobby.Click(Ready, "Obj_Ready_Duel_StartButton/btnStartDifiicultyLeft");
+
+		Assert.StartsWith("사망 상태인 캐릭터는", TestLobby.PopupText());
+		Assert.NotEqual(WaitRoomStatus.WAIT, WaitRoom.Wait_Room_Status);
+	}
+
+	[Fact]
+	public void AFailedEntryHoursRequestCallsNothingBack()
+	{
+		File.Delete(Path.Combine(GameServer.DataPath, "battle/enterable.json"));
+		lobby.Open();
+		TestLobby.Click("Panel_Main/Btn_Main_GameMode");
+		bool called = false;
+
+		GameMode.transform.Find(string.Format(CARD, 1)).GetComponent<Lobby_Content_GameMode>().CheckEnterableBetaMode(time => called = true, false);
+		EngineLoop.RunUntilIdle();
+
+		Assert.Empty(EngineLoop.Exceptions);
+		Assert.False(called);
+	}
+
+	[Fact]
 	public void RankCardIsLockedInAHerbivoreLeague()
 	{
 		lobby.Open();

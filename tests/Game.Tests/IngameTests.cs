@@ -300,6 +300,23 @@ public class IngameTests : IDisposable
 	}
 
 	[Theory]
+	[InlineData(10, 0.5f)]
+	[InlineData(0, 1f)]
+	public void SkipShowsTheGaugesEndWhereverItsAnimationIs(int boostExp, float seconds)
+	{
+		StartScene("Ingame", false);
+		BattleResult result = Result(League.GOLD, League.GOLD);
+		result.boostExp = boostExp;
+		Ingame_Result.inst.Show(false, false, result);
+		EngineLoop.RunSeconds(seconds);
+
+		Click("Ingame/Ingame_Result/Btn_Skip");
+		EngineLoop.RunSeconds(1f);
+
+		Assert.Equal("70 (35.0%)", Text("Ingame/Ingame_Result/left/table/Entry_4/desc"));
+	}
+
+	[Theory]
 	[InlineData("DownArrow", "btnItemType_01")]
 	[InlineData("DownArrow,RightArrow,RightArrow", "btnItemType_03")]
 	[InlineData("DownArrow,DownArrow,RightArrow", "Check_Weapon_6/Collider")]

@@ -95,6 +95,24 @@ public class LobbyTests : IDisposable
 		Assert.False(Shade.gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void CloseAllWhileASecondPanelFadesInClosesBoth()
+	{
+		TestLobby.Open();
+		LayerControl layer = LayerControl.Instance;
+
+		layer.ShowPanel(Lobby_Notice.Instance.gameObject);
+		EngineLoop.RunSeconds(1f);
+		layer.ShowPanel(Lobby_Tab_Dictionary.Instance.gameObject);
+		layer.CloseAllPanel();
+		EngineLoop.RunSeconds(1f);
+
+		Assert.Empty(EngineLoop.Exceptions);
+		Assert.Empty(layer.layerList);
+		Assert.False(Lobby_Notice.Instance.gameObject.activeSelf);
+		Assert.False(Lobby_Tab_Dictionary.Instance.gameObject.activeSelf);
+	}
+
 	[Theory]
 	[InlineData("Btn_Main_Dictionary", "Panel_Tab_Dictionary")]
 	[InlineData("Potential/PotentialIcon/Icon", "Panel_Tab_Shop")]
