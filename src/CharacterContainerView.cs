@@ -219,8 +219,7 @@ public class CharacterContainerView : ContainerView
             Product p = GameDB.product.FindCharacter(c.characterClass, PurchaseMethod.GEM);
             if (p != null)
             {
-                string id = p.productId;
-                Promotion promotion = MonoBehaviourInstance<Lobby_Product_Manager>.inst.GetPromotion(id);
+                Promotion promotion = MonoBehaviourInstance<Lobby_Product_Manager>.inst.GetPromotion(p.productId);
                 if(promotion != null)
                 {
                     // Add throws if two characters share a characterClass.
@@ -231,13 +230,13 @@ public class CharacterContainerView : ContainerView
 
         characterList.Sort(
             (Character x, Character y) => {
-                // Purchase types above 2 are capped to 2, so they rank together.
-                int xChest = Mathf.Min( 2,(int)x.characterPurchaseType );
-                int yChest = Mathf.Min( 2, (int)y.characterPurchaseType );
+                // Purchase types above PURCHASED are capped to PURCHASED, so they rank together.
+                int xPurchaseRank = Mathf.Min( (int)CharacterPurchaseType.PURCHASED,(int)x.characterPurchaseType );
+                int yPurchaseRank = Mathf.Min( (int)CharacterPurchaseType.PURCHASED, (int)y.characterPurchaseType );
                 // The order is descending purchase type, then promoted first, higher grade, more
                 // rank plays, and finally ascending class. List.Sort is unstable, so the class
                 // tie-break keeps the order fixed.
-                int ret = yChest.CompareTo( xChest );
+                int ret = yPurchaseRank.CompareTo( xPurchaseRank );
                 ret = ret == 0 ? promotionInfo.ContainsKey(y.characterClass).CompareTo( promotionInfo.ContainsKey(x.characterClass) ) : ret;
                 ret = ret == 0 ? y.characterGrade.CompareTo(x.characterGrade) : ret;
                 ret = ret == 0 ? y.rankPlayCount.CompareTo(x.rankPlayCount) : ret;
@@ -257,9 +256,8 @@ public class CharacterContainerView : ContainerView
 	
 		uiWrapContent.maxIndex = 0;
 	    // Rows run from 0 down to minIndex. For 12 characters, -(11)/5 = -2 gives three rows. For
-	    // 0 characters, -(-1)/5 truncates to 0, so one row is shown with all slots hidden. The 5
-	    // must equal ITEM_COLUMN_COUNT.
-	    uiWrapContent.minIndex = -(filteredCharacterList.Count-1) / 5;
+	    // 0 characters, -(-1)/5 truncates to 0, so one row is shown with all slots hidden.
+	    uiWrapContent.minIndex = -(filteredCharacterList.Count-1) / ITEM_COLUMN_COUNT;
         uiWrapContent.onInitializeItem = delegate (GameObject go, int wrapIndex, int realIndex) { 
 			Lobby250ItemGroup itemGroup = go.GetComponent<Lobby250ItemGroup>();
 
@@ -276,23 +274,23 @@ public class CharacterContainerView : ContainerView
         uiScrollView.ResetPosition();
     }
 
-    private void RenderRow(Lobby250ItemGroup itemGroup, int page)
+    private void RenderRow(Lobby250ItemGroup itemGroup, int characterIndex)
     {
         var items = itemGroup.GetItems();
         for (int i = 0; i < items.Length; ++i)
         {
             // Slots past the end of the filtered list are hidden, not left showing old characters.
-            if (page >= 0 && filteredCharacterList.Count > page)
+            if (characterIndex >= 0 && filteredCharacterList.Count > characterIndex)
             {
                 items[i].gameObject.SetActive(true);
-                Character charInfo = filteredCharacterList[page];
+                Character charInfo = filteredCharacterList[characterIndex];
                 RenderItem(items[i], charInfo);
             }
             else
             {
                 items[i].gameObject.SetActive(false);
             }
-            ++page;
+            ++characterIndex;
         }
 
         itemGroup.Reposition();
