@@ -25,8 +25,6 @@ public class CharacterSkillContext_CombatOnlyPlayer : CharacterSkillContext
         // 攻撃対象が仲間だった時は、発動しない.
         if (attackTarget.isMonster)
         {
-            // Existing comment says ally, but the code blocks exactly when the target is a
-            // monster.
             return false;
         }
 
