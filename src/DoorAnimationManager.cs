@@ -76,12 +76,11 @@ public class DoorAnimationManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The parameter is already in seconds here; PlayAnimation converts milliseconds, e.g. 1500 ms
-	/// waits 1.5 s.
+	/// The delay is in seconds here; PlayAnimation converts milliseconds, e.g. 1500 ms waits 1.5 s.
 	/// </summary>
-	private IEnumerator playAnimation(string key, float ms)
+	private IEnumerator playAnimation(string key, float delaySeconds)
 	{
-		yield return new WaitForSeconds(ms);
+		yield return new WaitForSeconds(delaySeconds);
 		this.animPanel.alpha = 1f;
 		animator.Play(key); 
 	}
