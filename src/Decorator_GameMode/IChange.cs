@@ -12,7 +12,7 @@ namespace Decorator_GameMode
     /// </summary>
     public interface IChange
     {
-        void ChangeText(Lobby_Content_GameMode mode, string name, string dsec, string subDesc);
+        void ChangeText(Lobby_Content_GameMode mode, string name, string desc, string subDesc);
         void ChangeColor(Lobby_Content_GameMode mode, Color32 _nameColor, Color32 _descColor);
         void ChangeLock_Wire(Lobby_Content_GameMode mode, bool isLock);
         /// <summary>

@@ -63,10 +63,10 @@ namespace Decorator_GameMode
 		{
 		}
 		
-		public void ChangeText (Lobby_Content_GameMode mode, string name, string dsec, string subDesc)
+		public void ChangeText (Lobby_Content_GameMode mode, string name, string desc, string subDesc)
 		{
 			mode.ChangeName(name);
-			mode.ChangeDesc(dsec);
+			mode.ChangeDesc(desc);
 			mode.ChangeSubDesc(subDesc);
 		}
 		public void ChangeLock_Wire (Lobby_Content_GameMode mode, bool isLock){}
