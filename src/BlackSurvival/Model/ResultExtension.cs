@@ -85,7 +85,7 @@ public static class NormalModeDifficutyExtension
     public static string IsSublatedToEnter(this NormalModeDifficulty difficulty, int enterCharGrade)
     {
         // One template serves every cap. {0} appears twice, and both take the same number.
-        string POPUP_ENTER_2STAR = "{0}성을 넘는 캐릭터는\\n모두 {0}성으로 바뀌어 출전해요!";
+        string textFormat = "{0}성을 넘는 캐릭터는\\n모두 {0}성으로 바뀌어 출전해요!";
         string subString = string.Empty;
 
         switch (difficulty)
@@ -93,21 +93,21 @@ public static class NormalModeDifficutyExtension
             case NormalModeDifficulty.Joiner:
                 {
                     if (enterCharGrade > 2)
-                        subString = LocalizationDB.StringFormat(POPUP_ENTER_2STAR, 2);
+                        subString = LocalizationDB.StringFormat(textFormat, 2);
                 }
                 break;
 
             case NormalModeDifficulty.Beginner:
                 {
                    if (enterCharGrade > 3)
-                            subString = LocalizationDB.StringFormat(POPUP_ENTER_2STAR, 3);
+                            subString = LocalizationDB.StringFormat(textFormat, 3);
                 }
                 break;
 
             case NormalModeDifficulty.intermediate:
                 {
                     if (enterCharGrade > 4)
-                        subString = LocalizationDB.StringFormat(POPUP_ENTER_2STAR, 4);
+                        subString = LocalizationDB.StringFormat(textFormat, 4);
 
                 }
                 break;
