@@ -1,4 +1,4 @@
-// Stands in for the analytics service the game reports to: each event is written to the log.
+// The game's analytics events: each event is written to the log.
 using BlackSurvival.Model;
 
 public partial class EventLogger
