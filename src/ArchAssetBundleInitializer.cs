@@ -17,7 +17,7 @@ public class ArchAssetBundleInitializer
             err(LocalizationDB.Dynamic("다운로드 가능한 음성팩 정보 요청 실패"));
             return;
         }
-        var baseSound = latestAssetBundles.Find(i => i.name.Equals("Sound"));
+        var baseSound = latestAssetBundles.Find(bundle => bundle.name.Equals("Sound"));
         if (baseSound == null)
         {
             showDebugMsg("Err-Sound");
@@ -33,7 +33,7 @@ public class ArchAssetBundleInitializer
         baseSound.isSound = true;
         baseSound.language = LocalizationDB.voiceLanguage.ToString();
         baseSound.isCommon = true;
-        var l10nAssetBundle = latestAssetBundles.Find(i => i.name.Equals("L10n"));
+        var l10nAssetBundle = latestAssetBundles.Find(bundle => bundle.name.Equals("L10n"));
         showDebugMsg("L10N-Sound");
         if (l10nAssetBundle != null)
         {

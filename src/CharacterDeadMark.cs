@@ -46,7 +46,7 @@ public class CharacterDeadMark : MonoBehaviour
 
 	private void Refresh()
 	{
-		TimeSpan t = TimeSpan.FromSeconds(Math.Ceiling(remainSeconds));
-		GameUtil.Bind<UILabel>(transform, "Time").text = string.Format("{0:00}:{1:00}:{2:00}", (int)t.TotalHours, t.Minutes, t.Seconds);
+		TimeSpan remain = TimeSpan.FromSeconds(Math.Ceiling(remainSeconds));
+		GameUtil.Bind<UILabel>(transform, "Time").text = string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds);
 	}
 }

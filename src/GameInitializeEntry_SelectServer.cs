@@ -14,9 +14,9 @@ public class GameInitializeEntry_SelectServer : GameInitializeEntryBase
 		// Every value of ServerType is offered, so a new enum member appears in the list without
 		// further changes.
 		List<ServerType> list = new List<ServerType>();
-		foreach (object obj in Enum.GetValues(typeof(ServerType)))
+		foreach (object value in Enum.GetValues(typeof(ServerType)))
 		{
-			list.Add((ServerType)obj);
+			list.Add((ServerType)value);
 		}
 		GameObject gameObject = new GameObject("SelectServerView");
 		gameObject.AddComponent<SelectServerView>();
