@@ -1,7 +1,7 @@
 namespace BlackSurvival.Model
 {
     /// <summary>
-    /// Common part of the replies to a battle action (search, item use, observer action); the scripts read none of its fields yet.
+    /// Common part of the replies to a battle action (search, item use, observer action); the scripts read none of its fields.
     /// </summary>
     public class ActionResult
     {

@@ -1,7 +1,7 @@
 namespace BlackSurvival.Model
 {
     /// <summary>
-    /// A character's abilities at one moment of a battle (StormwindResult); the scripts read none of its fields yet.
+    /// A character's abilities at one moment of a battle (StormwindResult); the scripts read none of its fields.
     /// </summary>
     public class CharacterAbility
     {

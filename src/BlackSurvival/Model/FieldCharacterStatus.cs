@@ -1,7 +1,7 @@
 namespace BlackSurvival.Model
 {
     /// <summary>
-    /// State of one character on the battlefield (BattleStatusResult); the scripts read none of its fields yet.
+    /// State of one character on the battlefield (BattleStatusResult); the scripts read none of its fields.
     /// </summary>
     public class FieldCharacterStatus
     {

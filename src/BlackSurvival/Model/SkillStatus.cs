@@ -1,7 +1,7 @@
 namespace BlackSurvival.Model
 {
     /// <summary>
-    /// State of a character's skill in battle (FinishSkillDuration); the scripts read none of its fields yet.
+    /// State of a character's skill in battle (FinishSkillDuration); the scripts read none of its fields.
     /// </summary>
     public class SkillStatus
     {
