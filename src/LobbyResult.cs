@@ -286,11 +286,11 @@ public static class LobbyResult
 		{
 			if (x.status == y.status)
 			{
-				double num = (x.createDtm - new DateTime (1970, 1, 1)).TotalSeconds;
-				double dummy = (y.createDtm - new DateTime (1970, 1, 1)).TotalSeconds;
+				double xSeconds = (x.createDtm - new DateTime (1970, 1, 1)).TotalSeconds;
+				double ySeconds = (y.createDtm - new DateTime (1970, 1, 1)).TotalSeconds;
 				
 				// A later creation time sorts earlier.
-				return dummy.CompareTo (num);
+				return ySeconds.CompareTo (xSeconds);
 			}
 			else 
 				return x.status.CompareTo (y.status);
