@@ -109,7 +109,7 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
     }
 
     
-    public void InitGage(string title, string rewardSpriteName, int preValue, int ganedValue, int maxValue, int boostValue, int animationOrder)
+    public void InitGage(string title, string rewardSpriteName, int preValue, int gainedValue, int maxValue, int boostValue, int animationOrder)
     {
         if (!gameObject.activeSelf)
         {
@@ -132,8 +132,8 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
 
         // gainedGageValue excludes the booster and boostGageValue includes it. For example pre 40,
         // gained 30 including boost 10, max 200 gives 60 then 70, i.e. 30% then 35%.
-        gainedGageValue = preValue + ganedValue - boostValue;
-        boostGageValue = preValue + ganedValue;
+        gainedGageValue = preValue + gainedValue - boostValue;
+        boostGageValue = preValue + gainedValue;
         maxGageValue = maxValue; 
         // The bar starts at the previous value; Show then animates it up to the value without the
         // booster.
@@ -199,18 +199,18 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
         // Scrambled numbers keep the final digit count. Reward 345 gives length 3, so random
         // values run from 100 to 999; a one-digit reward runs from 0 to 9.
         int numbLength = GetNumbLength(reward);
-        float curreuntTime = 0;
+        float elapsedTime = 0;
 
         do
         {
-            curreuntTime += Time.deltaTime;
+            elapsedTime += Time.deltaTime;
             label.text = string.Format("{0}",
                 EffectControl.Random(
                     numbLength <= 1 ? 0 : (int) Math.Pow(10, numbLength - 1),
                     (int) Math.Pow(10, numbLength) - 1));
             // Updates once per frame until the duration passes, then the real value is written.
             yield return new WaitForEndOfFrame();
-        } while (curreuntTime < duration);
+        } while (elapsedTime < duration);
         
         label.text = reward.ToString();
     }
