@@ -17,7 +17,7 @@ public struct JoinUser
 	/// <summary>
 	/// 프로필 프레임으로 사용될 스프라이트의 기본 이름
 	/// </summary>
-	private const string sprtieName_ProfileFrame     = "Lobby_SelectChar_Btn_pola";
+	private const string spriteName_ProfileFrame     = "Lobby_SelectChar_Btn_pola";
 
 	#endregion
 
@@ -129,12 +129,12 @@ public struct JoinUser
 			case 0:
 			case 1:
 				sprJoinUserNameFrame.spriteName = spriteName_NameFrame;
-				sprJoinUserProfileFrame.spriteName = sprtieName_ProfileFrame;
+				sprJoinUserProfileFrame.spriteName = spriteName_ProfileFrame;
 				break;
 			case 2:
 				sprJoinUserNameFrame.spriteName = spriteName_NameFrame;
 				sprJoinUserProfileFrame.spriteName = string.Format( "{0}_{1}",
-					sprtieName_ProfileFrame, leagueBorder );
+					spriteName_ProfileFrame, leagueBorder );
 				break;
 			case 3:
 			case 4:
@@ -142,7 +142,7 @@ public struct JoinUser
 				sprJoinUserNameFrame.spriteName = string.Format( "{0}_{1}",
 					spriteName_NameFrame, leagueBorder );
 				sprJoinUserProfileFrame.spriteName = string.Format( "{0}_{1}",
-					sprtieName_ProfileFrame, leagueBorder );
+					spriteName_ProfileFrame, leagueBorder );
 				break;
 		}
 
@@ -159,8 +159,8 @@ public struct JoinUser
 
 	public void SetPotentialIcon( int potentialSkillId )
 	{
-		// 0 falls back to 6001, Specialty.BREAD_FIND.
-		if ( potentialSkillId == 0 ) potentialSkillId = 6001;
+		// 0 falls back to Specialty.BREAD_FIND.
+		if ( potentialSkillId == 0 ) potentialSkillId = (int)Specialty.BREAD_FIND;
 		potentialIcon.spriteName = GameDB.specialty.Find( (Specialty) potentialSkillId ).GetIconSprite();
 	}
 
