@@ -407,16 +407,16 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     {
         Lobby_Panel<BigPopupControl>.inst.open(BigPopupCategory.CharacterStatView);
 
-        CharacterClassData selectedCharacterClass = GameDB.character.Find(this.selectedCharacterClass);
-        bool isHasCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Exists(x => x.characterClass == selectedCharacterClass.characterNum);
+        CharacterClassData selectedCharacterClassData = GameDB.character.Find(this.selectedCharacterClass);
+        bool isHasCharacter = Lobby_Product_Manager.inst.GetOwnCharacters.Exists(x => x.characterClass == selectedCharacterClassData.characterNum);
         if (isHasCharacter)
         {
-            Character hasChar = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClass.characterNum);
-            Lobby_Panel<BigPopupControl>.inst.GetBigPopupInst(BigPopupCategory.CharacterStatView).GetComponent<CharacterStatView>().SetCharacterData(selectedCharacterClass, hasChar.characterGrade);
+            Character hasChar = Lobby_Product_Manager.inst.GetOwnCharacters.Find(x => x.characterClass == selectedCharacterClassData.characterNum);
+            Lobby_Panel<BigPopupControl>.inst.GetBigPopupInst(BigPopupCategory.CharacterStatView).GetComponent<CharacterStatView>().SetCharacterData(selectedCharacterClassData, hasChar.characterGrade);
         }
         else
         {
-            Lobby_Panel<BigPopupControl>.inst.GetBigPopupInst(BigPopupCategory.CharacterStatView).GetComponent<CharacterStatView>().SetCharacterData(selectedCharacterClass, CharacterGrade.ONE_STAR);
+            Lobby_Panel<BigPopupControl>.inst.GetBigPopupInst(BigPopupCategory.CharacterStatView).GetComponent<CharacterStatView>().SetCharacterData(selectedCharacterClassData, CharacterGrade.ONE_STAR);
         }
     }
 
@@ -855,13 +855,13 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
     private void SetGrade()
     {
         Character ownCharacter = characterList.Find(x => x.characterClass == selectedCharacterClass);
-        int gradeData = (int)ownCharacter.characterGrade;
+        int gradeCount = (int)ownCharacter.characterGrade;
 
         // Star icons are children of the table. The first grade-count children are shown, so
         // FIVE_STAR needs the enum to cast to 5. Reposition then closes the gaps.
         for (int i = 0; i < gradeContainer.transform.childCount; i++)
         {
-            if (i < gradeData)
+            if (i < gradeCount)
             {
                 gradeContainer.transform.GetChild(i).gameObject.SetActive(true);
             }
