@@ -240,7 +240,7 @@ public class LobbyCharacterDetailSkin : MonoBehaviour {
 				if(own.activeCharacterSkinType != buttonProperty.optionNumber){
 					Lobby_Panel<LobbyCharacterDetail>.Instance.Buttons.SetEntryButtonDetail("스킨 변경", blueColor,true,false,isSkinTooltip);
 				}else {
-					Lobby_Panel<LobbyCharacterDetail>.Instance.Buttons.SetEntryButtonDetail("출전중", "#949494FF",false,false,isSkinTooltip);
+					Lobby_Panel<LobbyCharacterDetail>.Instance.Buttons.SetEntryButtonDetail("출전중", LobbyCharacterDetailButtons.grayColor,false,false,isSkinTooltip);
 				}
             } else {
 				Lobby_Panel<LobbyCharacterDetail>.Instance.Buttons.SetActiveSkinTooltip(isSkinTooltip);
