@@ -145,36 +145,36 @@ public class LobbyCollectionViewStory : LobbyCollectionView {
             MonoBehaviourInstance<BackKeyControl>.inst.SetReturnAction(OnClickBack);
         }
     }
-    private void CreateImage(Texture2D img, int count)
+    private void CreateImage(Texture2D img, int lineIndex)
     {
         GameObject obj = NGUITools.AddChild(detailList.gameObject,imgPrefab);
         // The name holds the line's index in textList.
-        obj.name = count.ToString();
+        obj.name = lineIndex.ToString();
         UITexture texture = obj.GetComponent<UITexture>();
         imageObjList.Add(texture);
 
         texture.mainTexture = img;
     }
 
-    private void UpdateImage(Texture2D img, int count)
+    private void UpdateImage(Texture2D img, int lineIndex)
     {
-        foreach (UITexture img_content in imageObjList)
+        foreach (UITexture pooledImage in imageObjList)
         {
             // Takes the first inactive pooled image.
-            if (!img_content.gameObject.activeSelf)
+            if (!pooledImage.gameObject.activeSelf)
             {
-                img_content.gameObject.SetActive(true);
-                img_content.gameObject.name = count.ToString();
-                img_content.mainTexture = img;
+                pooledImage.gameObject.SetActive(true);
+                pooledImage.gameObject.name = lineIndex.ToString();
+                pooledImage.mainTexture = img;
                 break;
             }
         }
     }
 
-    private void CreateContent(string text, int count)
+    private void CreateContent(string text, int lineIndex)
     {
         GameObject obj = NGUITools.AddChild(detailList.gameObject, contentPrefab);
-        obj.name = count.ToString();
+        obj.name = lineIndex.ToString();
         UILabel content = obj.GetComponent<UILabel>();
         contentObjList.Add(content);
 
@@ -183,16 +183,16 @@ public class LobbyCollectionViewStory : LobbyCollectionView {
         content.transform.GetComponent<BoxCollider2D>().size = content.localSize * 1.5f;
     }
 
-    private void UpdateContent(string text, int count)
+    private void UpdateContent(string text, int lineIndex)
     {
-        foreach (UILabel content_content in contentObjList)
+        foreach (UILabel pooledContent in contentObjList)
         {
-            if (!content_content.gameObject.activeSelf)
+            if (!pooledContent.gameObject.activeSelf)
             {
-                content_content.gameObject.SetActive(true);
-                content_content.gameObject.name = count.ToString();
-                content_content.text = text;
-                content_content.transform.GetComponent<BoxCollider2D>().size = content_content.localSize * 1.5f;
+                pooledContent.gameObject.SetActive(true);
+                pooledContent.gameObject.name = lineIndex.ToString();
+                pooledContent.text = text;
+                pooledContent.transform.GetComponent<BoxCollider2D>().size = pooledContent.localSize * 1.5f;
                 break;
             }
         }
