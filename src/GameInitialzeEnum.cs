@@ -4,11 +4,11 @@ public class GameInitialzeEnum : IEnumerator
 {
 	private GameInitializeEntryBase currentEntry;
 
-	private GameInitializeEntryBase intialEntry;
+	private GameInitializeEntryBase initialEntry;
 
 	public GameInitialzeEnum(GameInitializeEntryBase initialEntry)
 	{
-		this.intialEntry = initialEntry;
+		this.initialEntry = initialEntry;
 	}
 
 	/// <summary>
@@ -19,7 +19,7 @@ public class GameInitialzeEnum : IEnumerator
 	{
 		if (this.currentEntry == null)
 		{
-			this.currentEntry = this.intialEntry;
+			this.currentEntry = this.initialEntry;
 			return true;
 		}
 		if (this.currentEntry.IsDone())
