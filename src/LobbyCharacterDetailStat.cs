@@ -170,8 +170,7 @@ public class LobbyCharacterDetailStatInfo
 
     public static LobbyCharacterDetailStatInfo Create(float minValue, float minStandardValue, float maxValue, float maxStandardValue)
     {
-        LobbyCharacterDetailStatInfo statSliderInfo = new LobbyCharacterDetailStatInfo(minValue, minStandardValue, maxValue, maxStandardValue);
-        return statSliderInfo;
+        return new LobbyCharacterDetailStatInfo(minValue, minStandardValue, maxValue, maxStandardValue);
     }
 }
 
