@@ -245,15 +245,15 @@ ArchLogger.DebugHighlight("[IngameRewardEntry.InitText] desc = " + desc);
     /// </summary>
     private int GetNumbLength(int numb)
     {
-        int returnValue = 0;  
+        int digitCount = 0;  
 
         do
         {
             numb /= 10;
-            returnValue++;
+            digitCount++;
         } while (numb > 0);
 
-        return returnValue;
+        return digitCount;
     }
 
     public void Clear()
