@@ -61,12 +61,12 @@ public class LobbyCollectionViewInven : LobbyCollectionView {
     CollectionInvenItem addInvenItem(InvenGoods invenGoods)
     {
         // A new instance per item. setInven destroys all children before adding.
-        GameObject itemPrefab = Instantiate<GameObject>(Resources.Load<GameObject>("PoolPrefab/LobbyPrefab/InvenItem"));
-        itemPrefab.transform.SetParent(gridParent.transform);
-        itemPrefab.transform.localScale = Vector3.one;
-        itemPrefab.transform.localPosition = Vector3.zero;
+        GameObject itemObject = Instantiate<GameObject>(Resources.Load<GameObject>("PoolPrefab/LobbyPrefab/InvenItem"));
+        itemObject.transform.SetParent(gridParent.transform);
+        itemObject.transform.localScale = Vector3.one;
+        itemObject.transform.localPosition = Vector3.zero;
 
-        CollectionInvenItem item = itemPrefab.GetComponent<CollectionInvenItem>();
+        CollectionInvenItem item = itemObject.GetComponent<CollectionInvenItem>();
         item.Init(this, invenGoods);
 
         return item;
