@@ -525,14 +525,12 @@ public class LobbyCharacterDetailButtons : MonoBehaviour
         switch (recoverProductStatus)
         {
             case RecoverProductStatus.Revival_Free:
-                string comment = string.Empty;
-
                 PopUpControl.inst.CustomImagePopup(
                     buttonType: ButtonCountType.ONE,
                     popupType: PopupTitleType.NOTITLE,
                     title: LocalizationControl.GetTextData(eTextPath_01.Lobby_RUI, eTextPath_02.Recovery_PopUp, "Title"),
                     description: LocalizationControl.GetTextData(eTextPath_01.Lobby_RUI, eTextPath_02.Recovery_PopUp, "DeadGold"),
-                    comment: comment,
+                    comment: string.Empty,
                     spriteName: "Common_Icon_Ars48",
                     atlasType: ImageAtlasType.PRODUCT,
                     leaveButtonName: "확인",
