@@ -147,10 +147,10 @@ public class LobbyCollectionViewStory : LobbyCollectionView {
     }
     private void CreateImage(Texture2D img, int lineIndex)
     {
-        GameObject obj = NGUITools.AddChild(detailList.gameObject,imgPrefab);
+        GameObject imageObject = NGUITools.AddChild(detailList.gameObject,imgPrefab);
         // The name holds the line's index in textList.
-        obj.name = lineIndex.ToString();
-        UITexture texture = obj.GetComponent<UITexture>();
+        imageObject.name = lineIndex.ToString();
+        UITexture texture = imageObject.GetComponent<UITexture>();
         imageObjList.Add(texture);
 
         texture.mainTexture = img;
@@ -173,9 +173,9 @@ public class LobbyCollectionViewStory : LobbyCollectionView {
 
     private void CreateContent(string text, int lineIndex)
     {
-        GameObject obj = NGUITools.AddChild(detailList.gameObject, contentPrefab);
-        obj.name = lineIndex.ToString();
-        UILabel content = obj.GetComponent<UILabel>();
+        GameObject contentObject = NGUITools.AddChild(detailList.gameObject, contentPrefab);
+        contentObject.name = lineIndex.ToString();
+        UILabel content = contentObject.GetComponent<UILabel>();
         contentObjList.Add(content);
 
         content.text = text;
