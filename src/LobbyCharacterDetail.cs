@@ -404,11 +404,11 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 			if (isDead)	{
 				// The countdown length is the stored recovery time minus now, e.g. 90 remaining
 				// seconds captured at load and 30 seconds spent on other screens gives 60 here.
-				TimeSpan t = GetToNormalAtTheTime (selectedCharacterClass) - DateTime.Now;
+				TimeSpan remainTime = GetToNormalAtTheTime (selectedCharacterClass) - DateTime.Now;
 				// When the countdown ends, the local copy is marked NORMAL and the user is saved
 				// with this character as active; the flag and buttons refresh only after the
 				// server replies, and on an error the grey state is left as it is.
-				deadFlag.GetComponent<CharacterDeadMark>().StartDeadMark((long)t.TotalSeconds, () => {
+				deadFlag.GetComponent<CharacterDeadMark>().StartDeadMark((long)remainTime.TotalSeconds, () => {
 					isDead = false;
 					character.characterStatus = CharacterStatus.NORMAL;
 					character.toNormalRemainSeconds = 0;
@@ -508,9 +508,9 @@ public class LobbyCharacterDetail : Lobby_Panel<LobbyCharacterDetail>
 			return CharacterStatus.NONE;
 		}
 
-		TimeSpan t = GetToNormalAtTheTime (characterClass) - DateTime.Now;
+		TimeSpan remainTime = GetToNormalAtTheTime (characterClass) - DateTime.Now;
 
-		if (0 < t.TotalSeconds) {
+		if (0 < remainTime.TotalSeconds) {
 			return CharacterStatus.DEAD;
 		}
 
