@@ -195,7 +195,7 @@ public class LayerControl : MonoBehaviourInstance<LayerControl>
     /// <summary>
     /// True only when exactly one layer exists, i.e. the first popup was just pushed.
     /// </summary>
-    private bool IsLayerFistCreate()
+    private bool IsLayerFirstCreate()
     {
         if ((layerList.Count > 0) && (layerList.Count < 2))
         {
@@ -601,7 +601,7 @@ public class LayerControl : MonoBehaviourInstance<LayerControl>
         {
             ChangeDepthBackShadeByUIPanel(layerList[GetLastLayerIndex()].GetComponent<UIPanel>().depth);
             // The backdrop fades in only for the first popup. Later popups just move its depth.
-            if (IsLayerFistCreate())
+            if (IsLayerFirstCreate())
             {
                 ShowBackShadeFade();
             }
