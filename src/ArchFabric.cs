@@ -1,4 +1,4 @@
-// The crash-report service's user: it keeps the user that reports would name.
+// Stands in for the crash-report service: it keeps the user that reports would name.
 public class ArchFabric
 {
 	public string userId;

@@ -1,4 +1,4 @@
-// The game's analytics events: each event is written to the log.
+// Stands in for the analytics service the game reports to: each event is written to the log.
 using BlackSurvival.Model;
 
 public partial class EventLogger
