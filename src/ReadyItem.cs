@@ -200,13 +200,13 @@ public struct ReadyItem
 		    {
 				if (Readey_Item_Price == 0) {
 					Debug.Log("[Ready Duel]선택 아이템은 무료 = "+ Ready_Item_Product.productId );
-					Ready_Item_Have_Count = (int) readyItemhaveCount;
-				    Ready_Item_Bonus_Count = (int) readyItemBonusCount;
+					Ready_Item_Have_Count = readyItemhaveCount;
+				    Ready_Item_Bonus_Count = readyItemBonusCount;
 				    return;
 				}
 				
 				
-			    int count = (int) readyItemBonusCount;
+			    int count = readyItemBonusCount;
 			    
 			    //선택된 경우 보너스카운트 먼저차감 +
 			    //보너스 카운트가 이미 0이면 보유카운트 차감
@@ -225,7 +225,7 @@ public struct ReadyItem
 			    }
 			    else
 			    {
-				    count = (int) readyItemhaveCount-1;
+				    count = readyItemhaveCount-1;
 
 				    if (count == 0) {
 					    lbReadyItemHaveCount.text = string.Empty;
@@ -236,8 +236,8 @@ public struct ReadyItem
 		    }
 		    else
 		    {
-			    Ready_Item_Have_Count = (int) readyItemhaveCount;
-			    Ready_Item_Bonus_Count = (int) readyItemBonusCount;
+			    Ready_Item_Have_Count = readyItemhaveCount;
+			    Ready_Item_Bonus_Count = readyItemBonusCount;
 		    }
 		}
 }
