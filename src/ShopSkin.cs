@@ -238,13 +238,13 @@ public class ShopSkin : MonoBehaviour
     {
         SoundManager.Instance.PlaySoundFX( SoundFXType.UI_BTN );
 
-		int skinIndex = skin.characterSkinType;
+		int skinType = skin.characterSkinType;
 
 		// The selected character must be set first, since the request below reads
 		// LobbyResult.selectedChar.
-		LobbyResult.SetSelctedCharacter( Lobby_Data_Checker.Instance.GetSelectedCharIndexBySkinType( skinIndex ) );
+		LobbyResult.SetSelctedCharacter( Lobby_Data_Checker.Instance.GetSelectedCharIndexBySkinType( skinType ) );
 
-		Lobby_Request_Manager.Instance.GetSelectedCharSkinListAndShowPanel( LobbyResult.selectedChar.characterClass, skinIndex );
+		Lobby_Request_Manager.Instance.GetSelectedCharSkinListAndShowPanel( LobbyResult.selectedChar.characterClass, skinType );
     }
 	#endregion
 
