@@ -1,5 +1,5 @@
 /// <summary>
-/// The game's scenes; each name is also the scene's root class (DESIGN.md, engine stand-in).
+/// The game's scenes; each name is also the scene's root class.
 /// </summary>
 public enum SceneName
 {

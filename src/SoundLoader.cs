@@ -1,4 +1,4 @@
-// Stands in for the game's sound bank loader: no sound banks are loaded here, so unloading only logs.
+// No sound banks are loaded here, so unloading only logs.
 using UnityEngine;
 
 public class SoundLoader : MonoBehaviourInstance<SoundLoader>

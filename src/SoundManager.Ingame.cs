@@ -1,7 +1,7 @@
 using BlackSurvival.Model;
 
 /// <summary>
-/// The in-game voices and announcements; like the rest of the sound stand-in, nothing is played.
+/// The in-game voices and announcements; as in the rest of SoundManager, nothing is played.
 /// </summary>
 public partial class SoundManager
 {
