@@ -62,23 +62,23 @@ public class SkillDB : Singleton<SkillDB>
 
     public string GetIconSprite(int id)
     {
-        var skillData = Find(id);
-        if (skillData == null)
+        var data = Find(id);
+        if (data == null)
         {
             return string.Empty;
         }
 
-        return skillData.GetIconSprite();
+        return data.GetIconSprite();
     }
 
     public SkillHolder GetHolder(int id)
     {
-        var skillData = Find(id);
-        if (skillData == null)
+        var data = Find(id);
+        if (data == null)
         {
             return SkillHolder.NONE;
         }
-        return skillData.holder;
+        return data.holder;
     }
 
     public class Model
