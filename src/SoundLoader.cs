@@ -1,4 +1,4 @@
-// No sound banks are loaded here, so unloading only logs.
+// Stands in for the game's sound bank loader: no sound banks are loaded here, so unloading only logs.
 using UnityEngine;
 
 public class SoundLoader : MonoBehaviourInstance<SoundLoader>

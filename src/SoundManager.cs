@@ -1,4 +1,4 @@
-// Keeps what would be playing and plays nothing.
+// Stands in for the game's sound device: it keeps what would be playing and plays nothing.
 using BlackSurvival.Model;
 using UnityEngine;
 
