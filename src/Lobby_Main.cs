@@ -132,8 +132,8 @@ public class Lobby_Main : MonoBehaviour
 	/// </summary>
 	public void checkServerStatus()
 	{
-		HttpRequest MyReq = HttpRequestFactory.Get(ApiConstants.Url("/serverCheck"), null);
-		RequestDelegate.request<InitApi.ServerCheckResult>(MyReq, (err, res) =>
+		HttpRequest request = HttpRequestFactory.Get(ApiConstants.Url("/serverCheck"), null);
+		RequestDelegate.request<InitApi.ServerCheckResult>(request, (err, res) =>
 		{
 			if (res != null && res.serverCheck)
 			{
@@ -248,10 +248,10 @@ public class Lobby_Main : MonoBehaviour
 	{
 		if (LobbyResult.user == null) return;
 		
-		SpecialtyData poData = GameDB.specialty.Find((Specialty)LobbyResult.user.activatedPotentialSkillId);
+		SpecialtyData potentialData = GameDB.specialty.Find((Specialty)LobbyResult.user.activatedPotentialSkillId);
 		
-		potentialIcon.GetComponent<UISprite>().spriteName = poData.GetIconSprite();
-		potentialIcon.normalSprite = poData.GetIconSprite();
+		potentialIcon.GetComponent<UISprite>().spriteName = potentialData.GetIconSprite();
+		potentialIcon.normalSprite = potentialData.GetIconSprite();
 	}
 	
 	/// <summary>
