@@ -526,7 +526,7 @@ public class Lobby_Main : MonoBehaviour
 				GlobalData.playMode = PlayMode.NONE;
 				LayerControl.Instance.ShowPanel(Lobby_Tab_GameMode.Instance.gameObject);
 				//진화되지 않으면 팀전탭 오픈하지 않음.
-				if (!LobbyResult.user.IsGreaterThanLegaue(1))
+				if (!LobbyResult.user.IsGreaterThanLegaue((int)League.IRON))
 				{
 					Lobby_Tab_GameMode.Instance.Tab_GameMode_Type = Lobby_Tab_GameMode.PanelGameModeTabType.TUTORIAL;
 				}
