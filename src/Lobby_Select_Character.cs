@@ -335,7 +335,7 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 
 	GameObject				tempSpawnedObj;
 
-	int						beforeNum;
+	int						shownMasteryNum;
 
 	public static Lobby_Select_Character Instance
 	{
@@ -485,15 +485,15 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 	/// Returns cards to the pool before the list is rebuilt. Otherwise each rebuild would leave the
 	/// old cards in the grids.
 	/// </summary>
-	void ClearBeforeSelectCharList(List<SelectCharacter> _selectCharList_Have)
+	void ClearBeforeSelectCharList(List<SelectCharacter> _selectCharList)
 	{
-		if (_selectCharList_Have.Count > 0)
+		if (_selectCharList.Count > 0)
 		{
-			for (int i = 0; i < _selectCharList_Have.Count; i++)
+			for (int i = 0; i < _selectCharList.Count; i++)
 			{
-				poolSelectChar.Despawn(_selectCharList_Have[i].Select_Char_Trans);
+				poolSelectChar.Despawn(_selectCharList[i].Select_Char_Trans);
 			}
-			_selectCharList_Have.Clear();
+			_selectCharList.Clear();
 		}
 	}
 
@@ -575,7 +575,7 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 	public void RefeshCurrentUIDataInThisPanel()
 	{
 		// Rebuilds with the mastery filter that was last applied.
-		SetListByMastery(beforeNum.GetSortingMastery());
+		SetListByMastery(shownMasteryNum.GetSortingMastery());
 	}
 
 	void RefeshScrollView_Focus()
@@ -656,9 +656,9 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 		}
 		
 
-		// beforeNum holds the mastery currently shown. If parsing fails, selectMasteryNum keeps
+		// shownMasteryNum holds the mastery currently shown. If parsing fails, selectMasteryNum keeps
 		// its old value and this returns without rebuilding.
-		if(beforeNum == selectMasteryNum)
+		if(shownMasteryNum == selectMasteryNum)
 			return;
 
 		SetListByMastery(selectMasteryNum.GetSortingMastery());
@@ -666,11 +666,11 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 
 	public void SetListByMastery(WeaponType weaponType)
 	{
-		beforeNum = selectMasteryNum;
+		shownMasteryNum = selectMasteryNum;
 		if(weaponType == WeaponType.NONE)
 		{
 			UIToggle.Reset(1);
-			beforeNum = selectMasteryNum = 0;
+			shownMasteryNum = selectMasteryNum = ALL_MASTERY;
 
 			// This shares the list instead of copying it, so the sort in MakeSelectCharList
 			// reorders LobbyResult.charList itself.
@@ -678,7 +678,7 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 		}
 		else
 		{
-			List<Character> temps = new List<Character>();
+			List<Character> masteryCharList = new List<Character>();
 			for(int i = 0; i < LobbyResult.charList.Count; i++)
 			{
 				// Keeps a character only if its main familiarities at its current grade include
@@ -686,11 +686,11 @@ public class Lobby_Select_Character : Lobby_Panel_Parent
 				var mainFamiliarities = LobbyResult.charList[i].CharData.GetSelectLevelAbilityData((int)LobbyResult.charList[i].characterGrade).FindMainFamiliarities();
 				if(mainFamiliarities.ContainsKey(weaponType))
 				{
-					temps.Add(LobbyResult.charList[i]);
+					masteryCharList.Add(LobbyResult.charList[i]);
 				}
 			}
 			
-			curCharacterList = temps;
+			curCharacterList = masteryCharList;
 		}
 
 		MakeSelectCharList();
