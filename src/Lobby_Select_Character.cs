@@ -240,8 +240,7 @@ public struct SelectCharacter
 	/// </summary>
 	private void CheckRecoverAtTheTimeAndReduceRemainSeconds()
 	{
-		TimeSpan _selectChartoNormalAtTimeTotalSec = (LobbyResult.GetToNormalAtTheTime(selectCharClass)) - DateTime.Now;
-		toSelectCharNormalRemainSeconds = (long)_selectChartoNormalAtTimeTotalSec.TotalSeconds;
+		toSelectCharNormalRemainSeconds = (long)(LobbyResult.GetToNormalAtTheTime(selectCharClass) - DateTime.Now).TotalSeconds;
 	}
 
 	public void RefreshUIDataPerSecond()
