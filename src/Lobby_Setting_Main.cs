@@ -152,7 +152,7 @@ public class Lobby_Setting_Main : Lobby_Panel_Parent
 		this.RefeshUI_FX();
 		this.RefreshUI_Language();
 		this.RefreshUI_Voice();
-		this.RefreshUI_Vibrate();
+		this.RefreshUI_Search();
 		this.RefreshUI_Push();
 	}
 
@@ -248,7 +248,7 @@ public class Lobby_Setting_Main : Lobby_Panel_Parent
 	/// <summary>
 	/// Shows the saved search transition option.
 	/// </summary>
-	public void RefreshUI_Vibrate()
+	public void RefreshUI_Search()
 	{
 		if (GlobalData.GetSearchOption())
 		{
@@ -343,14 +343,14 @@ public class Lobby_Setting_Main : Lobby_Panel_Parent
 	private void OnClickSearchEffectOn()
 	{
 		GlobalData.SaveSearchOption(true);
-		this.RefreshUI_Vibrate();
+		this.RefreshUI_Search();
 		PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("\ud0d0\uc0c9\uc2dc \ubc30\uacbd \uc804\ud658 \ud6a8\uacfc\ub97c \ud65c\uc131\ud654 \ud569\ub2c8\ub2e4"));
 	}
 
 	private void OnClickSearchEffectOff()
 	{
 		GlobalData.SaveSearchOption(false);
-		this.RefreshUI_Vibrate();
+		this.RefreshUI_Search();
 		PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("\ud0d0\uc0c9\uc2dc \ubc30\uacbd \uc804\ud658 \ud6a8\uacfc\ub97c \ube44\ud65c\uc131\ud654 \ud569\ub2c8\ub2e4"));
 	}
 
@@ -530,11 +530,11 @@ public class Lobby_Setting_Main : Lobby_Panel_Parent
 		GlobalData.BackKeyStatusInScence = BackKeyStatus.CLOSE;
 		if (_gameObj.GetComponent<ButtonProperty>())
 		{
-			object obj = _gameObj.GetComponent<ButtonProperty>().property;
+			object property = _gameObj.GetComponent<ButtonProperty>().property;
 			// "FAQ" is the property set in InitConnectObject. Closing that popup rereads the
 			// Helpshift notification count and refreshes the new icons here and in the lobby main
 			// panel.
-			if (obj.ToString().Equals("FAQ"))
+			if (property.ToString().Equals("FAQ"))
 			{
 				LobbyResult.helpshiftNotiCount = HelpshiftSdk.getInstance().getNotificationCount(false);
 				this.RefeshUI_NewIcon_Helpshift();
