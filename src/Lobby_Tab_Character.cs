@@ -124,10 +124,10 @@ public class Lobby_Tab_Character : Lobby_Panel_Parent {
                 //구입하지 않은 캐릭터 스킨을 장착하고 로비에 돌아왔을 때의 방어코드.
                 if(LobbyResult.selectedChar.activeCharacterSkinType != 0)
                 {
-                    int skinNum = LobbyResult.selectedCharSkinList.FindIndex((BlackSurvival.Model.CharacterSkin  _skins) => {
-                        return _skins.characterSkinType == LobbyResult.selectedChar.activeCharacterSkinType;
+                    int skinIndex = LobbyResult.selectedCharSkinList.FindIndex((BlackSurvival.Model.CharacterSkin  _skin) => {
+                        return _skin.characterSkinType == LobbyResult.selectedChar.activeCharacterSkinType;
                     });
-                    Lobby_Tab_Character_Skin.Instance.ChangeSelcetedPrivewSkin(skinNum);
+                    Lobby_Tab_Character_Skin.Instance.ChangeSelcetedPrivewSkin(skinIndex);
                 }
 
                 break;
@@ -156,9 +156,9 @@ public class Lobby_Tab_Character : Lobby_Panel_Parent {
     {
         // Puts the scenario panel one depth below this panel, so under NGUI depth ordering this
         // panel draws on top of it.
-        UIPanel up = Lobby_Experiment_Scenario.Instance.gameObject.GetComponent<UIPanel>();
+        UIPanel scenarioPanel = Lobby_Experiment_Scenario.Instance.gameObject.GetComponent<UIPanel>();
 
-        up.depth = this.gameObject.GetComponent<UIPanel>().depth - 1;
+        scenarioPanel.depth = this.gameObject.GetComponent<UIPanel>().depth - 1;
         Lobby_Experiment_Scenario.Instance.GoCharacterTab();
         ReturnStatusTab();
     }
