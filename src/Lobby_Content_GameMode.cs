@@ -73,7 +73,7 @@ public class Lobby_Content_GameMode : MonoBehaviour
 		desc.color = _descColor;
 	}
 	
-	public void ChangeBg(string spriteName, string AltasName)
+	public void ChangeBg(string spriteName, string atlasName)
 	{
 		// Only the sprite name is used, with a fixed prefix added: "Rank" becomes
 		// Lobby_StartOpt_Btn_Rank.
