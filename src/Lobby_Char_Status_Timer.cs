@@ -10,7 +10,7 @@ public class Lobby_Char_Status_Timer : MonoBehaviourInstance<Lobby_Char_Status_T
     {
         // Fires every second after a 1 s delay. Each call adds another repeat, so calling this
         // twice refreshes twice per second.
-        InvokeRepeating("RefreshLobbyResultCharDataAndPanelUIData", 1f, 1f);
+        InvokeRepeating("RefreshLobbyResultCharDataAndPanelUIData", CHECK_TIME_UNIT, CHECK_TIME_UNIT);
     }
 
     public void StartFastTimer()
