@@ -136,13 +136,13 @@ public class Lobby_Tab_Character_PicFrame : Lobby_Panel_Parent {
 			return;
 		StartCoroutine(RequestAdminCharacterGrade(upDown));
 	}
-	IEnumerator RequestAdminCharacterGrade(int num)
+	IEnumerator RequestAdminCharacterGrade(int upDown)
 	{
 		if(!Debug.isDebugBuild)
 			yield break;
 		
 		Lobby_Request_Manager.inst.LoadingOn();
-		using(var req = CharacterApi.CharacterEdit(num, LobbyResult.selectedChar.characterClass))
+		using(var req = CharacterApi.CharacterEdit(upDown, LobbyResult.selectedChar.characterClass))
 		{
 			yield return StartCoroutine(req);
 			var result = ApiRequestHandler.Process<CharacterApi.CharacterEditResult> (req);
@@ -167,19 +167,19 @@ public class Lobby_Tab_Character_PicFrame : Lobby_Panel_Parent {
 				LobbyResult.UpdateCharacterRecoveringTimes();
 				// Both enterChar and selectedChar must be in the returned list. FindIndex gives -1
 				// otherwise, and the indexer throws.
-				int enterCharIndex = LobbyResult.charList.FindIndex(charlist => charlist.characterNum == LobbyResult.enterChar.characterNum);
+				int enterCharIndex = LobbyResult.charList.FindIndex(character => character.characterNum == LobbyResult.enterChar.characterNum);
 				LobbyResult.SetEnterCharacterFromServer(LobbyResult.charList[enterCharIndex]);
 
-				int CharIndex = LobbyResult.charList.FindIndex(
-					charlist => charlist.characterNum == LobbyResult.selectedChar.characterNum);
+				int selectedCharIndex = LobbyResult.charList.FindIndex(
+					character => character.characterNum == LobbyResult.selectedChar.characterNum);
 				// 기존 목록 재설정
-				LobbyResult.SetSelctedCharacter(LobbyResult.charList[CharIndex]);
+				LobbyResult.SetSelctedCharacter(LobbyResult.charList[selectedCharIndex]);
 				// 재설정 내용 스테이터스창에 반영
-				Lobby_Tab_Character_Status.Instance.SetCurrentGrade((int)LobbyResult.charList[CharIndex].characterGrade);
-				if(LobbyResult.charList[CharIndex].characterClass == LobbyResult.enterChar.characterClass)
-				// enter캐릭터와 LIST대상 캐릭터가 같을 경우에 한해서 CharIndex캐릭터를 enterChar에 재입력해준다.
+				Lobby_Tab_Character_Status.Instance.SetCurrentGrade((int)LobbyResult.charList[selectedCharIndex].characterGrade);
+				if(LobbyResult.charList[selectedCharIndex].characterClass == LobbyResult.enterChar.characterClass)
+				// enter캐릭터와 LIST대상 캐릭터가 같을 경우에 한해서 selectedCharIndex캐릭터를 enterChar에 재입력해준다.
 				{
-					LobbyResult.SetEnterCharacterFromServer(LobbyResult.charList[CharIndex]);
+					LobbyResult.SetEnterCharacterFromServer(LobbyResult.charList[selectedCharIndex]);
 					Lobby_Main.Instance.RefeshTotalUIDataInThisPanel();
 				}
 
@@ -243,8 +243,8 @@ public class Lobby_Tab_Character_PicFrame : Lobby_Panel_Parent {
 
 		}
 		// The int Random.Range excludes its maximum, so each of the six entries can be chosen.
-		SoundTotalSituation intBuf = voicePool[Random.Range(0, voicePool.Count)];
-		SoundManager.Instance.PlaySoundVoice_Character(LobbyResult.selectedChar.characterClass, intBuf);
+		SoundTotalSituation voice = voicePool[Random.Range(0, voicePool.Count)];
+		SoundManager.Instance.PlaySoundVoice_Character(LobbyResult.selectedChar.characterClass, voice);
 
 	}
 
