@@ -335,8 +335,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
         SoundManager.Instance.PlaySoundFX( SoundFXType.UI_BTN );
         try
         {
-            string   _number              = StringUtil.GetLastIndexString(_gameObj.transform.parent.name);
-            int      selectedCharSkinIndex = Convert.ToInt32(_number);
+            int selectedCharSkinIndex = Convert.ToInt32(StringUtil.GetLastIndexString(_gameObj.transform.parent.name));
 
             ChangeSelcetedPrivewSkin(selectedCharSkinIndex);
         }
@@ -362,8 +361,7 @@ public class Lobby_Tab_Character_Skin : MonoBehaviour
     {
         try
         {
-            string   characterNumber              = StringUtil.GetLastIndexString(_gameObj.transform.parent.parent.name);
-            int selectedCharSkinIndex = Convert.ToInt32(characterNumber);
+            int selectedCharSkinIndex = Convert.ToInt32(StringUtil.GetLastIndexString(_gameObj.transform.parent.parent.name));
 
             var _selectedCharSkin = LobbyResult.selectedCharSkinList[selectedCharSkinIndex];
             Selected_Char_Skin = _selectedCharSkin;
