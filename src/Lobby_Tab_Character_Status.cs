@@ -67,15 +67,15 @@ public class Lobby_Tab_Character_Status : MonoBehaviour
         private UILabel value_label;
         private UILabel randomObj;
 
-        public Mastery(int num)
+        public Mastery(int slotIndex)
         {
-            // Object names are numbered from 1 while num is 0-based. Instance must already be
+            // Object names are numbered from 1 while slotIndex is 0-based. Instance must already be
             // assigned before InitConnectObject constructs these, because the lookups go through
             // it.
-            obj = Lobby_Tab_Character_Status.instance.transform.FindChild(string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}", num + 1)).gameObject;
-            type_sprite = GameUtil.Bind<UISprite>(Lobby_Tab_Character_Status.instance.transform, string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}/Spr_Character_Status_Detail_Mastery_Type", num + 1));
-            value_label = GameUtil.Bind<UILabel>(Lobby_Tab_Character_Status.instance.transform, string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}/Label_Character_Status_Detail_Mastery_Value", num + 1));
-            randomObj = GameUtil.Bind<UILabel>(Lobby_Tab_Character_Status.instance.transform, string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}/Label_Character_Status_Detail_Mastery_Random", num + 1));
+            obj = Lobby_Tab_Character_Status.instance.transform.FindChild(string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}", slotIndex + 1)).gameObject;
+            type_sprite = GameUtil.Bind<UISprite>(Lobby_Tab_Character_Status.instance.transform, string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}/Spr_Character_Status_Detail_Mastery_Type", slotIndex + 1));
+            value_label = GameUtil.Bind<UILabel>(Lobby_Tab_Character_Status.instance.transform, string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}/Label_Character_Status_Detail_Mastery_Value", slotIndex + 1));
+            randomObj = GameUtil.Bind<UILabel>(Lobby_Tab_Character_Status.instance.transform, string.Format("Obj_Character_Status_Detail/Obj_Character_Status_Detail_Mastery_{0}/Label_Character_Status_Detail_Mastery_Random", slotIndex + 1));
         }
 
         public void Set(BlackSurvival.Model.WeaponType type, int value)
@@ -670,9 +670,9 @@ public class Lobby_Tab_Character_Status : MonoBehaviour
         }
     }
 
-    public void SetCurrentGrade(int num)
+    public void SetCurrentGrade(int grade)
     {
-        currentGrade = num;
+        currentGrade = grade;
     }
 
     public void RefeshTotalUIDataInThisPanel()
@@ -1124,7 +1124,7 @@ public class Lobby_Tab_Character_Status : MonoBehaviour
     {
         // Cycles the shown grade through 1 to 5. A 5 wraps to 1. The starting value 0 from
         // InitConnectObject also becomes 1 on the first click.
-        if (currentGrade == 5) currentGrade = 0;
+        if (currentGrade == (int)CharacterGrade.FIVE_STAR) currentGrade = 0;
         currentGrade++;
         RefeshTotalUIDataInThisPanel();
     }
