@@ -26,7 +26,7 @@ public class Lobby_Tab_GameMode : MonoBehaviour
         get { return instance; }
     }
 
-    private PanelGameModeTabType eTabRecordType;
+    private PanelGameModeTabType eTabGameModeType;
 
     private UILabel lbPanelMainTitle;
     private GameObject[] modeObj;
@@ -48,7 +48,7 @@ public class Lobby_Tab_GameMode : MonoBehaviour
         for (byte i = 0; i < modeObj.Length; i++)
         {
             modeObj[i] = transform.FindChild(string.Format("Scroll_Select_GameMode/Grid_Select_GameMode/Obj_Select_GameMode_{0}", i + 1)).gameObject;
-            Lobby_Content_GameMode content = modeObj[i].AddComponent<Lobby_Content_GameMode>() as Lobby_Content_GameMode;
+            Lobby_Content_GameMode content = modeObj[i].AddComponent<Lobby_Content_GameMode>();
             content.init();
         }
 
@@ -66,8 +66,8 @@ public class Lobby_Tab_GameMode : MonoBehaviour
     {
         set
         {
-            eTabRecordType = value;
-            switch (eTabRecordType)
+            eTabGameModeType = value;
+            switch (eTabGameModeType)
             {
                 case PanelGameModeTabType.PVP:
                     Singleton<EventLogger>.inst.LogScreen("LOBBY_VERSUS");
@@ -91,7 +91,7 @@ public class Lobby_Tab_GameMode : MonoBehaviour
                     break;
             }
         }
-        get { return eTabRecordType; }
+        get { return eTabGameModeType; }
     }
 
     IEnumerator GetTaskList()
@@ -103,7 +103,7 @@ public class Lobby_Tab_GameMode : MonoBehaviour
             {
                 // taskSummaries stays null on failure, so the next entry to the practice tab asks
                 // the server again.
-                eTabRecordType = PanelGameModeTabType.NONE;
+                eTabGameModeType = PanelGameModeTabType.NONE;
                 MonoBehaviourInstance<Lobby_Request_Manager>.inst.LoadingOff();
                 PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("시나리오 정보를 받아오는데 실패했습니다."));
                 return;
@@ -197,24 +197,24 @@ public class Lobby_Tab_GameMode : MonoBehaviour
             gameMode.Add("PVP", 1);
             gameMode.Add("TUTORIAL", 2);
 
-            int num = 0;
-            if (gameMode.TryGetValue(lastIndexString, out num))
+            int buttonIndex = 0;
+            if (gameMode.TryGetValue(lastIndexString, out buttonIndex))
             {
-                switch (num)
+                switch (buttonIndex)
                 {
                     case 0:
                         MonoBehaviourInstance<LayerControl>.Instance.CloseLastPanel();
                         break;
                     case 1:
                         // Tapping the tab already shown does nothing, so the list is not rebuilt.
-                        if (Tab_GameMode_Type != global::Lobby_Tab_GameMode.PanelGameModeTabType.PVP)
+                        if (Tab_GameMode_Type != PanelGameModeTabType.PVP)
                         {
                             Tab_GameMode_Type = PanelGameModeTabType.PVP;
                             break;
                         }
                         break;
                     case 2:
-                        if (Tab_GameMode_Type != global::Lobby_Tab_GameMode.PanelGameModeTabType.TUTORIAL)
+                        if (Tab_GameMode_Type != PanelGameModeTabType.TUTORIAL)
                         {
                             Tab_GameMode_Type = PanelGameModeTabType.TUTORIAL;
                         }
