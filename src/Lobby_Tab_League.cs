@@ -146,13 +146,13 @@ public class Lobby_Tab_League : Lobby_Panel_Parent
 
         MonoBehaviourInstance<Lobby_Request_Manager>.inst.LoadingOn();
             
-        foreach (var i in haveCharacters)
+        foreach (var character in haveCharacters)
         {
-            if (i.characterGrade != CharacterGrade.FIVE_STAR)
+            if (character.characterGrade != CharacterGrade.FIVE_STAR)
             {
                 // The request is disposed when the using block ends, after its result has been
                 // read.
-                using (var req = CharacterApi.CharacterEdit(5, i.characterClass))
+                using (var req = CharacterApi.CharacterEdit((int)CharacterGrade.FIVE_STAR, character.characterClass))
                 {
                     yield return StartCoroutine(req);
                     var result = ApiRequestHandler.Process<CharacterApi.CharacterEditResult>(req);
@@ -170,8 +170,8 @@ public class Lobby_Tab_League : Lobby_Panel_Parent
         // the new state.
         MonoBehaviourInstance<Lobby_Request_Manager>.inst.LoadingOn();
 
-        var req2 = Neptune.Http.HttpRequestFactory.Get(ApiConstants.Url("/characters"));
-        RequestDelegate.request<CharacterApi.CharactersResult>(req2, (err, res) => {
+        var charactersReq = Neptune.Http.HttpRequestFactory.Get(ApiConstants.Url("/characters"));
+        RequestDelegate.request<CharacterApi.CharactersResult>(charactersReq, (err, res) => {
             MonoBehaviourInstance<Lobby_Request_Manager>.inst.LoadingOff();
             if (err != null)
             {
@@ -198,10 +198,10 @@ public class Lobby_Tab_League : Lobby_Panel_Parent
             leagueDict.Add("MYINFO", 1);
             leagueDict.Add("FAME", 2);
 
-            int num = 0;
-            if (leagueDict.TryGetValue(lastIndexString, out num))
+            int buttonIndex = 0;
+            if (leagueDict.TryGetValue(lastIndexString, out buttonIndex))
             {
-                switch (num)
+                switch (buttonIndex)
                 {
                     case 0:
                         // While listActiveSelf reports true, Close calls PlayReserveList instead
@@ -216,7 +216,7 @@ public class Lobby_Tab_League : Lobby_Panel_Parent
                         }
                         break;
                     case 1:
-                        if (Tab_League_Type != global::Lobby_Tab_League.PanelLeagueTabType.MYINFO)
+                        if (Tab_League_Type != PanelLeagueTabType.MYINFO)
                         {
                             MonoBehaviourInstance<Lobby_Request_Manager>.Instance.ShowRankingPanel();
                         }
@@ -247,16 +247,16 @@ public class Lobby_Tab_League : Lobby_Panel_Parent
 
         if (fame != null)
         {
-            Dictionary<string, int> FameDict = new Dictionary<string, int>(4);
-            FameDict.Add("FAMESEASON1", 0);
-            FameDict.Add("FAMESEASON2",1);
-            FameDict.Add("FAMEBETA",2);
-            FameDict.Add("FAMESEASON25", 3);
+            Dictionary<string, int> fameDict = new Dictionary<string, int>(4);
+            fameDict.Add("FAMESEASON1", 0);
+            fameDict.Add("FAMESEASON2",1);
+            fameDict.Add("FAMEBETA",2);
+            fameDict.Add("FAMESEASON25", 3);
 
-            int famenum = 0;
-            if (FameDict.TryGetValue(fame, out famenum))
+            int fameIndex = 0;
+            if (fameDict.TryGetValue(fame, out fameIndex))
             {
-                switch (famenum)
+                switch (fameIndex)
                 {
                     case 0:
                         if(Tab_League_Type != PanelLeagueTabType.FAMESEASON1)
