@@ -177,10 +177,10 @@ public class Lobby_Tab_League_Fame : MonoBehaviour
 		if(realIndex > 0)
 		{
 			// realIndex counts downward from 0 because minIndex is -(Count-1) and maxIndex is 0. A
-			// positive index wraps back into range: with Count 5, realIndex 7 gives num 2 and
+			// positive index wraps back into range: with Count 5, realIndex 7 gives wrapCount 2 and
 			// rankIndex 10-7=3, and realIndex 5 gives 10-5=5, which equals Count and becomes 0.
-			int num = 1 + realIndex / fameRankingList.Count;
-			rankIndex = num * fameRankingList.Count - realIndex;
+			int wrapCount = 1 + realIndex / fameRankingList.Count;
+			rankIndex = wrapCount * fameRankingList.Count - realIndex;
 			rankIndex = rankIndex != fameRankingList.Count ? rankIndex : 0;
 		}
 		else
@@ -297,8 +297,8 @@ public class Lobby_Tab_League_Fame : MonoBehaviour
 		SoundManager.Instance.PlaySoundFX(SoundFXType.UI_BTN);
 		
 		// The suffix of the button name selects the action, and only "Close" does anything.
-		string listIndex = StringUtil.GetLastIndexString(_gameObj.name);
-		if( listIndex != null )
+		string lastIndexString = StringUtil.GetLastIndexString(_gameObj.name);
+		if( lastIndexString != null )
 		{
 			if( buttonListDic == null )
 			{
@@ -309,7 +309,7 @@ public class Lobby_Tab_League_Fame : MonoBehaviour
 			}
 			
 			int buttonIndex;
-			if( buttonListDic.TryGetValue(listIndex, out buttonIndex) )
+			if( buttonListDic.TryGetValue(lastIndexString, out buttonIndex) )
 			{
 				switch( buttonIndex )
 				{

@@ -110,9 +110,9 @@ public class Lobby_Tab_League_Top100 : MonoBehaviour
 			// For a positive realIndex, rows count back from the end of the list and wrap. With 10
 			// entries, realIndex 3 gives 1*10-3 = 7, and realIndex 10 gives 2*10-10 = 10, which
 			// the next line folds to 0.
-			int num = 1 + realIndex / LobbyResult.topRankingList.Count;
+			int wrapCount = 1 + realIndex / LobbyResult.topRankingList.Count;
 
-			index = num * LobbyResult.topRankingList.Count - realIndex;
+			index = wrapCount * LobbyResult.topRankingList.Count - realIndex;
 
 			index = (index != LobbyResult.topRankingList.Count) ? index : 0;
 		}
