@@ -142,9 +142,9 @@ public class Lobby_Tab_League_MyInfo : MonoBehaviour
 		{
 			// This uses the same index mapping as Lobby_Tab_League_Top100.SetTop100ContentsData.
 			// With 10 entries, realIndex 3 gives 7 and realIndex -3 gives 3.
-			int num = 1 + realIndex / LobbyResult.topRankingList.Count;
+			int wrapCount = 1 + realIndex / LobbyResult.topRankingList.Count;
 
-			index = num * LobbyResult.topRankingList.Count - realIndex;
+			index = wrapCount * LobbyResult.topRankingList.Count - realIndex;
 
 			index = (index != LobbyResult.topRankingList.Count) ? index : 0;
 		}
@@ -232,9 +232,9 @@ public class Lobby_Tab_League_MyInfo : MonoBehaviour
 				rankLabel.color = colorHighRankerText;
 			}
 			rankLabel.enabled = true;
-			// When the player's league value is below 36, the own row hides its number as "??".
+			// When the player's league is below MASTER5, the own row hides its number as "??".
 			// Other rows always show their number.
-			if ((int)LobbyResult.user.league < 36)
+			if (LobbyResult.user.league < League.MASTER5)
 			{
 				if (isMyRank)
 				{
