@@ -122,7 +122,7 @@ public class Lobby_Tab_Record_Score_Characters : MonoBehaviour
         if (selectedCharIndex == charIndex)
         {            
             go.transform.FindChild("Obj_YN_Select_Char_State_Select").gameObject.SetActive(true);
-            ShortcutExtensions.DOKill(go.transform);
+            go.transform.DOKill();
             StartSelectAni(go.transform);
         }
         else
@@ -299,8 +299,7 @@ public class Lobby_Tab_Record_Score_Characters : MonoBehaviour
         SoundManager.Instance.PlaySoundFX(SoundFXType.UI_BTN);
         // Convert.ToInt32 throws if the text taken from the name is not a number. This relies on
         // the name given in SetScenarioCharacterActInfo.
-        int charIndex = Convert.ToInt32(StringUtil.GetLastIndexString(_gameObj.name));
-        selectedCharIndex = charIndex;
+        selectedCharIndex = Convert.ToInt32(StringUtil.GetLastIndexString(_gameObj.name));
         // Every slot is reset first, then only the clicked one is redrawn as selected.
         ClearSelectInfo();
         SetScenarioCharacterActInfo(_gameObj, selectedCharIndex); 
