@@ -368,20 +368,20 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
     /// <summary>
     /// A section title is visible exactly when its grid has at least one child.
     /// </summary>
-    private void setGridPosition(UIGrid prevGrid, GameObject prev)
+    private void setGridPosition(UIGrid grid, GameObject title)
     {
-        if (prevGrid.GetChildList().Count <= 0)
+        if (grid.GetChildList().Count <= 0)
         {
-            if (prev.activeSelf)
+            if (title.activeSelf)
             {
-                prev.SetActive(false);
+                title.SetActive(false);
             }
         }
         else
         {
-            if (prev.activeSelf == false)
+            if (title.activeSelf == false)
             {
-                prev.SetActive(true);
+                title.SetActive(true);
             }
         }
     }    
@@ -419,11 +419,11 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
     /// Packs always report isOwned as false, because owned pack characters were already filtered
     /// out before this call.
     /// </summary>
-    private void CreateProduct(List<Character> ownCharacters, List<CharacterSkin> ownSkins, ShopHomeSkinObject item, string productId, int count, bool isPack, Action<ShopHomeSkinObject, bool> callback)
+    private void CreateProduct(List<Character> ownCharacters, List<CharacterSkin> ownSkins, ShopHomeSkinObject item, string productId, int index, bool isPack, Action<ShopHomeSkinObject, bool> callback)
     {
         if (isPack)
         {
-            item = CreatePackProduct(item, productId, count);
+            item = CreatePackProduct(item, productId, index);
             callback (item, false);
         }
         else
@@ -433,17 +433,17 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
 
             if (charSkin == null)
             {
-                item = CreateCharacterProduct(ownCharacters, item, productId, count, (result) => isOwned = result);
+                item = CreateCharacterProduct(ownCharacters, item, productId, index, (result) => isOwned = result);
             }
             else
             {
-                item = CreateSkinProduct(ownSkins, item, productId, count, (result) => isOwned = result);
+                item = CreateSkinProduct(ownSkins, item, productId, index, (result) => isOwned = result);
             }
             callback (item, isOwned);
         }
     }
 
-    private ShopHomeSkinObject CreateCharacterProduct(List<Character> ownCharacters, ShopHomeSkinObject item, string productId, int count, Action<bool> callback)
+    private ShopHomeSkinObject CreateCharacterProduct(List<Character> ownCharacters, ShopHomeSkinObject item, string productId, int index, Action<bool> callback)
     {
         ProductConfigCharacter character = GameDB.product.FindCharacterGem(productId);
         bool isOwn = false;
@@ -463,13 +463,13 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
                     }
                 )
             );
-        // count is the index in the source list, so skipped entries leave gaps in the numbering.
-        item.gameObject.name = "character" + count;
+        // index is the position in the source list, so skipped entries leave gaps in the numbering.
+        item.gameObject.name = "character" + index;
         callback(isOwn);
         return item;
     }
 
-    private ShopHomeSkinObject CreateSkinProduct(List<CharacterSkin> ownSkins, ShopHomeSkinObject item, string productId, int count, Action<bool> callback)
+    private ShopHomeSkinObject CreateSkinProduct(List<CharacterSkin> ownSkins, ShopHomeSkinObject item, string productId, int index, Action<bool> callback)
     {
         ProductConfigCharacterSkin characterSkin = GameDB.product.FindCharacterSkin(productId);
         bool isOwn = false;
@@ -489,12 +489,12 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
                     }
                     )
                 );
-        item.gameObject.name = "skin" + count;
+        item.gameObject.name = "skin" + index;
         callback(isOwn);
         return item;
     }
 
-    private ShopHomeSkinObject CreatePackProduct(ShopHomeSkinObject item, string productId, int count)
+    private ShopHomeSkinObject CreatePackProduct(ShopHomeSkinObject item, string productId, int index)
     {
         ProductConfigPack pack = GameDB.product.FindPack(productId);
         // Pack layout this method relies on: products[0] is the character and products[1] is the
@@ -583,7 +583,7 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
             );
         // The "z" prefix sorts pack entries after "character" and "skin" names in any name-ordered
         // sort.
-        item.gameObject.name = "zpack" + count;
+        item.gameObject.name = "zpack" + index;
         return item;
     }
 
@@ -609,7 +609,7 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
     /// Owned items show the localized "owned" text instead of a price. Otherwise the original price
     /// is shown, never the sale price.
     /// </summary>
-    private string GetPriceText(bool isOwn, ProductConfigData tempData)
+    private string GetPriceText(bool isOwn, ProductConfigData product)
     {
         if (isOwn)
         {
@@ -617,7 +617,7 @@ public class Lobby_Tab_Shop_Home : MonoBehaviour
         }
         else
         {
-            return tempData.originalPrice.ToString();
+            return product.originalPrice.ToString();
         }
     }
 
