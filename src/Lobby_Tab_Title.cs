@@ -23,7 +23,7 @@ public class Lobby_Tab_Title : MonoBehaviour
 
     private PanelTitleTabType eTabTitleType;
     public List<AchievementTitleInfo> achivementTitleInfoList;
-    private PlayGamesPlatform Achievement;
+    private PlayGamesPlatform playGamesPlatform;
     /// <summary>
     /// This is the number of test titles each desktop loop adds. The loops count with a byte, the
     /// same type as this field.
@@ -51,15 +51,15 @@ public class Lobby_Tab_Title : MonoBehaviour
         this.achivementTitleInfoList = new List<AchievementTitleInfo>();
 
         // PlayGamesPlatform.Instance is fetched once and kept for later calls.
-        if(Achievement == null)
-            Achievement = PlayGamesPlatform.Instance;
+        if(playGamesPlatform == null)
+            playGamesPlatform = PlayGamesPlatform.Instance;
 
        // 윈도우는 테스트를 위해 강제로 집어 넣습니다.
         if (SystemInfo.deviceType != DeviceType.Desktop)          
         {
-            if(Achievement != null)
-                if (Achievement.IsAuthenticated() == true)
-                    Achievement.LoadAchievements(GetAchievement);
+            if(playGamesPlatform != null)
+                if (playGamesPlatform.IsAuthenticated() == true)
+                    playGamesPlatform.LoadAchievements(GetAchievement);
         }
         else
         {
@@ -235,8 +235,8 @@ public class Lobby_Tab_Title : MonoBehaviour
                 {
                     // Sign-in runs before the achievements screen opens. On failure the error is
                     // logged and nothing is shown.
-                    AuthTokenAcquirer titles = AuthTokenAcquirer.Create(AuthProvider.GOOGLE);
-                    titles.Authenticate((success, error) => {
+                    AuthTokenAcquirer authAcquirer = AuthTokenAcquirer.Create(AuthProvider.GOOGLE);
+                    authAcquirer.Authenticate((success, error) => {
                         if (success)
                         {
                             GooglePlayGames.PlayGamesPlatform.Instance.ShowAchievementsUI();
