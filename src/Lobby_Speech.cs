@@ -71,9 +71,9 @@ public class Lobby_Speech : Lobby_Panel_Parent {
             ArchLogger.Log("[Speech] 유언 요청 = Before : " + inputSpeechWill.gameObject.GetComponent<UILabel>().text);
 
             // The checks read the UILabel text, not the input value. A true result from
-            // IsValidSpeech rejects the text. Special characters are checked before banned words,
+            // HasSpecialCharacter rejects the text. Special characters are checked before banned words,
             // and each rejection clears the input and stops.
-            if (StringUtil.IsValidSpeech(inputSpeechWill.gameObject.GetComponent<UILabel>().text))
+            if (StringUtil.HasSpecialCharacter(inputSpeechWill.gameObject.GetComponent<UILabel>().text))
             {
                 inputSpeechWill.value = string.Empty;
                 PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("특수문자가 포함되어 있습니다."));
@@ -119,7 +119,7 @@ public class Lobby_Speech : Lobby_Panel_Parent {
         {
             ArchLogger.Log("[Speech] 전투대사 요청 = Before : " + inputSpeechBattle.gameObject.GetComponent<UILabel>().text);
 
-            if (StringUtil.IsValidSpeech(inputSpeechBattle.gameObject.GetComponent<UILabel>().text))
+            if (StringUtil.HasSpecialCharacter(inputSpeechBattle.gameObject.GetComponent<UILabel>().text))
             {
                 inputSpeechBattle.value = string.Empty;
                 PopUpControl.inst.AlertNoCallback(LocalizationDB.Dynamic("특수문자가 포함되어 있습니다."));

@@ -83,7 +83,7 @@ public static class StringUtil
 	/// True when the speech holds a special character, that is anything but letters, digits,
 	/// spaces and . , ! ? ~ (the callers reject the text then).
 	/// </summary>
-	public static bool IsValidSpeech(string text)
+	public static bool HasSpecialCharacter(string text)
 	{
 		foreach (char c in text)
 		{
